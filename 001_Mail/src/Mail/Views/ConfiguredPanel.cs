@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+namespace Mail.Views
+{
+    /// <summary>
+    /// Fixes the progress form type of MainForm to ProgressForm for a given settings and defaults
+    /// pair.
+    /// </summary>
+    public class ConfiguredPanel<TSettings, TDefaults> : MainForm<TSettings, TDefaults, ProgressForm> where TSettings : ServiceSettings, new() where TDefaults : SettingsDefaults, new()
+    {
+        /// <summary>
+        /// Passes every argument straight through. Null option lists reach the base unchanged.
+        /// </summary>
+        public ConfiguredPanel(string name, System.Drawing.Icon icon, MainForm<TSettings, TDefaults, ProgressForm>.ConfigControllerFactory controllerFactory, List<string> options = null, List<string> extraOptions = null) : base(name, icon, controllerFactory, options, extraOptions)
+        {
+
+        }
+
+    }
+}

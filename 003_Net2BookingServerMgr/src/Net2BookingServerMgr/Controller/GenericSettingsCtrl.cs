@@ -1,0 +1,163 @@
+using BookingOptions;
+using Net2MgrBase.Controller;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Collections.Generic;
+
+namespace Net2BookingServerMgr.Controller
+{
+    public class GenericSettingsCtrl : I_Controller
+    {
+        private readonly BookingSettingsPanel m_panel;
+        private readonly BookingSettings m_settings;
+
+        private bool m_initialized = false;
+
+        public GenericSettingsCtrl(Form baseForm, BookingSettings settings, ToolTip tooltip)
+        {
+            m_settings = settings;
+
+            m_panel = new BookingSettingsPanel(tooltip);
+            m_panel.SettingsChanged += HandleChange;
+
+            m_panel.Location = new Point(38, 68);
+            m_panel.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)
+                                    | AnchorStyles.Left)
+                                    | AnchorStyles.Right;
+            m_panel.Visible = false;
+            baseForm.Controls.Add(m_panel);
+        }
+
+        public List<AccessLevel> AccessLevels
+        {
+            set
+            {
+                this.m_panel.SetFallbackAccessLevels(value);
+            }
+        }
+
+        public List<MarkerFieldItem> UserFields
+        {
+            set
+            {
+                this.m_panel.SetDepartments(value);
+            }
+        }
+
+        public List<AccessLevel> Departments
+        {
+            set
+            {
+                this.m_panel.SetDepartments(value);
+            }
+        }
+
+        public bool MustBeConcealed { get; set; }
+
+        public void Init()
+        {
+            m_panel.SetSyncMode(m_settings.GetSyncMode());
+            m_panel.SetUseWiegand(m_settings.GetUseWiegand());
+            m_panel.SetCodeRangeBegin(m_settings.GetCodeRangeBegin());
+            m_panel.SetCodeRangeEnd(m_settings.GetCodeRangeEnd());
+            m_panel.SelectDepartmentById(m_settings.GetDepartmentId());
+            m_panel.SelectMarkerField(m_settings.GetMarkerField());
+            m_panel.SelectFallbackAccessLevel(m_settings.GetFallbackAccessLevelId());
+            m_panel.SetRemoveAfterDays(m_settings.GetRemoveAfterDays());
+            m_panel.SetGraceBeforeMinutes(m_settings.GetGraceBeforeMinutes());
+            m_panel.SetGraceAfterMinutes(m_settings.GetGraceAfterMinutes());
+            m_panel.SetFetchInterval(m_settings.GetFetchInterval());
+
+            m_initialized = true;
+        }
+
+        public void Activate()
+        {
+            m_panel.Visible = true;
+        }
+
+        public void DeActivate()
+        {
+            m_panel.Visible = false;
+        }
+
+
+        public bool IsValid()
+        {
+            return (((m_panel.GetSyncMode() != BookingSettings.BookerIdentifierMode.VisitorIdentifier)
+                     || !((m_panel.GetCodeRangeEnd() - m_panel.GetCodeRangeBegin())
+                         < 249)));
+        }
+
+
+        public bool IsChanged()
+        {
+            return ((m_settings.GetSyncMode() != m_panel.GetSyncMode())
+                    || (m_settings.GetUseWiegand() != m_panel.GetUseWiegand())
+                    || (m_settings.GetCodeRangeBegin() != m_panel.GetCodeRangeBegin())
+                    || (m_settings.GetCodeRangeEnd() != m_panel.GetCodeRangeEnd())
+                    || (m_settings.GetDepartmentId() != m_panel.GetDepartmentId())
+                    || (m_settings.GetMarkerField() != m_panel.GetMarkerField())
+                    || (m_settings.GetFallbackAccessLevelId() != m_panel.GetFallbackAccessLevelId())
+                    || (m_settings.GetRemoveAfterDays() != m_panel.GetRemoveAfterDays())
+                    || (m_settings.GetGraceBeforeMinutes() != m_panel.GetGraceBeforeMinutes())
+                    || (m_settings.GetGraceAfterMinutes() != m_panel.GetGraceAfterMinutes())
+                    || (m_settings.GetFetchInterval() != m_panel.GetFetchInterval()));
+        }
+
+
+        public void WriteSettings()
+        {
+            if ((m_initialized == true))
+            {
+                m_settings.SetSyncMode(m_panel.GetSyncMode());
+                m_settings.SetUseWiegand(m_panel.GetUseWiegand());
+                m_settings.SetCodeRangeBegin(m_panel.GetCodeRangeBegin());
+                m_settings.SetCodeRangeEnd(m_panel.GetCodeRangeEnd());
+                m_settings.SetDepartmentId(m_panel.GetDepartmentId());
+                m_settings.SetMarkerField(m_panel.GetMarkerField());
+                m_settings.SetFallbackAccessLevelId(m_panel.GetFallbackAccessLevelId());
+                m_settings.SetRemoveAfterDays(m_panel.GetRemoveAfterDays());
+                m_settings.SetGraceBeforeMinutes(m_panel.GetGraceBeforeMinutes());
+                m_settings.SetGraceAfterMinutes(m_panel.GetGraceAfterMinutes());
+                m_settings.SetFetchInterval(m_panel.GetFetchInterval());
+            }
+
+            if ((IsValid() == false))
+            {
+                m_settings.SetValidSetup(false);
+            }
+        }
+
+        public BookingSettings.BookerIdentifierMode BookersIdentifier
+        {
+            get
+            {
+                return m_panel.GetSyncMode();
+            }
+        }
+
+
+        private void HandleChange(Object sender, EventArgs args)
+        {
+            CheckValidation();
+        }
+
+        public event BoolValueChangeHandler OnValidityChanged;
+
+        protected void CheckValidation()
+        {
+            if ((OnValidityChanged != null))
+            {
+                try
+                {
+                    OnValidityChanged(this, IsValid());
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+    }
+}
