@@ -6,7 +6,7 @@ namespace App.Booking {
     /// <summary>
     /// Settings for Net2BookingServer
     /// </summary>
-    public class BookingSettings : BS {
+    public class BookingSettings : SettingsStore {
         #region Constants
 
         /// <summary>
