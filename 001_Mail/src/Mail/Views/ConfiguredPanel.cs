@@ -5,7 +5,7 @@ namespace Mail.Views
     /// Fixes the progress form type of MainForm to ProgressForm for a given settings and defaults
     /// pair.
     /// </summary>
-    public class ConfiguredPanel<TSettings, TDefaults> : MainForm<TSettings, TDefaults, ProgressForm> where TSettings : ServiceSettings, new() where TDefaults : SettingsDefaults, new()
+    public class ConfiguredPanel<TSettings, TDefaults> : MainForm<TSettings, TDefaults, ProgressForm> where TSettings : B.SettingsStore, new() where TDefaults : B.ConfigurableBase, new()
     {
         /// <summary>
         /// Passes every argument straight through. Null option lists reach the base unchanged.

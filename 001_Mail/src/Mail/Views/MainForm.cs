@@ -12,6 +12,7 @@ using System.Threading;
 using System.ServiceProcess;
 
 using A;
+using B;
 
 using Licensing;
 using Localization;
@@ -30,8 +31,8 @@ namespace Mail.Views
     /// <typeparam name="TDefaults">The settings defaults type.</typeparam>
     /// <typeparam name="TProgress">The progress form shown during start up.</typeparam>
     public class MainForm<TSettings, TDefaults, TProgress> : Form, I_LicenceControl, I_ServiceControl
-        where TSettings : ServiceSettings, new()
-        where TDefaults : SettingsDefaults, new()
+        where TSettings : SettingsStore, new()
+        where TDefaults : ConfigurableBase, new()
         where TProgress : ProgressForm, new()
     {
         public delegate MainConfigFormCtrl<TSettings, TDefaults, TProgress> ConfigControllerFactory();
@@ -364,7 +365,7 @@ namespace Mail.Views
             progress.A(true);
 
             progress.b(Settings.f());
-            progress.B(SettingsDefaults.p());
+            progress.B(ConfigurableBase.p());
             progress.a(GetExecutableVersion());
 
             progress.B(true);//请稍后

@@ -2,6 +2,7 @@ using System;
 using System.ServiceProcess;
 using System.Threading;
 using Newtonsoft.Json;
+using B;
 using Strings = Localization.LocalizedStrings;
 namespace Mail.Views
 {
@@ -10,7 +11,7 @@ namespace Mail.Views
     /// sends JSON, waits up to 4 seconds for a reply and returns whatever the reply handler stored.
     /// On timeout it returns the cleared value.
     /// </summary>
-    public class ServiceClient<TSettings> : IDisposable where TSettings : ServiceSettings
+    public class ServiceClient<TSettings> : IDisposable where TSettings : SettingsStore
     {
         #region Constants
 
@@ -159,7 +160,7 @@ namespace Mail.Views
                 }
 
                 // Called after any received reply, whether or not a value changed.
-                settings.w();
+                settings.WriteToRegistry();
             }
 
             return changed;
@@ -469,7 +470,7 @@ namespace Mail.Views
             settings.d(remote.Timeout);
             settings.d(remote.UserName);
             // Always sets true, whatever the remote values are.
-            settings.D(true);
+            settings.SetValidSetup(true);
             settings.B(remote.Enabled);
             settings.b(remote.Database);
             settings.C(remote.MaxConnections);
@@ -478,7 +479,7 @@ namespace Mail.Views
             settings.c(remote.Certificate);
             settings.C(remote.Protocol);
             settings.a(remote.Password);
-            settings.w();
+            settings.WriteToRegistry();
             Log.Debug(Strings.y());
             // Set only after every value has been copied and w() has been called.
             settingsReceived = true;

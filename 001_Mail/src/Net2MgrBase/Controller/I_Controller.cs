@@ -13,5 +13,6 @@ public interface I_Controller {
     bool IsChanged();
     void WriteSettings();
     bool MustBeConcealed { get; set; }
+    event BoolValueChangeHandler OnValidityChanged;
 
   }
