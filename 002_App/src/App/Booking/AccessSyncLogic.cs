@@ -65,7 +65,7 @@ namespace App.Booking
                 throw new Exception(Messages.av());
             }
             m_UserService = new UserService(m_net2XS);
-            m_RefreshInterval = m_settings.LoopIntervalSeconds();
+            m_RefreshInterval = m_settings.LoopIntervalSeconds;
             // Setting the next fetch to now makes the first timer tick fetch bookings at once
             // instead of waiting a full fetch interval.
             m_NextFetch = DateTime.Now;
@@ -79,17 +79,17 @@ namespace App.Booking
 
             string l_Message;
             // check sync mode
-            switch (m_settings.OutputLevel())
+            switch (m_settings.OutputLevel)
             {
-                case BookingSettings.OutputLevel2.KH:
+                case BookingSettings.OutputLevel2.None:
                     s_Log.Warn(Messages.aX());
                     break;
-                case BookingSettings.OutputLevel2.Kh:
+                case BookingSettings.OutputLevel2.Minimal:
                     s_Log.Info(Messages.ax());
-                    if (m_settings.IndexedStrings().Count > 0)
+                    if (m_settings.IndexedStrings.Count > 0)
                     {
-                        m_Provider = new ResourceEventSource(m_settings.IndexedStrings());
-                        foreach (string l_Url in m_settings.IndexedStrings())
+                        m_Provider = new ResourceEventSource(m_settings.IndexedStrings);
+                        foreach (string l_Url in m_settings.IndexedStrings)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -99,12 +99,12 @@ namespace App.Booking
                         s_Log.Warn(Messages.ay());
                     }
                     break;
-                case BookingSettings.OutputLevel2.KI:
+                case BookingSettings.OutputLevel2.Normal:
                     s_Log.Info(Messages.aZ());
-                    if (m_settings.IndexedStrings().Count > 0)
+                    if (m_settings.IndexedStrings.Count > 0)
                     {
-                        m_Provider = new LocationEventSource(m_settings.IndexedStrings());
-                        foreach (string l_Url in m_settings.IndexedStrings())
+                        m_Provider = new LocationEventSource(m_settings.IndexedStrings);
+                        foreach (string l_Url in m_settings.IndexedStrings)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -114,14 +114,14 @@ namespace App.Booking
                         s_Log.Warn(Messages.ay());
                     }
                     break;
-                case BookingSettings.OutputLevel2.KJ:
+                case BookingSettings.OutputLevel2.Diagnostic:
                     s_Log.Info(Messages.az());
-                    if (m_settings.IndexedStrings().Count > 0)
+                    if (m_settings.IndexedStrings.Count > 0)
                     {
                         // Only this source gets the fetch window, which it uses as the default
                         // meeting length for events without an end.
-                        m_Provider = new LocationFieldSource(m_settings.IndexedStrings(), m_settings.FetchWindowMinutes());
-                        foreach (string l_Url in m_settings.IndexedStrings())
+                        m_Provider = new LocationFieldSource(m_settings.IndexedStrings, m_settings.FetchWindowMinutes);
+                        foreach (string l_Url in m_settings.IndexedStrings)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -130,30 +130,30 @@ namespace App.Booking
                     {
                         s_Log.Warn(Messages.ay());
                     }
-                    s_Log.InfoFormat(Messages.BA(), m_settings.FetchWindowMinutes());
+                    s_Log.InfoFormat(Messages.BA(), m_settings.FetchWindowMinutes);
                     break;
-                case BookingSettings.OutputLevel2.Ki:
+                case BookingSettings.OutputLevel2.Detailed:
                     s_Log.Info(Messages.Ba());
-                    if (m_settings.TranslationMap().Count > 0)
+                    if (m_settings.TranslationMap.Count > 0)
                     {
-                        s_Log.InfoFormat(Messages.BB(), m_settings.EntraDomain());
-                        s_Log.InfoFormat(Messages.Bb(), m_settings.EntraClientId());
+                        s_Log.InfoFormat(Messages.BB(), m_settings.EntraDomain);
+                        s_Log.InfoFormat(Messages.Bb(), m_settings.EntraClientId);
                         s_Log.Info(Messages.BC());
-                        s_Log.InfoFormat(Messages.Bc(), m_settings.IncludeAllAttendees());
-                        s_Log.InfoFormat(Messages.BD(), m_settings.CodeRangeStart());
+                        s_Log.InfoFormat(Messages.Bc(), m_settings.IncludeAllAttendees);
+                        s_Log.InfoFormat(Messages.BD(), m_settings.CodeRangeStart);
                         s_Log.Info(Messages.Bd());
-                        foreach (KeyValuePair<string, string> l_AzureUrl in m_settings.TranslationMap())
+                        foreach (KeyValuePair<string, string> l_AzureUrl in m_settings.TranslationMap)
                         {
                             s_Log.InfoFormat(Messages.BE(), l_AzureUrl.Key, l_AzureUrl.Value);
                         }
                         // Only the map keys are passed as mailboxes; the values are only logged
                         // above.
-                        m_Provider = new AzureCalendarSource(System.Linq.Enumerable.ToList(m_settings.TranslationMap().Keys),
-                                        m_settings.IncludeAllAttendees(),
-                                        m_settings.EntraDomain(),
-                                        m_settings.EntraClientId(),
-                                        m_settings.EntraClientSecret(),
-                                        m_settings.CodeRangeStart());
+                        m_Provider = new AzureCalendarSource(System.Linq.Enumerable.ToList(m_settings.TranslationMap.Keys),
+                                        m_settings.IncludeAllAttendees,
+                                        m_settings.EntraDomain,
+                                        m_settings.EntraClientId,
+                                        m_settings.EntraClientSecret,
+                                        m_settings.CodeRangeStart);
                     }
                     else
                     {
@@ -161,35 +161,35 @@ namespace App.Booking
                     }
                     break;
                 default:
-                    s_Log.WarnFormat(Messages.BF(), m_settings.OutputLevel());
+                    s_Log.WarnFormat(Messages.BF(), m_settings.OutputLevel);
                     break;
             }
 
             s_Log.InfoFormat(Messages.Bf(), m_RefreshInterval);
-            s_Log.InfoFormat(Messages.BG(), m_settings.FetchIntervalMinutes());
-            l_Message = m_settings.TemplateText();
+            s_Log.InfoFormat(Messages.BG(), m_settings.FetchIntervalMinutes);
+            l_Message = m_settings.TemplateText;
             // For the Kk template kind the logged message also shows the code range end and the
             // large limit setting.
-            if (m_settings.TemplateKind() == BookingSettings.TemplateKind2.Kk)
+            if (m_settings.TemplateKind == BookingSettings.TemplateKind2.Table)
             {
-                l_Message += string.Format(Messages.Bg(), m_settings.CodeRangeEnd(), m_settings.LargeLimitSetting());
+                l_Message += string.Format(Messages.Bg(), m_settings.CodeRangeEnd, m_settings.LargeLimitSetting);
             }
             s_Log.InfoFormat(Messages.BH(), l_Message);
-            s_Log.InfoFormat(Messages.Bh(), m_settings.RemoveAfterDays());
-            s_Log.InfoFormat(Messages.BI(), m_settings.ResourceName());
-            s_Log.InfoFormat(Messages.Bi(), m_settings.GraceMinutesBefore());
-            s_Log.InfoFormat(Messages.BJ(), m_settings.EntraMaxDaysBack());
-            s_Log.InfoFormat(Messages.Bj(), m_settings.GraceMinutesAfter());
-            s_Log.InfoFormat(Messages.BK(), m_settings.EntraNotifyDays());
-            if (m_settings.NotificationsEnabled())
+            s_Log.InfoFormat(Messages.Bh(), m_settings.RemoveAfterDays);
+            s_Log.InfoFormat(Messages.BI(), m_settings.ResourceName);
+            s_Log.InfoFormat(Messages.Bi(), m_settings.GraceMinutesBefore);
+            s_Log.InfoFormat(Messages.BJ(), m_settings.EntraMaxDaysBack);
+            s_Log.InfoFormat(Messages.Bj(), m_settings.GraceMinutesAfter);
+            s_Log.InfoFormat(Messages.BK(), m_settings.EntraNotifyDays);
+            if (m_settings.NotificationsEnabled)
             {
-                s_Log.InfoFormat(Messages.Bk(), m_settings.NotificationSender());
-                s_Log.InfoFormat(Messages.BL(), m_settings.NotificationSubject());
-                s_Log.InfoFormat(Messages.Bl(), m_settings.NotificationText());
-                s_Log.InfoFormat(Messages.BM(), m_settings.NotificationHtml());
-                if (!string.IsNullOrEmpty(m_settings.TestEmailAddress()))
+                s_Log.InfoFormat(Messages.Bk(), m_settings.NotificationSender);
+                s_Log.InfoFormat(Messages.BL(), m_settings.NotificationSubject);
+                s_Log.InfoFormat(Messages.Bl(), m_settings.NotificationText);
+                s_Log.InfoFormat(Messages.BM(), m_settings.NotificationHtml);
+                if (!string.IsNullOrEmpty(m_settings.TestEmailAddress))
                 {
-                    s_Log.WarnFormat(Messages.Bm(), m_settings.TestEmailAddress());
+                    s_Log.WarnFormat(Messages.Bm(), m_settings.TestEmailAddress);
                 }
 
             }
@@ -279,7 +279,7 @@ namespace App.Booking
         private void ScheduleTimer()
         {
             // In KH mode nothing is scheduled, so the service runs without doing any sync.
-            if (m_Run && (BookingSettings.OutputLevel2.KH != m_settings.OutputLevel()))
+            if (m_Run && (BookingSettings.OutputLevel2.None != m_settings.OutputLevel))
             {
                 // The interval is in seconds and the scheduler takes milliseconds; 60 gives 60000.
                 m_scheduler.a(m_RefreshInterval * 1000d, new TimerService.A(OnTimerElapsed), null);
@@ -304,7 +304,7 @@ namespace App.Booking
             {
                 // The next fetch time is set before fetching, so a fetch that throws is not
                 // retried until the next fetch interval has passed.
-                m_NextFetch = l_Today.AddMinutes(m_settings.FetchIntervalMinutes());
+                m_NextFetch = l_Today.AddMinutes(m_settings.FetchIntervalMinutes);
                 FetchBookings();
                 s_Log.DebugFormat(Messages.BR(), m_NextFetch.ToString(Messages.Br()));
             }
@@ -315,12 +315,12 @@ namespace App.Booking
         /// </summary>
         private void CheckAndUpdateBookings()
         {
-            UserImportSet l_OutdatedUsers = m_UserService.LoadBookingUsers(m_settings.ResourceName());
-            Dictionary<string, Net2UserInfo> l_Users = l_OutdatedUsers.GetUsers();
+            UserImportSet l_OutdatedUsers = m_UserService.LoadBookingUsers(m_settings.ResourceName);
+            Dictionary<string, Net2UserInfo> l_Users = l_OutdatedUsers.GetUsers;
             // Pending ids are only reported; the users in l_Users are still processed.
-            if (l_OutdatedUsers.HasPending())
+            if (l_OutdatedUsers.HasPending)
             {
-                foreach (string l_UserName in l_OutdatedUsers.GetPendingIds())
+                foreach (string l_UserName in l_OutdatedUsers.GetPendingIds)
                 {
                     HandleError(l_UserName, Messages.ah());
                 }
@@ -328,7 +328,7 @@ namespace App.Booking
             DateTime l_now = DateTime.Now;
             // Users with no active booking are put on this level; it is read from
             // GraceMinutesBefore.
-            Int32 l_ActiveLevelId = m_settings.GraceMinutesBefore();
+            Int32 l_ActiveLevelId = m_settings.GraceMinutesBefore;
             foreach (Net2UserInfo l_NetUser in l_Users.Values)
             {
                 String l_Cardnumber = m_UserService.GetUserCode(l_NetUser);
@@ -390,10 +390,10 @@ namespace App.Booking
             foreach (var tupel in AccessScheduleParser.ParseSchedules(p_BookingString))
             {
                 // The margins come from GraceMinutesAfter and EntraNotifyDays.
-                DateRange entr = tupel.WithMargins(m_settings.GraceMinutesAfter(), m_settings.EntraNotifyDays());
-                if (entr.StartTime() <= p_Now && entr.EndTime() > p_Now)
+                DateRange entr = tupel.WithMargins(m_settings.GraceMinutesAfter, m_settings.EntraNotifyDays);
+                if (entr.StartTime <= p_Now && entr.EndTime > p_Now)
                 {
-                    l_Result.Add(tupel.ItemName());
+                    l_Result.Add(tupel.ItemName);
                 }
             }
             return l_Result;
@@ -413,10 +413,10 @@ namespace App.Booking
             }
             try
             {
-                foreach (BookingRule l_entry in m_settings.BookingRules())
+                foreach (BookingRule l_entry in m_settings.BookingRules)
                 {
-                    string l_Cid = l_entry.RuleName();
-                    List<Int32> l_AreaIds = m_UserService.GetAreaIdsForAcus(l_entry.RuleDays());
+                    string l_Cid = l_entry.RuleName;
+                    List<Int32> l_AreaIds = m_UserService.GetAreaIdsForAcus(l_entry.RuleDays);
                     // A rule that resolves to no area makes the whole check fail, but the other
                     // rules are still checked and stored.
                     if (l_AreaIds.Count > 0)

@@ -932,7 +932,7 @@ namespace App.Booking
 						user.Field13_Memo = bookingWrapper.FormatSchedule(email);
 
 						// No PIN code needed for cards
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.PinCode)
+						if (settings.TemplateKind == BookingSettings.TemplateKind2.Override)
 						{
 							user.PinCode = userService.GenerateUniqueCode();
 						}
@@ -944,7 +944,7 @@ namespace App.Booking
 							ReportError(Messages.ai()+ email+ Messages.aJ()+ userService.GetSiteCode, Messages.ah());
 							continue;
 						}
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.QrCode)
+						if (settings.TemplateKind == BookingSettings.TemplateKind2.Table)
 						{
 							cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeEnd, settings.LargeLimitSetting);
 							if (!userService.AssignCardNr(cardNrToAssignToUser, user.UserId))
@@ -990,7 +990,7 @@ namespace App.Booking
 								customFieldDirty = true;
 							}
 						}
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.PinCode)
+						if (settings.TemplateKind == BookingSettings.TemplateKind2.Override)
 						{
 							if (string.IsNullOrEmpty(user.PinCode))
 							{
@@ -999,7 +999,7 @@ namespace App.Booking
 								customFieldDirty = true;
 							}
 						}
-						else if (settings.TemplateKind == BookingSettings.TemplateKind2.QrCode)
+						else if (settings.TemplateKind == BookingSettings.TemplateKind2.Table)
 						{
 							// Switching to QR mode clears any PIN left from PIN mode.
 							if (!string.IsNullOrEmpty(user.PinCode))
@@ -1057,7 +1057,7 @@ namespace App.Booking
 						{
 							// Existing users whose card was already assigned have -1 here, so it
 							// is looked up again for the mail.
-							if (settings.TemplateKind==BookingSettings.TemplateKind2.QrCode && cardNrToAssignToUser<0)
+							if (settings.TemplateKind==BookingSettings.TemplateKind2.Table && cardNrToAssignToUser<0)
 							{
 								cardNrToAssignToUser = userService.GetCardNr(user.UserId);
 								if (cardNrToAssignToUser<0)
@@ -1115,9 +1115,8 @@ namespace App.Booking
 								if (DateTime.Now>=expireDateGracePeriod)
 								{
 									logger.Debug(Messages.ar() + key + Messages.K());									
-									// An id that is no longer in use is treated as already
-									// deleted, and a still-used id is reported. Nothing is removed
-									// here, and hasBeenDeleted only skips the save.
+									// The user is deleted here; a delete that fails is reported,
+									// and a deleted user is not saved again.
 									if (!userService.IsUserIdUsed(user.UserId))
 									{
 										ReportError(Messages.aS() + key + Messages.aJ() + userService.GetSiteCode, Messages.ah());

@@ -32,8 +32,8 @@ namespace App.Booking
                 log.DebugFormat(Messages.Ci(), l_Uid);
                 return l_Result;
             }
-            DateTime l_BookingStart = ToLocalTime(p_Event.DtStart.Value);
-            DateTime l_BookingEnd = ToLocalTime(p_Event.DtEnd.Value);
+            DateTime l_BookingStart = ToLocalTime(p_Event.DtStart.ToTimeZone(TimeZoneInfo.Local.Id).Value);
+            DateTime l_BookingEnd = ToLocalTime(p_Event.DtEnd.ToTimeZone(TimeZoneInfo.Local.Id).Value);
             DateTime l_Now = DateTime.Today;
             // Uses & without short-circuit; the event is skipped only when both start and end lie
             // before the start of today, so events that end today are kept.
@@ -71,11 +71,11 @@ namespace App.Booking
             }
             BookingResource l_Result = new BookingResource();
             // Group 1 of the organizer pattern becomes the resource note.
-            l_Result.ResourceNote(l_Match.Groups[1].Value);
+            l_Result.ResourceNote = l_Match.Groups[1].Value;
             String l_CName = p_Event.Organizer.CommonName;
             if (l_CName == null)
             {
-                l_Result.ResourceLabel(l_Result.ResourceNote());
+                l_Result.ResourceLabel = l_Result.ResourceNote;
             }
             else
             {
@@ -84,12 +84,12 @@ namespace App.Booking
                 String[] n = l_CName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel(n[0]);
+                    l_Result.ResourceLabel = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode(n[0]);
-                    l_Result.ResourceLabel(n[1]);
+                    l_Result.ResourceCode = n[0];
+                    l_Result.ResourceLabel = n[1];
                 }
             }
             return l_Result;
@@ -121,7 +121,7 @@ namespace App.Booking
             {
                 return l_Result;
             }
-            DateTime l_BookingStart = ToLocalTime(p_Event.DtStart.Value);
+            DateTime l_BookingStart = ToLocalTime(p_Event.DtStart.ToTimeZone(TimeZoneInfo.Local.Id).Value);
             DateTime l_End;
             if (p_Event.DtEnd == null)
             {
@@ -131,7 +131,7 @@ namespace App.Booking
             }
             else
             {
-                l_End = ToLocalTime(p_Event.DtEnd.Value);
+                l_End = ToLocalTime(p_Event.DtEnd.ToTimeZone(TimeZoneInfo.Local.Id).Value);
             }
             DateTime l_Now = DateTime.Today;
             if (l_BookingStart < l_Now & l_End < l_Now)
@@ -192,8 +192,8 @@ namespace App.Booking
                 return null;
             }
             BookingResource l_CardDao = new BookingResource();
-            l_CardDao.ResourceNote(l_Email);
-            l_CardDao.ResourceLabel(l_Email);
+            l_CardDao.ResourceNote = l_Email;
+            l_CardDao.ResourceLabel = l_Email;
             // The first part must have exactly eight lines, and its first line must start with the
             // prefix; the rest of that line becomes the location name.
             String[] l_PosInfo = l_Parts[0].Trim().Split(new char[] { '\n' });
@@ -264,8 +264,8 @@ namespace App.Booking
                 log.DebugFormat(Messages.CO(), l_Uid);
                 return l_Result;
             }
-            DateTime l_BookingStart = ToLocalTime(p_Event.DtStart.Value);
-            DateTime l_BookingEnd = ToLocalTime(p_Event.DtEnd.Value);
+            DateTime l_BookingStart = ToLocalTime(p_Event.DtStart.ToTimeZone(TimeZoneInfo.Local.Id).Value);
+            DateTime l_BookingEnd = ToLocalTime(p_Event.DtEnd.ToTimeZone(TimeZoneInfo.Local.Id).Value);
             DateTime l_Now = DateTime.Today;
             if (l_BookingStart < l_Now & l_BookingEnd < l_Now)
             {
@@ -306,23 +306,23 @@ namespace App.Booking
                 return null;
             }
             BookingResource l_Result = new BookingResource();
-            l_Result.ResourceNote(l_Match.Groups[1].Value);
+            l_Result.ResourceNote = l_Match.Groups[1].Value;
             String l_CName = l_Attendee.CommonName;
             if (l_CName == null)
             {
-                l_Result.ResourceLabel(l_Result.ResourceNote());
+                l_Result.ResourceLabel = l_Result.ResourceNote;
             }
             else
             {
                 String[] n = l_CName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel(n[0]);
+                    l_Result.ResourceLabel = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode(n[0]);
-                    l_Result.ResourceLabel(n[1]);
+                    l_Result.ResourceCode = n[0];
+                    l_Result.ResourceLabel = n[1];
                 }
             }
             return l_Result;
@@ -610,11 +610,11 @@ namespace App.Booking
             }
 
             BookingResource l_Result = new BookingResource();
-            l_Result.ResourceNote(l_Match.Groups[1].Value);
+            l_Result.ResourceNote = l_Match.Groups[1].Value;
             String strCommonName = l_AzureEmailAddress.name;
             if (strCommonName == null)
             {
-                l_Result.ResourceLabel(l_Result.ResourceNote());
+                l_Result.ResourceLabel = l_Result.ResourceNote;
             }
             else
             {
@@ -623,12 +623,12 @@ namespace App.Booking
                 String[] n = strCommonName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel(n[0]);
+                    l_Result.ResourceLabel = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode(n[0]);
-                    l_Result.ResourceLabel(n[1]);
+                    l_Result.ResourceCode = n[0];
+                    l_Result.ResourceLabel = n[1];
                 }
             }
             return l_Result;
