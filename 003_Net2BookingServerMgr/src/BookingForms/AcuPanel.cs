@@ -24,12 +24,12 @@ namespace BookingForms
     public void BindConfig(global::BookingOptions.AcuSelectionPanel config)
     {
       selectionPanel = config;
-      global::BookingForms.BookingResource resource = config.GetResource();
-      titleLabel.Text = global::Net2BookingServerMgr.Resources.Lang.selectAcusForResource + global::App.Messages.MessageTable.GetText9() + resource.A();
+      global::App.Booking.BookingRule resource = config.GetResource();
+      titleLabel.Text = global::Net2BookingServerMgr.Resources.Lang.selectAcusForResource + global::App.Messages.MessageTable.GetText9() + resource.RuleName;
       for (int i = 0; i < acuList.Items.Count; i++)
       {
         global::A.AccessLevel item = (global::A.AccessLevel)acuList.Items[i];
-        bool @checked = resource.B().IndexOf(item.A()) >= 0;
+        bool @checked = resource.RuleDays.IndexOf(item.A()) >= 0;
         acuList.SetItemChecked(i, @checked);
       }
     }
@@ -62,18 +62,18 @@ namespace BookingForms
     /// </summary>
     private void OkButtonClick(object sender, global::System.EventArgs e)
     {
-      global::BookingForms.BookingResource resource = selectionPanel.GetResource();
-      resource.B().Clear();
+      global::App.Booking.BookingRule resource = selectionPanel.GetResource();
+      resource.RuleDays.Clear();
       for (int i = 0; i < acuList.Items.Count; i++)
       {
         global::A.AccessLevel item = (global::A.AccessLevel)acuList.Items[i];
         if (acuList.GetItemChecked(i))
         {
-          resource.B().Add(item.A());
+          resource.RuleDays.Add(item.A());
         }
       }
       // Sorted so the stored order does not depend on the order of the list.
-      resource.B().Sort();
+      resource.RuleDays.Sort();
       this.Hide();
       // Listeners tell OK from Cancel by the sender: the bound panel here, null on Cancel.
       Completed?.Invoke(selectionPanel, global::System.EventArgs.Empty);

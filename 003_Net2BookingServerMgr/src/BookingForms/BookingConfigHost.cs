@@ -1,6 +1,6 @@
 namespace BookingForms
 {
-  internal class BookingConfigHost : global::B.BookingConfigBase
+  internal class BookingConfigHost : global::Mail.Views.AppStartup
   {
     /// <summary>
     /// Each call builds a new controller; nothing is cached or shared.
@@ -12,6 +12,24 @@ namespace BookingForms
 
     public BookingConfigHost()
     {
+    }
+
+    /// <summary>
+    /// The start: error handling, one instance only, then the tray form with the settings dialog.
+    /// </summary>
+    [global::System.STAThread]
+    private static void Main()
+    {
+      string name = global::System.Windows.Forms.Application.ProductName;
+      InitializeErrorHandling(name, global::System.Windows.Forms.Application.ProductVersion);
+      if (!IsOnlyInstance())
+      {
+        ShowAlreadyRunning(name);
+        return;
+      }
+      global::System.Windows.Forms.Application.EnableVisualStyles();
+      global::System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+      global::System.Windows.Forms.Application.Run(new global::Mail.Views.ConfiguredPanel<global::App.Booking.BookingSettings, global::BookingOptions.BookingSystemOptions>(name, global::BookingForms.Icons.LoadIcon(), CreateController));
     }
   }
 }

@@ -26,14 +26,14 @@ namespace BookingForms
       this.UpdateDurationVisibility();
     }
 
-    public global::BookingForms.BookingSettings.BookingSystemType SelectedSystem()
+    public global::App.Booking.BookingSettings.OutputLevel2 SelectedSystem()
     {
       object selectedItem = this.systemComboBox.SelectedItem;
       if (selectedItem != null)
       {
-        return (global::BookingForms.BookingSettings.BookingSystemType)((global::A.AccessLevel)selectedItem).A();
+        return (global::App.Booking.BookingSettings.OutputLevel2)((global::A.AccessLevel)selectedItem).A();
       }
-      return global::BookingForms.BookingSettings.BookingSystemType.None;
+      return global::App.Booking.BookingSettings.OutputLevel2.None;
     }
 
     /// <summary>
@@ -41,7 +41,7 @@ namespace BookingForms
     /// raises SelectedIndexChanged, and with it SettingsChanged, only when the index changes, so
     /// UpdateDescription is also called directly.
     /// </summary>
-    public void SetSelectedSystem(global::BookingForms.BookingSettings.BookingSystemType system)
+    public void SetSelectedSystem(global::App.Booking.BookingSettings.OutputLevel2 system)
     {
       for (int i = 0; i < this.systemComboBox.Items.Count; i++)
       {
@@ -122,7 +122,7 @@ namespace BookingForms
     private void UpdateDurationVisibility()
     {
       // The duration applies only to Catermonkey; every other system hides it.
-      bool visible = this.SelectedSystem() == global::BookingForms.BookingSettings.BookingSystemType.Catermonkey;
+      bool visible = this.SelectedSystem() == global::App.Booking.BookingSettings.OutputLevel2.Diagnostic;
       this.durationLabel.Visible = visible;
       this.durationUpDown.Visible = visible;
       this.minutesLabel.Visible = visible;

@@ -1,4 +1,5 @@
 using A;
+using App.Booking;
 using Net2BookingServerMgr.Resources;
 using System;
 using System.Collections.Generic;
@@ -40,25 +41,25 @@ namespace BookingOptions {
             fallbackAccessLevelComboBox.SelectedIndex = 0;
         }
 
-        public b.BookingSettings.BookerIdentifierMode GetSyncMode() {
+        public BookingSettings.TemplateKind2 GetSyncMode() {
             if (automaticRadioButton.Checked)
-                return b.BookingSettings.BookerIdentifierMode.Automatic;
+                return BookingSettings.TemplateKind2.Override;
             if (codeRangeRadioButton.Checked)
-                return b.BookingSettings.BookerIdentifierMode.CodeRange;
+                return BookingSettings.TemplateKind2.Table;
             // Manual is also returned when no radio button is checked.
-            return b.BookingSettings.BookerIdentifierMode.Manual;
+            return BookingSettings.TemplateKind2.None;
         }
-        public void SetSyncMode(b.BookingSettings.BookerIdentifierMode mode) {
+        public void SetSyncMode(BookingSettings.TemplateKind2 mode) {
             switch (mode) {
-                case b.BookingSettings.BookerIdentifierMode.Automatic:
+                case BookingSettings.TemplateKind2.Override:
                     // Changing Checked fires identifierModeCheckedChanged for both the button that
                     // is cleared and the one that is set.
                     automaticRadioButton.Checked = true;
                     break;
-                case b.BookingSettings.BookerIdentifierMode.CodeRange:
+                case BookingSettings.TemplateKind2.Table:
                     codeRangeRadioButton.Checked = true;
                     break;
-                case b.BookingSettings.BookerIdentifierMode.Manual:
+                case BookingSettings.TemplateKind2.None:
                 // Unknown modes fall back to Manual.
                 default:
                     manualRadioButton.Checked = true;

@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 using Net2BookingServerMgr.Resources;
 using App.Messages;
-using b;
+using BookingForms;
 
 namespace BookingOptions
 {
@@ -310,7 +310,7 @@ namespace BookingOptions
             this.panel.Size = new System.Drawing.Size(574, 388);
             this.panel.TabIndex = 13;
             this.autoBookersWarningPictureBox.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.autoBookersWarningPictureBox.Image = Icons.b();
+            this.autoBookersWarningPictureBox.Image = Icons.LoadBitmap();
             this.autoBookersWarningPictureBox.Location = new System.Drawing.Point(500, 13);
             this.autoBookersWarningPictureBox.Name = MessageTable.GetText95();
             this.autoBookersWarningPictureBox.Size = new System.Drawing.Size(24, 24);
@@ -328,7 +328,7 @@ namespace BookingOptions
             this.enableNotificationsCheckBox.UseVisualStyleBackColor = true;
             this.enableNotificationsCheckBox.CheckedChanged += new System.EventHandler(this.EnableNotifications_CheckedChanged);
             this.mailWarningPictureBox.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.mailWarningPictureBox.Image = Icons.C();
+            this.mailWarningPictureBox.Image = Icons.LoadAltBitmap();
             this.mailWarningPictureBox.Location = new System.Drawing.Point(530, 13);
             this.mailWarningPictureBox.Name = MessageTable.GetText98();
             this.mailWarningPictureBox.Size = new System.Drawing.Size(24, 24);

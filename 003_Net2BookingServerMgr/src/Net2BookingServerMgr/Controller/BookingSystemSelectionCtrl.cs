@@ -1,4 +1,5 @@
 using A;
+using App.Booking;
 using B;
 using log4net;
 using Net2BookingServerMgr.Controller;
@@ -21,12 +22,12 @@ namespace Net2BookingServerMgr.Controller {
         /// <summary>
         /// The panel displayed by the controller.
         /// </summary>
-        private b.BookingSystemPanel m_panel;
+        private BookingForms.BookingSystemPanel m_panel;
 
         /// <summary>
         /// The settings to work with.
         /// </summary>
-        private b.BookingSettings m_settings;
+        private BookingSettings m_settings;
 
         /// <summary>
         /// Indicating if <see cref="Init"/> has been called, hence <see cref="WriteSettings"/> can write valid information.
@@ -49,10 +50,10 @@ namespace Net2BookingServerMgr.Controller {
         /// <param name="baseForm">The form the panel will be a child of. For positioning purposes.</param>
         /// <param name="settings">The BookingSystemSettings instance to work with.</param>
         /// <param name="tooltip">A tooltip to use with the panel.</param>
-        public BookingSystemSelectionCtrl(Form baseForm, b.BookingSettings settings, ToolTip tooltip) {
+        public BookingSystemSelectionCtrl(Form baseForm, BookingSettings settings, ToolTip tooltip) {
             this.m_settings = settings;
-            this.m_panel = new b.BookingSystemPanel(tooltip);
-            this.m_panel.Ku += new EventHandler(this.HandleChange);
+            this.m_panel = new BookingForms.BookingSystemPanel(tooltip);
+            this.m_panel.SettingsChanged += new EventHandler(this.HandleChange);
             // Same position and anchoring as the other configuration panels, so only the active
             // one is visible at a time in the same area.
             this.m_panel.Location = new System.Drawing.Point(38, 68);
@@ -67,8 +68,8 @@ namespace Net2BookingServerMgr.Controller {
         public void Init() {
             // The panel gets both values before the flag is set, so WriteSettings never copies an
             // unpopulated panel into the settings.
-            this.m_panel.A(this.m_settings.Z());
-            this.m_panel.A(this.m_settings.aN());
+            this.m_panel.SetSelectedSystem(this.m_settings.OutputLevel);
+            this.m_panel.SetDuration(this.m_settings.FetchWindowMinutes);
             this.m_initialized = true;
         }
 
@@ -83,9 +84,9 @@ namespace Net2BookingServerMgr.Controller {
         /// <summary>
         /// Returns the selected booking system.
         /// </summary>
-        public b.BookingSettings.BookingSystemType BookingSystem {
+        public BookingSettings.OutputLevel2 BookingSystem {
             get {
-                return this.m_panel.A();
+                return this.m_panel.SelectedSystem();
             }
         }
 
@@ -94,7 +95,7 @@ namespace Net2BookingServerMgr.Controller {
         /// </summary>
         public bool IsValid() {
             // NONE counts as invalid, so a choice is required before the settings count as valid.
-            return this.m_panel.A() != b.BookingSettings.BookingSystemType.NONE;
+            return this.m_panel.SelectedSystem() != BookingSettings.OutputLevel2.None;
         }
 
         /// <summary>
@@ -102,7 +103,7 @@ namespace Net2BookingServerMgr.Controller {
         /// </summary>
         public bool IsChanged() {
             // A change in either the system type or the second value counts as a change.
-            return this.m_settings.Z() != this.m_panel.A() || this.m_settings.aN() != this.m_panel.a();
+            return this.m_settings.OutputLevel != this.m_panel.SelectedSystem() || this.m_settings.FetchWindowMinutes != this.m_panel.GetDuration();
         }
 
         /// <summary>
@@ -112,13 +113,13 @@ namespace Net2BookingServerMgr.Controller {
             // Before Init the panel holds defaults, and copying them would overwrite the stored
             // choice.
             if (this.m_initialized) {
-                m_settings.A(m_panel.A());
-                m_settings.j(m_panel.a());
+                m_settings.OutputLevel = m_panel.SelectedSystem();
+                m_settings.FetchWindowMinutes = m_panel.GetDuration();
             }
             // An invalid selection marks the settings store with false. This also happens when the
             // values were not written.
             if (!IsValid()) {
-                ((SettingsStore)m_settings).D(false);
+                ((SettingsStore)m_settings).SetValidSetup(false);
             }
         }
 

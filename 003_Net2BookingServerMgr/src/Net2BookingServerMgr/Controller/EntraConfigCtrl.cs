@@ -1,4 +1,5 @@
 using A;
+using App.Booking;
 using AzureADXS.AzureDAOs;
 using AzureADXS.Logic;
 using B;
@@ -27,7 +28,7 @@ namespace Net2BookingServerMgr.Controller {
         /// <summary>
         /// The settings to work with.
         /// </summary>
-        private readonly b.BookingSettings m_settings;
+        private readonly BookingSettings m_settings;
 
         /// <summary>
         /// Indicating if <see cref="Init"/> has been called, hence <see cref="WriteSettings"/> can write valid information.
@@ -66,14 +67,14 @@ namespace Net2BookingServerMgr.Controller {
         /// <param name="baseForm">The form the panel will be a child of. For positioning purposes.</param>
         /// <param name="settings">The BookingSystemSettings instance to work with.</param>
         /// <param name="tooltip">A tooltip to use with the panel.</param>
-        public EntraConfigCtrl(Form baseForm, b.BookingSettings settings, ToolTip tooltip) {
+        public EntraConfigCtrl(Form baseForm, BookingSettings settings, ToolTip tooltip) {
             m_settings = settings;
             m_panel = new EntraConfigPanel(tooltip);
             // kA fires on app credential edits, ka on room selection changes, and kB on the fetch
             // request.
-            m_panel.kA += new EventHandler(this.HandleAppChange);
-            m_panel.ka += new EventHandler(this.HandleSelectionChange);
-            m_panel.kB += new EventHandler(this.HandleFetchResources);
+            m_panel.InputChanged += new EventHandler(this.HandleAppChange);
+            m_panel.SelectionChanged += new EventHandler(this.HandleSelectionChange);
+            m_panel.FetchRequested += new EventHandler(this.HandleFetchResources);
             m_panel.Location = new System.Drawing.Point(38, 68);
             m_panel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             m_panel.Visible = false;
@@ -92,10 +93,13 @@ namespace Net2BookingServerMgr.Controller {
         public void Init() {
             // Fills domain, client id, secret and the selected rooms from the settings before the
             // flag is set.
-            m_panel.A(m_settings.ai());
-            m_panel.a(m_settings.aJ());
-            m_panel.B(m_settings.aj());
-            m_panel.A(m_settings.aB());
+            m_panel.SetDomain(m_settings.EntraDomain);
+            m_panel.SetClientId(m_settings.EntraClientId);
+            m_panel.SetClientSecret(m_settings.EntraClientSecret);
+            m_panel.SetIncludeAttendees(m_settings.IncludeAllAttendees);
+            // The stored rooms are listed and ticked after the text boxes, whose changes clear the list.
+            m_panel.SetResources(m_settings.TranslationMap.Select(room => { RoomEntry entry = new RoomEntry(); entry.A(room.Key); entry.a(room.Value); return entry; }).ToList());
+            m_panel.SetResources(m_settings.TranslationMap.Keys.ToList());
             m_initialized = true;
         }
 
@@ -115,9 +119,9 @@ namespace Net2BookingServerMgr.Controller {
                 // The domain and secret must not be blank. The client id must be a GUID in
                 // 8-4-4-4-12 hex form, case-insensitive, for example
                 // "0a1b2c3d-0000-1111-2222-333344445555".
-                return !string.IsNullOrWhiteSpace(this.m_panel.A())
-                    && this.UUID_REGEX.IsMatch(this.m_panel.a())
-                    && !string.IsNullOrWhiteSpace(this.m_panel.B());
+                return !string.IsNullOrWhiteSpace(this.m_panel.GetDomain())
+                    && this.UUID_REGEX.IsMatch(this.m_panel.GetClientId())
+                    && !string.IsNullOrWhiteSpace(this.m_panel.GetClientSecret());
             }
         }
 
@@ -125,9 +129,9 @@ namespace Net2BookingServerMgr.Controller {
             get {
                 if (m_wasActivated) {
                     // A copy is returned, so callers cannot change the panel's table through it.
-                    return new Dictionary<string, string>(m_panel.C());
+                    return new Dictionary<string, string>(m_panel.GetSelectedResources());
                 }
-                return m_settings.aL();
+                return m_settings.TranslationMap;
             }
         }
 
@@ -140,7 +144,7 @@ namespace Net2BookingServerMgr.Controller {
                 return true;
             }
             // Valid app settings alone are not enough; at least one room must also be selected.
-            return AreAppSettingsValid && m_panel.c().Count > 0;
+            return AreAppSettingsValid && m_panel.GetSelectedResourceIds().Count > 0;
         }
 
         /// <summary>
@@ -150,11 +154,11 @@ namespace Net2BookingServerMgr.Controller {
             if (MustBeConcealed) {
                 return false;
             }
-            return m_panel.A() != m_settings.ai()
-                || m_panel.a() != m_settings.aJ()
-                || m_panel.B() != m_settings.aj()
-                || m_panel.b() != m_settings.aB()
-                || this.AreDifferent(ResourceNameTranslations, m_settings.aL());
+            return m_panel.GetDomain() != m_settings.EntraDomain
+                || m_panel.GetClientId() != m_settings.EntraClientId
+                || m_panel.GetClientSecret() != m_settings.EntraClientSecret
+                || m_panel.GetIncludeAttendees() != m_settings.IncludeAllAttendees
+                || this.AreDifferent(ResourceNameTranslations, m_settings.TranslationMap);
         }
 
         /// <summary>
@@ -165,15 +169,15 @@ namespace Net2BookingServerMgr.Controller {
                 return;
             }
             if (m_initialized) {
-                m_settings.r(m_panel.A());
-                m_settings.S(m_panel.a());
-                m_settings.s(m_panel.B());
-                m_settings.E(m_panel.b());
+                m_settings.EntraDomain = m_panel.GetDomain();
+                m_settings.EntraClientId = m_panel.GetClientId();
+                m_settings.EntraClientSecret = m_panel.GetClientSecret();
+                m_settings.IncludeAllAttendees = m_panel.GetIncludeAttendees();
                 // Before the first activation this writes back the stored translations unchanged.
-                m_settings.A(ResourceNameTranslations);
+                m_settings.TranslationMap = ResourceNameTranslations;
             }
             if (!IsValid()) {
-                ((SettingsStore)m_settings).D(false);
+                ((SettingsStore)m_settings).SetValidSetup(false);
             }
         }
 
@@ -181,9 +185,9 @@ namespace Net2BookingServerMgr.Controller {
             if (m_panel != null) {
                 // Changed credentials drop the fetched rooms and name list, because they belonged
                 // to the old app.
-                m_panel.a(this.AreAppSettingsValid);
-                m_panel.A((List<RoomEntry>)null);
-                m_panel.A((List<string>)null);
+                m_panel.SetSelectionEnabled(this.AreAppSettingsValid);
+                m_panel.SetResources((List<RoomEntry>)null);
+                m_panel.SetResources((List<string>)null);
             }
             this.CheckValidation();
         }
@@ -193,14 +197,14 @@ namespace Net2BookingServerMgr.Controller {
         private void HandleFetchResources(object sender, EventArgs args) {
             // Set to true here and back to false in BackgroundComplete. RunWorkerAsync throws if a
             // fetch is already running.
-            m_panel.B(true);
+            m_panel.SetBusy(true);
             this.HandleAppChange(this, EventArgs.Empty);
             // The text fields are copied on the UI thread, because the worker must not read
             // controls.
             var settings = new AppSettings() {
-                Domain = m_panel.A(),
-                ClientId = m_panel.a(),
-                ClientSecret = m_panel.B(),
+                Domain = m_panel.GetDomain(),
+                ClientId = m_panel.GetClientId(),
+                ClientSecret = m_panel.GetClientSecret(),
             };
             m_bgw.RunWorkerAsync(settings);
         }
@@ -217,7 +221,7 @@ namespace Net2BookingServerMgr.Controller {
         private void BackgroundComplete(object sender, RunWorkerCompletedEventArgs e) {
             // Runs on both success and failure, so the busy state set before the fetch is always
             // cleared.
-            m_panel.B(false);
+            m_panel.SetBusy(false);
             if (e.Error == null) {
                 List<RoomEntry> resources = new List<RoomEntry>();
                 if (e.Result != null) {
@@ -232,9 +236,9 @@ namespace Net2BookingServerMgr.Controller {
                     // throw inside this handler.
                     resources.Sort((RoomEntry x, RoomEntry y) => { return x.a().CompareTo(y.a()); });
                 }
-                m_panel.A(resources);
+                m_panel.SetResources(resources);
                 // The stored translation keys are passed together with the new room list.
-                m_panel.A(this.m_settings.aL().Keys.ToList());
+                m_panel.SetResources(this.m_settings.TranslationMap.Keys.ToList());
             } else {
                 // On failure the lists cleared by HandleAppChange stay empty, so no room stays
                 // selected and IsValid stays false.

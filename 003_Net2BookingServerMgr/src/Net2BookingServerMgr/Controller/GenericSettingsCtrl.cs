@@ -1,3 +1,5 @@
+using A;
+using App.Booking;
 using BookingOptions;
 using Net2MgrBase.Controller;
 using System;
@@ -41,7 +43,7 @@ namespace Net2BookingServerMgr.Controller
         {
             set
             {
-                this.m_panel.SetDepartments(value);
+                this.m_panel.SetMarkerFields(value);
             }
         }
 
@@ -57,17 +59,17 @@ namespace Net2BookingServerMgr.Controller
 
         public void Init()
         {
-            m_panel.SetSyncMode(m_settings.GetSyncMode());
-            m_panel.SetUseWiegand(m_settings.GetUseWiegand());
-            m_panel.SetCodeRangeBegin(m_settings.GetCodeRangeBegin());
-            m_panel.SetCodeRangeEnd(m_settings.GetCodeRangeEnd());
-            m_panel.SelectDepartmentById(m_settings.GetDepartmentId());
-            m_panel.SelectMarkerField(m_settings.GetMarkerField());
-            m_panel.SelectFallbackAccessLevel(m_settings.GetFallbackAccessLevelId());
-            m_panel.SetRemoveAfterDays(m_settings.GetRemoveAfterDays());
-            m_panel.SetGraceBeforeMinutes(m_settings.GetGraceBeforeMinutes());
-            m_panel.SetGraceAfterMinutes(m_settings.GetGraceAfterMinutes());
-            m_panel.SetFetchInterval(m_settings.GetFetchInterval());
+            m_panel.SetSyncMode(m_settings.TemplateKind);
+            m_panel.SetUseWiegand(m_settings.CodeUseWiegand26);
+            m_panel.SetCodeRangeBegin(m_settings.CodeRangeEnd);
+            m_panel.SetCodeRangeEnd(m_settings.LargeLimitSetting);
+            m_panel.SelectDepartmentById(m_settings.RemoveAfterDays);
+            m_panel.SelectMarkerField(m_settings.ResourceName);
+            m_panel.SelectFallbackAccessLevel(m_settings.GraceMinutesBefore);
+            m_panel.SetRemoveAfterDays(m_settings.EntraMaxDaysBack);
+            m_panel.SetGraceBeforeMinutes(m_settings.GraceMinutesAfter);
+            m_panel.SetGraceAfterMinutes(m_settings.EntraNotifyDays);
+            m_panel.SetFetchInterval(m_settings.FetchIntervalMinutes);
 
             m_initialized = true;
         }
@@ -85,7 +87,7 @@ namespace Net2BookingServerMgr.Controller
 
         public bool IsValid()
         {
-            return (((m_panel.GetSyncMode() != BookingSettings.BookerIdentifierMode.VisitorIdentifier)
+            return (((m_panel.GetSyncMode() != BookingSettings.TemplateKind2.Table)
                      || !((m_panel.GetCodeRangeEnd() - m_panel.GetCodeRangeBegin())
                          < 249)));
         }
@@ -93,17 +95,17 @@ namespace Net2BookingServerMgr.Controller
 
         public bool IsChanged()
         {
-            return ((m_settings.GetSyncMode() != m_panel.GetSyncMode())
-                    || (m_settings.GetUseWiegand() != m_panel.GetUseWiegand())
-                    || (m_settings.GetCodeRangeBegin() != m_panel.GetCodeRangeBegin())
-                    || (m_settings.GetCodeRangeEnd() != m_panel.GetCodeRangeEnd())
-                    || (m_settings.GetDepartmentId() != m_panel.GetDepartmentId())
-                    || (m_settings.GetMarkerField() != m_panel.GetMarkerField())
-                    || (m_settings.GetFallbackAccessLevelId() != m_panel.GetFallbackAccessLevelId())
-                    || (m_settings.GetRemoveAfterDays() != m_panel.GetRemoveAfterDays())
-                    || (m_settings.GetGraceBeforeMinutes() != m_panel.GetGraceBeforeMinutes())
-                    || (m_settings.GetGraceAfterMinutes() != m_panel.GetGraceAfterMinutes())
-                    || (m_settings.GetFetchInterval() != m_panel.GetFetchInterval()));
+            return ((m_settings.TemplateKind != m_panel.GetSyncMode())
+                    || (m_settings.CodeUseWiegand26 != m_panel.GetUseWiegand())
+                    || (m_settings.CodeRangeEnd != m_panel.GetCodeRangeBegin())
+                    || (m_settings.LargeLimitSetting != m_panel.GetCodeRangeEnd())
+                    || (m_settings.RemoveAfterDays != m_panel.GetDepartmentId())
+                    || (m_settings.ResourceName != m_panel.GetMarkerField())
+                    || (m_settings.GraceMinutesBefore != m_panel.GetFallbackAccessLevelId())
+                    || (m_settings.EntraMaxDaysBack != m_panel.GetRemoveAfterDays())
+                    || (m_settings.GraceMinutesAfter != m_panel.GetGraceBeforeMinutes())
+                    || (m_settings.EntraNotifyDays != m_panel.GetGraceAfterMinutes())
+                    || (m_settings.FetchIntervalMinutes != m_panel.GetFetchInterval()));
         }
 
 
@@ -111,17 +113,17 @@ namespace Net2BookingServerMgr.Controller
         {
             if ((m_initialized == true))
             {
-                m_settings.SetSyncMode(m_panel.GetSyncMode());
-                m_settings.SetUseWiegand(m_panel.GetUseWiegand());
-                m_settings.SetCodeRangeBegin(m_panel.GetCodeRangeBegin());
-                m_settings.SetCodeRangeEnd(m_panel.GetCodeRangeEnd());
-                m_settings.SetDepartmentId(m_panel.GetDepartmentId());
-                m_settings.SetMarkerField(m_panel.GetMarkerField());
-                m_settings.SetFallbackAccessLevelId(m_panel.GetFallbackAccessLevelId());
-                m_settings.SetRemoveAfterDays(m_panel.GetRemoveAfterDays());
-                m_settings.SetGraceBeforeMinutes(m_panel.GetGraceBeforeMinutes());
-                m_settings.SetGraceAfterMinutes(m_panel.GetGraceAfterMinutes());
-                m_settings.SetFetchInterval(m_panel.GetFetchInterval());
+                m_settings.TemplateKind = m_panel.GetSyncMode();
+                m_settings.CodeUseWiegand26 = m_panel.GetUseWiegand();
+                m_settings.CodeRangeEnd = m_panel.GetCodeRangeBegin();
+                m_settings.LargeLimitSetting = m_panel.GetCodeRangeEnd();
+                m_settings.RemoveAfterDays = m_panel.GetDepartmentId();
+                m_settings.ResourceName = m_panel.GetMarkerField();
+                m_settings.GraceMinutesBefore = m_panel.GetFallbackAccessLevelId();
+                m_settings.EntraMaxDaysBack = m_panel.GetRemoveAfterDays();
+                m_settings.GraceMinutesAfter = m_panel.GetGraceBeforeMinutes();
+                m_settings.EntraNotifyDays = m_panel.GetGraceAfterMinutes();
+                m_settings.FetchIntervalMinutes = m_panel.GetFetchInterval();
             }
 
             if ((IsValid() == false))
@@ -130,7 +132,7 @@ namespace Net2BookingServerMgr.Controller
             }
         }
 
-        public BookingSettings.BookerIdentifierMode BookersIdentifier
+        public BookingSettings.TemplateKind2 BookersIdentifier
         {
             get
             {

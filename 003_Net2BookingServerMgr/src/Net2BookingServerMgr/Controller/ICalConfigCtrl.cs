@@ -1,4 +1,5 @@
 using A;
+using App.Booking;
 using B;
 using BookingOptions;
 using Net2BookingServerMgr.Controller;
@@ -21,7 +22,7 @@ namespace Net2BookingServerMgr.Controller {
         /// <summary>
         /// The settings to work with.
         /// </summary>
-        private readonly b.BookingSettings m_settings;
+        private readonly BookingSettings m_settings;
 
         /// <summary>
         /// Indicating if <see cref="Init"/> has been called, hence <see cref="WriteSettings"/> can write valid information.
@@ -44,7 +45,7 @@ namespace Net2BookingServerMgr.Controller {
         /// <param name="baseForm">The form the panel will be a child of. For positioning purposes.</param>
         /// <param name="settings">The BookingSystemSettings instance to work with.</param>
         /// <param name="tooltip">A tooltip to use with the panel.</param>
-        public ICalConfigCtrl(Form baseForm, b.BookingSettings settings, ToolTip tooltip) {
+        public ICalConfigCtrl(Form baseForm, BookingSettings settings, ToolTip tooltip) {
             m_settings = settings;
             m_panel = new ICalConfigPanel(tooltip);
             m_panel.kK += new EventHandler(this.HandleChange);
@@ -59,7 +60,7 @@ namespace Net2BookingServerMgr.Controller {
         /// </summary>
         public void Init() {
             // Loads the stored URL list before the flag is set.
-            m_panel.A(m_settings.z());
+            m_panel.A(m_settings.IndexedStrings);
             m_initialized = true;
         }
 
@@ -89,7 +90,7 @@ namespace Net2BookingServerMgr.Controller {
             if (MustBeConcealed) {
                 return false;
             }
-            var currentSettings = m_settings.z();
+            var currentSettings = m_settings.IndexedStrings;
             var panel = m_panel.A();
             // The counts must match and each stored URL must appear in the panel. Order is
             // ignored, so reordered URLs are not a change.
@@ -115,12 +116,12 @@ namespace Net2BookingServerMgr.Controller {
             }
             // Before Init the panel list is empty, and writing it would erase the stored URLs.
             if (m_initialized) {
-                m_settings.A(m_panel.A());
+                m_settings.IndexedStrings = m_panel.A();
             }
             // With no URLs the store is marked invalid, even though the empty list was written
             // above.
             if (!IsValid()) {
-                ((SettingsStore)m_settings).D(false);
+                ((SettingsStore)m_settings).SetValidSetup(false);
             }
         }
 

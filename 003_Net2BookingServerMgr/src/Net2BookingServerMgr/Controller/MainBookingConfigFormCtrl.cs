@@ -1,4 +1,7 @@
+using App.Booking;
+using B;
 using BookingOptions;
+using Mail.Views;
 using log4net;
 using Net2MgrBase.Controller;
 using System;
@@ -7,7 +10,7 @@ using System.Windows.Forms;
 
 namespace Net2BookingServerMgr.Controller
 {
-    public partial class MainBookingConfigFormCtrl : MainConfigFormCtrl<BookingSettings, BookingSystemOptions>
+    public partial class MainBookingConfigFormCtrl : MainConfigFormCtrl<BookingSettings, BookingSystemOptions, ProgressForm>
     {
         private ResourceAcuRelationConfigCtrl m_resourceAcuRelationConfigCtrl;
         private BookingSystemSelectionCtrl m_bookingStstemSelectionCtrl;
@@ -85,7 +88,7 @@ namespace Net2BookingServerMgr.Controller
             }
             else if (controllerType == typeof(ResourceAcuRelationConfigCtrl))
             { 
-                if (m_bookingStstemSelectionCtrl.BookingSystem == BookingSettings.BookingSystemType.ENTRA_ID)
+                if (m_bookingStstemSelectionCtrl.BookingSystem == BookingSettings.OutputLevel2.Detailed)
                 {
                     m_resourceAcuRelationConfigCtrl.ResourceNameTranslations = m_entraConfigCtrl.ResourceNameTranslations;
                 }
@@ -101,7 +104,7 @@ namespace Net2BookingServerMgr.Controller
         {
             if (controller.GetType() == typeof(BookingSystemSelectionCtrl))
             {
-                if (m_bookingStstemSelectionCtrl.BookingSystem == BookingSettings.BookingSystemType.ENTRA_ID)
+                if (m_bookingStstemSelectionCtrl.BookingSystem == BookingSettings.OutputLevel2.Detailed)
                 {
                     m_iCalConfigCtrl.MustBeConcealed = true;
                     m_entraConfigCtrl.MustBeConcealed = false;

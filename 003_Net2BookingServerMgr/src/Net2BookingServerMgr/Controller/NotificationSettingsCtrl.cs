@@ -1,3 +1,4 @@
+using App.Booking;
 using BookingOptions;
 using log4net;
 using Net2MgrBase.Controller;
@@ -37,11 +38,11 @@ namespace Net2BookingServerMgr.Controller
 
         public void Init()
         { 
-            m_panel.SetNotificationsEnabled(m_settings.GetNotificationsEnabled());
-            m_panel.SetSenderAddress(m_settings.GetSenderAddress());
-            m_panel.SetSubject(m_settings.GetSubject());
-            m_panel.SetTextTemplatePath(m_settings.GetTextTemplatePath());
-            m_panel.SetHtmlTemplatePath(m_settings.GetHtmlTemplatePath());
+            m_panel.SetNotificationsEnabled(m_settings.NotificationsEnabled);
+            m_panel.SetSenderAddress(m_settings.NotificationSender);
+            m_panel.SetSubject(m_settings.NotificationSubject);
+            m_panel.SetTextTemplatePath(m_settings.NotificationText);
+            m_panel.SetHtmlTemplatePath(m_settings.NotificationHtml);
             m_initialized = true;
         }
 
@@ -58,11 +59,11 @@ namespace Net2BookingServerMgr.Controller
             }
         }
 
-        public BookingSettings.BookerIdentifierMode BookersIdentifier
+        public BookingSettings.TemplateKind2 BookersIdentifier
         { 
             set 
             { 
-                m_panel.SetAutoBookersWarning(value != BookingSettings.BookerIdentifierMode.None);
+                m_panel.SetAutoBookersWarning(value != BookingSettings.TemplateKind2.None);
             }
         }
 
@@ -88,15 +89,15 @@ namespace Net2BookingServerMgr.Controller
         {
             return (
                     (
-                        (((m_settings.GetNotificationsEnabled()
+                        (((m_settings.NotificationsEnabled
                            != m_panel.GetNotificationsEnabled())
-                          || (m_settings.GetSenderAddress()
+                          || (m_settings.NotificationSender
                               != m_panel.GetSenderAddress())
-                          || (m_settings.GetSubject()
+                          || (m_settings.NotificationSubject
                               != m_panel.GetSubject())
-                          || (m_settings.GetTextTemplatePath()
+                          || (m_settings.NotificationText
                               != m_panel.GetTextTemplatePath()))
-                         || (m_settings.GetHtmlTemplatePath() != m_panel.GetHtmlTemplatePath()))
+                         || (m_settings.NotificationHtml != m_panel.GetHtmlTemplatePath()))
                    ));
         }
 
@@ -105,11 +106,11 @@ namespace Net2BookingServerMgr.Controller
         {
             if ((m_initialized == true))
             {
-                m_settings.SetNotificationsEnabled(m_panel.GetNotificationsEnabled());
-                m_settings.SetSenderAddress(m_panel.GetSenderAddress());
-                m_settings.SetSubject(m_panel.GetSubject());
-                m_settings.SetTextTemplatePath(m_panel.GetTextTemplatePath());
-                m_settings.SetHtmlTemplatePath(m_panel.GetHtmlTemplatePath());
+                m_settings.NotificationsEnabled = m_panel.GetNotificationsEnabled();
+                m_settings.NotificationSender = m_panel.GetSenderAddress();
+                m_settings.NotificationSubject = m_panel.GetSubject();
+                m_settings.NotificationText = m_panel.GetTextTemplatePath();
+                m_settings.NotificationHtml = m_panel.GetHtmlTemplatePath();
             }
 
             if ((IsValid() == false))

@@ -1,9 +1,12 @@
+using App.Booking;
+using BookingForms;
 using BookingOptions;
 using Net2MgrBase.Controller;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using BookingResource = App.Booking.BookingRule;
 
 
 namespace Net2BookingServerMgr.Controller
@@ -41,7 +44,7 @@ namespace Net2BookingServerMgr.Controller
             m_panel.Visible = false;
 
             m_acuPanel = new AcuPanel();
-            m_acuPanel.OnAcusChanged = HandleAcusChanged;
+            m_acuPanel.Completed = HandleAcusChanged;
             m_acuPanel.Location = new Point(38, 68);
             m_acuPanel.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom)
                                 | AnchorStyles.Left) | AnchorStyles.Right;
@@ -58,15 +61,15 @@ namespace Net2BookingServerMgr.Controller
         { 
             set
             {
-                m_acuPanel.SetAllAcus(value);
+                m_acuPanel.LoadResources(value);
             }
         }
 
         public void Init()
         {
-            m_panel.SetResources(m_settings.GetBookingResources());
+            m_panel.SetResources(m_settings.BookingRules);
 
-            m_orgBookingResources = GetBookingResourceDict(m_settings.GetBookingResources());
+            m_orgBookingResources = GetBookingResourceDict(m_settings.BookingRules);
 
             m_initialized = true;
         }
@@ -95,7 +98,7 @@ namespace Net2BookingServerMgr.Controller
                         = new Dictionary<String, BookingResource>();
                     foreach (BookingResource resource in m_panel.GetResources())
                     {
-                        dict.Add(resource.GetResourceId(), resource);
+                        dict.Add(resource.RuleName, resource);
                     }
 
                     foreach (String id in value.Keys)
@@ -105,16 +108,16 @@ namespace Net2BookingServerMgr.Controller
                         if (dict.ContainsKey(id))
                         { 
                             BookingResource brm = dict[id];
-                            brm.SetResourceName(name);
+                            brm.RuleValue = name;
 
                             lst.Add(brm);
                         }
                         else
                         {
                             BookingResource newResource = new BookingResource();                            
-                            newResource.SetResourceId(id);
-                            newResource.SetResourceName(name);
-                            newResource.SetAcuIds(new List<int>());
+                            newResource.RuleName = id;
+                            newResource.RuleValue = name;
+                            newResource.RuleDays = new List<int>();
 
                             lst.Add(newResource);
 
@@ -123,9 +126,9 @@ namespace Net2BookingServerMgr.Controller
                                 BookingResource orgResource = 
                                     m_orgBookingResources[id];
 
-                                if (orgResource.GetAcuIds() != null)
+                                if (orgResource.RuleDays != null)
                                 { 
-                                    newResource.GetAcuIds().AddRange(orgResource.GetAcuIds());
+                                    newResource.RuleDays.AddRange(orgResource.RuleDays);
                                 }
                             }
                         }
@@ -137,7 +140,7 @@ namespace Net2BookingServerMgr.Controller
 
                     foreach (BookingResource resource in lst)
                     { 
-                        resource.SetResourceName(null);
+                        resource.RuleValue = null;
                     }
                 }
 
@@ -163,7 +166,7 @@ namespace Net2BookingServerMgr.Controller
 
             foreach (BookingResource resource in lst)
             {
-                if ((resource.GetAcuIds().Count == 0))
+                if ((resource.RuleDays.Count == 0))
                 {
                     return false;
                 }
@@ -175,7 +178,7 @@ namespace Net2BookingServerMgr.Controller
 
         public bool IsChanged()
         {
-            List<BookingResource> original = m_settings.GetBookingResources();
+            List<BookingResource> original = m_settings.BookingRules;
 
             List<BookingResource> check = m_panel.GetResources();
 
@@ -189,7 +192,7 @@ namespace Net2BookingServerMgr.Controller
                 BookingResource source = original[i];
                 BookingResource comparison = check[i];
 
-                if ((source.IsSameAs(comparison) == false))
+                if ((source.Equals(comparison) == false))
                 {
                     return true;
                 }
@@ -202,7 +205,7 @@ namespace Net2BookingServerMgr.Controller
         {
             if (m_initialized == true)
             {
-                m_settings.SetBookingResources(m_panel.GetResources());
+                m_settings.BookingRules = m_panel.GetResources();
             }
 
             if (IsValid() == false)
@@ -223,7 +226,7 @@ namespace Net2BookingServerMgr.Controller
 
             AcuSelectionPanel layout = (AcuSelectionPanel)sender;
 
-            m_acuPanel.EditSelection(layout);
+            m_acuPanel.BindConfig(layout);
             m_acuPanel.Visible = true;
             m_acuPanel.BringToFront();
 
@@ -251,7 +254,7 @@ namespace Net2BookingServerMgr.Controller
             {
                 foreach (BookingResource brm in lstBookingResources)
                 {
-                    dictBookingResources.Add(brm.GetResourceId(), brm);
+                    dictBookingResources.Add(brm.RuleName, brm);
                 }
             }
 
