@@ -53,7 +53,7 @@ namespace Manager.Tests.Library
             }
             if (failure != null)
             {
-                throw new Exception(failure.Message, failure);
+                throw new Exception(failure.ToString(), failure);
             }
         }
 
