@@ -59,7 +59,26 @@ sealed class Sandbox : IDisposable
 
     public static BookingRule Rule(string name, params int[] acus) => new BookingRule { RuleName = name, RuleDays = acus.ToList() };
 
-    public JArray Users => (JArray)JObject.Parse(File.ReadAllText(StorePath))["Users"];
+    /// <summary>
+    /// The users of the store; read again while the service is writing it.
+    /// </summary>
+    public JArray Users
+    {
+        get
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    return (JArray)JObject.Parse(File.ReadAllText(StorePath))["Users"];
+                }
+                catch (Newtonsoft.Json.JsonException) when (i < 20)
+                {
+                    Thread.Sleep(20);
+                }
+            }
+        }
+    }
 
     public JObject User(string code) => Users.Cast<JObject>().SingleOrDefault(x => (string)x["Field9_50"] == code);
 
@@ -292,7 +311,7 @@ record Mail(string Raw)
     /// </summary>
     public byte[] Part(string contentType)
     {
-        Match part = Regex.Match(Raw, "^Content-Type: " + Regex.Escape(contentType) + "[^\r]*\r\n((?:[^\r]+\r\n)*)\r\n(.*?)\r\n--", RegexOptions.Multiline | RegexOptions.Singleline);
+        Match part = Regex.Match(Raw, "^Content-Type: " + Regex.Escape(contentType) + "[^\r]*\r\n((?:[^\r]+\r\n)*)\r\n(.*?)(?:\r\n--|\\s*\\z)", RegexOptions.Multiline | RegexOptions.Singleline);
         if (!part.Success)
         {
             return null;

@@ -10,7 +10,6 @@ namespace Net2SrvBase
     using log4net;
     using log4net.Appender;
     using log4net.Config;
-    using log4net.Core;
     using log4net.Layout;
     #endregion
 
