@@ -73,7 +73,7 @@ public class JobTests
     public void SyncAddsNewBookersUpdatesManagedUsersAndRemovesExpiredOnes()
     {
         using Sandbox box = new Sandbox();
-        DateTime start = DateTime.Today.AddDays(1).AddMinutes(10), end = start.AddHours(1);
+        DateTime start = DateTime.Today.AddDays(2).AddMinutes(10), end = start.AddHours(1);
         box.Settings.GraceMinutesAfter = 30;   // minutes before a booking
         box.Settings.EntraNotifyDays = 30;     // minutes after a booking
         box.Settings.EntraMaxDaysBack = 1;     // days after expiry before removal
@@ -89,7 +89,7 @@ public class JobTests
 
         JObject nina = box.User("nina@x.com"), ann = box.User("ann@x.com"), keep = box.User("keep@x.com");
         Assert.Equal(("Nina", "New", "b", 2, 1), ((string)nina["FirstName"], (string)nina["Surname"], (string)nina["Field10_50"], (int)nina["DepartmentId"], (int)nina["AccessLevelId"]));
-        Assert.Equal(DateTime.Today, (DateTime)nina["ActivationDate"]);
+        Assert.Equal(DateTime.Today.AddDays(1), (DateTime)nina["ActivationDate"]);
         Assert.Equal(DateRange.EndOfDay(end.AddDays(1)), (DateTime)nina["ExpiryDate"]);
         Assert.Equal(Memo("Room B", start, end.AddDays(1)), (string)nina["Field13_Memo"]);
         Assert.Matches("^[0-9]{4}$", (string)nina["PIN"]);

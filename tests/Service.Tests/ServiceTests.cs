@@ -39,7 +39,8 @@ public class ServiceTests
         box.Feeds["feed.ics"] = feed.Replace("20300101", DateTime.Today.AddDays(1).ToString("yyyyMMdd"));
         using Process service = Start(box);
         string log = "";
-        while (!log.Contains("CA 2 2") && !service.HasExited)
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!log.Contains("CA 2 2") && !service.HasExited && watch.Elapsed.TotalSeconds < 60)
         {
             log += service.StandardOutput.ReadLine() + "\n";
         }
