@@ -22,6 +22,7 @@ namespace A
         private NamedPipeClientStream m_pipe;
         private StreamWriter m_writer;
         private T m_lastSent;
+        private volatile bool m_closed;
 
         /// <param name="server">The machine the pipe is on, "." for this one.</param>
         /// <param name="name">The pipe's name.</param>
@@ -73,6 +74,7 @@ namespace A
 
         public void b()
         {
+            m_closed = true;
             m_pipe?.Dispose();
         }
 
@@ -91,13 +93,13 @@ namespace A
                     m_onResponse?.Invoke(new ResponseEventArgs<T, T>(m_lastSent, response), response);
                 }
             }
-            catch (ObjectDisposedException)
-            {
-                // closed by b()
-            }
             catch (Exception ex)
             {
-                m_onError?.Invoke(ex);
+                // After b() the reading ends as the pipe is closed; that is no error.
+                if (!m_closed)
+                {
+                    m_onError?.Invoke(ex);
+                }
             }
         }
     }
