@@ -153,6 +153,10 @@ namespace Manager.Tests.BookingManager
                     Assert.False(service.NotificationsEnabled);
                     Assert.Equal("Bookings <bookings@example.com>", service.NotificationSender);
                     Assert.Equal("Your booking", service.NotificationSubject);
+
+                    // Opened again and saved at once, the unused Entra page does not spoil the setup.
+                    BookingDialog.Drive(dialog => dialog.Press("saveButton"));
+                    Assert.True(new BookingSettings().R());
                 });
             }
         }
