@@ -41,16 +41,16 @@ namespace A
             {
                 return false;
             }
-            b();
+            m_state = File.Exists(StatePath) ? JsonConvert.DeserializeObject<State>(File.ReadAllText(StatePath)) ?? new State() : new State();
             return true;
         }
 
         /// <summary>
-        /// Reads the web server's state again.
+        /// Starts the web server when it has a configuration.
         /// </summary>
         public void b()
         {
-            m_state = File.Exists(StatePath) ? JsonConvert.DeserializeObject<State>(File.ReadAllText(StatePath)) ?? new State() : new State();
+            F();
         }
 
         /// <summary>
@@ -92,7 +92,8 @@ namespace A
         }
 
         /// <summary>
-        /// Starts the configured web server.
+        /// Starts the web server with its configuration, or again after it was configured anew;
+        /// true when it runs.
         /// </summary>
         public bool F()
         {

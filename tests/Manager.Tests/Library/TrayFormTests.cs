@@ -91,6 +91,7 @@ namespace Manager.Tests.Library
                     Assert.Contains("is already running", message());
 
                     Assert.True(Ui.PumpUntil(() => Item(tray, "stopMenuItem").Enabled && !Item(tray, "startMenuItem").Enabled, 3000));
+                    Assert.Same(Ui.Field<Icon>(tray, "runningIcon"), Ui.Field<NotifyIcon>(tray, "notifyIcon").Icon);
                     Item(tray, "stopMenuItem").PerformClick();
                     Assert.False(tray.IsServiceRunning());
                     Assert.False(notified);
@@ -98,6 +99,44 @@ namespace Manager.Tests.Library
                     Ui.Call(tray, "OnStopClick", tray, EventArgs.Empty);
                     Assert.Contains("is already stopped", message());
                     Assert.True(Ui.PumpUntil(() => !Item(tray, "stopMenuItem").Enabled, 3000));
+                    tray.Close();
+                });
+            }
+        }
+
+        [Fact]
+        public void StartWithTheAccessServerConfiguresAndRunsItsWebServerAndOpensTheFirewall()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                string webServer = System.IO.Path.Combine(folder.Path, "webserver");
+                System.IO.Directory.CreateDirectory(webServer);
+                Environment.SetEnvironmentVariable(A.WebServerManager<TestSettings>.FolderVariable, webServer);
+                Environment.SetEnvironmentVariable(A.WindowsServiceControl.CommandVariable, "sleep 60");
+                TestSettings settings = new TestSettings();
+                settings.D("web.example.com");
+                settings.D(8443);
+                settings.a("web-secret");
+                settings.E(8443);
+                settings.SetValidSetup(true);
+                settings.WriteToRegistry();
+                Ui.Run(() =>
+                {
+                    var tray = TestTray.Start();
+                    tray.SetAccessServerUsed(true);
+                    Assert.True(tray.IsWebServerInstalled());
+                    tray.StartService();
+                    Assert.True(tray.IsServiceRunning());
+                    string state = System.IO.File.ReadAllText(System.IO.Path.Combine(webServer, "webserver.json"));
+                    Assert.Contains("\"Running\": true", state);
+                    Assert.Contains("web.example.com", state);
+                    Assert.DoesNotContain("web-secret", state);
+                    Assert.Contains("\"LocalPorts\": \"8443\"", System.IO.File.ReadAllText(System.IO.Path.Combine(folder.Path, "firewall.json")));
+                    tray.StopService();
+                    Assert.Contains("\"Running\": false", System.IO.File.ReadAllText(System.IO.Path.Combine(webServer, "webserver.json")));
+                    tray.StartService();
+                    Assert.Contains("\"Running\": true", System.IO.File.ReadAllText(System.IO.Path.Combine(webServer, "webserver.json")));
+                    tray.StopService();
                     tray.Close();
                 });
             }
