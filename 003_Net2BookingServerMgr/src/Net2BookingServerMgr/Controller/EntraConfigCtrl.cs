@@ -70,8 +70,8 @@ namespace Net2BookingServerMgr.Controller {
         public EntraConfigCtrl(Form baseForm, BookingSettings settings, ToolTip tooltip) {
             m_settings = settings;
             m_panel = new EntraConfigPanel(tooltip);
-            // kA fires on app credential edits, ka on room selection changes, and kB on the fetch
-            // request.
+            // InputChanged fires on app credential edits, SelectionChanged on room selection
+            // changes, and FetchRequested on the fetch request.
             m_panel.InputChanged += new EventHandler(this.HandleAppChange);
             m_panel.SelectionChanged += new EventHandler(this.HandleSelectionChange);
             m_panel.FetchRequested += new EventHandler(this.HandleFetchResources);
