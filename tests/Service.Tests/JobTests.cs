@@ -141,12 +141,12 @@ public class JobTests
     public void NotificationMailInPinModeCarriesNameDatesPinAndOnlyTheComingBookings()
     {
         using Sandbox box = new Sandbox();
-        DateTime now = Ics.Minutes(0), later = now.AddHours(3);
+        DateTime today = DateTime.Today, later = Ics.Minutes(180);
         box.Settings.NotificationsEnabled = true;
         box.Settings.NotificationSender = "Bookings <bookings@x.com>";
         box.Settings.NotificationSubject = "Your access";
         box.Feeds["feed.ics"] = Ics.Calendar(
-            Ics.Booking("1", "Room A", "Ann Lee", "ann@x.com", DateTime.Today, DateTime.Today.AddMinutes(1)),
+            Ics.Booking("1", "Room A", "Ann Lee", "ann@x.com", today.AddHours(-1), today),
             Ics.Booking("2", "Room B", "Ann Lee", "ann@x.com", later, later.AddHours(1)));
         box.Run(() => box.Smtp.Mails.Count > 0);
 
@@ -157,7 +157,7 @@ public class JobTests
         string text = mail.Text("text/plain"), html = mail.Text("text/html");
         Assert.Contains("Hello Ann Lee,", text);
         Assert.Contains("Your PIN: " + (string)ann["PIN"], text);
-        Assert.Contains("from " + DateTime.Today.ToString("d") + " to " + DateRange.EndOfDay(later.AddHours(1)).AddDays(1).ToString("d"), text);
+        Assert.Contains("from " + today.AddDays(-1).ToString("d") + " to " + DateRange.EndOfDay(later.AddHours(1)).AddDays(1).ToString("d"), text);
         Assert.Contains("XRoom Bx" + new DateRange(later, later).StartText + "Y", text);
         Assert.DoesNotContain("Room A", text);
         Assert.Contains("<p>Your PIN: " + (string)ann["PIN"] + "</p>", html);
