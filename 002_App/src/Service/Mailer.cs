@@ -83,6 +83,8 @@ namespace a
                     }
                     if (!string.IsNullOrEmpty(l_Settings.SmtpUserName))
                     {
+                        // A login goes over TLS, as the manager's test mail sends it.
+                        l_Client.EnableSsl = true;
                         l_Client.Credentials = new NetworkCredential(l_Settings.SmtpUserName, l_Settings.SmtpPassword);
                     }
                     l_Client.Send(l_Mail);

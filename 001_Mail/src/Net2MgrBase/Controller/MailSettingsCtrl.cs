@@ -120,10 +120,10 @@ namespace Net2MgrBase.Controller
             {
                 using (SmtpClient client = new SmtpClient(m_panel.GetSmtpHost(), m_panel.GetSmtpPort()))
                 {
-                    // Port 25 is plain SMTP without a login; the other port needs TLS and the login.
-                    client.EnableSsl = m_panel.GetSmtpPort() != 25;
+                    // Port 25 is plain SMTP without a login; a login goes over TLS, as the service sends it.
                     if (m_panel.GetUserName().Length > 0)
                     {
+                        client.EnableSsl = true;
                         client.Credentials = new NetworkCredential(m_panel.GetUserName(), m_panel.GetPassword());
                     }
                     client.Send(m_panel.GetMailFrom(), m_panel.GetMailTo(), "Test mail", "This is a test mail from " + m_settings.f() + ".");
