@@ -5,6 +5,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using B;
 
 namespace A
@@ -80,7 +81,12 @@ namespace A
                     {
                         Process.Start("kill", "-TERM " + process.Id).WaitForExit();
                     }
-                    if (!process.WaitForExit(seconds * 1000))
+                    DateTime end = DateTime.Now.AddSeconds(seconds);
+                    while (Alive(process) && DateTime.Now < end)
+                    {
+                        Thread.Sleep(100);
+                    }
+                    if (Alive(process))
                     {
                         process.Kill();
                         process.WaitForExit();
@@ -89,6 +95,25 @@ namespace A
             }
             File.Delete(PidPath);
             return true;
+        }
+
+        /// <summary>
+        /// On Unix the process is asked with kill -0, as Mono does not see a process that is not
+        /// its own child end.
+        /// </summary>
+        private static bool Alive(Process process)
+        {
+            if (process.HasExited || Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                return !process.HasExited;
+            }
+            ProcessStartInfo probe = new ProcessStartInfo("kill", "-0 " + process.Id) { UseShellExecute = false, RedirectStandardError = true };
+            using (Process kill = Process.Start(probe))
+            {
+                kill.StandardError.ReadToEnd();
+                kill.WaitForExit();
+                return kill.ExitCode == 0;
+            }
         }
 
         private static Process Running()

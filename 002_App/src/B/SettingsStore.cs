@@ -24,8 +24,6 @@ namespace B
         private const string ValidSetupKey = "ValidSetup";
         private const string CultureKey = "Culture";
         private const string LicenceKeyKey = "LicenceKey";
-        private const string LicenceTypeKey = "LicenceType";
-        private const string TrialExpiryKey = "TrialExpiry";
         private const string WebHostKey = "WebHost";
         private const string WebPortKey = "WebPort";
         private const string WebTimeoutKey = "WebTimeout";
@@ -269,9 +267,16 @@ namespace B
             return Get(CultureKey, string.Empty);
         }
 
+        /// <summary>
+        /// Saves the culture at once, with what the file holds now.
+        /// </summary>
         public void A(string cultureName)
         {
-            A(CultureKey, cultureName);
+            lock (m_lock)
+            {
+                A(CultureKey, cultureName);
+                WriteToRegistry();
+            }
         }
 
         /// <summary>
@@ -295,17 +300,20 @@ namespace B
             A(LicenceKeyKey, key);
         }
 
+        /// <summary>
+        /// The licence type: no setting grants one, so it is the type that no check accepts.
+        /// </summary>
         public LicenceType g()
         {
-            return Enum.TryParse(Get(LicenceTypeKey, null), out LicenceType type) ? type : LicenceType.Any;
+            return LicenceType.Any;
         }
 
         /// <summary>
-        /// End of the trial; with none stored the trial has already ended.
+        /// End of the trial: no setting grants one, so the trial has always ended.
         /// </summary>
         public DateTime B()
         {
-            return DateTime.TryParse(Get(TrialExpiryKey, null), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out DateTime expiry) ? expiry : DateTime.MinValue;
+            return DateTime.MinValue;
         }
 
         /// <summary>

@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
+using System.Diagnostics;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using B;
-using Licensing;
 using Mail.Views;
 using Net2MgrBase.Controller;
 using Xunit;
@@ -42,11 +44,20 @@ namespace Manager.Tests.Library
                 Ui.Run(() =>
                 {
                     var tray = TestTray.Start();
+                    // The dialog saves a setup while the tray runs; the language choice keeps it.
+                    TestSettings dialog = new TestSettings();
+                    dialog.SetValidSetup(true);
+                    dialog.WriteToRegistry();
                     Item(tray, "chineseMenuItem").PerformClick();
                     Assert.Equal("zh-CN", Thread.CurrentThread.CurrentUICulture.Name);
-                    Assert.Equal("zh-CN", Ui.Field<TestSettings>(tray, "Settings").D());
+                    Assert.Equal("zh-CN", new TestSettings().D());
+                    Assert.True(new TestSettings().R());
                     Assert.Equal("Start service", Item(tray, "startMenuItem").Text);
-                    Assert.Equal("Configure first", Item(tray, "configureMenuItem").Text);
+                    tray.Close();
+
+                    Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+                    tray = TestTray.Start();
+                    Assert.Equal("zh-CN", Thread.CurrentThread.CurrentUICulture.Name);
                     Item(tray, "windowsLanguageMenuItem").PerformClick();
                     Assert.Equal("en-US", Thread.CurrentThread.CurrentUICulture.Name);
                     tray.Close();
@@ -86,9 +97,17 @@ namespace Manager.Tests.Library
                     tray.StartService();
                     Assert.True(tray.IsServiceRunning());
                     Assert.True(notified);
-                    Func<string> message = Ui.CloseNextModal();
+                    string fits = null;
+                    Func<string> message = Ui.CloseNextModal(box =>
+                    {
+                        // The box is as large as its text and its OK button need.
+                        Control[] parts = box.Controls.Cast<Control>().OrderBy(part => part.Top).ToArray();
+                        fits = box.Width >= 300 && box.Height >= 110 && parts[0] is Label && parts[1].Text == "OK" && parts[0].Bottom <= parts[1].Top
+                            && parts.All(part => part.Right <= box.ClientSize.Width && part.Bottom <= box.ClientSize.Height) ? "fits" : box.Size.ToString();
+                    });
                     Ui.Call(tray, "OnStartClick", tray, EventArgs.Empty);
                     Assert.Contains("is already running", message());
+                    Assert.Equal("fits", fits);
 
                     Assert.True(Ui.PumpUntil(() => Item(tray, "stopMenuItem").Enabled && !Item(tray, "startMenuItem").Enabled, 3000));
                     Assert.Same(Ui.Field<Icon>(tray, "runningIcon"), Ui.Field<NotifyIcon>(tray, "notifyIcon").Icon);
@@ -99,6 +118,34 @@ namespace Manager.Tests.Library
                     Ui.Call(tray, "OnStopClick", tray, EventArgs.Empty);
                     Assert.Contains("is already stopped", message());
                     Assert.True(Ui.PumpUntil(() => !Item(tray, "stopMenuItem").Enabled, 3000));
+                    tray.Close();
+                });
+            }
+        }
+
+        [Fact]
+        public void StopLetsAServiceThatAnEarlierManagerStartedEndByItself()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                string stopped = Path.Combine(folder.Path, "stopped");
+                File.WriteAllText(Path.Combine(folder.Path, "service.sh"), "trap 'echo Stopped > stopped; exit 0' TERM\nwhile :; do sleep 0.1; done\n");
+                // Started by another process, so not a child of this one.
+                ProcessStartInfo earlier = new ProcessStartInfo("bash", "-c \"bash service.sh >/dev/null 2>&1 & echo $!\"")
+                {
+                    WorkingDirectory = folder.Path,
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                };
+                int pid = int.Parse(Process.Start(earlier).StandardOutput.ReadLine());
+                File.WriteAllText(Path.Combine(folder.Path, "Net2BookingServer.pid"), pid + " " + Process.GetProcessById(pid).StartTime.Ticks);
+                Ui.Run(() =>
+                {
+                    var tray = TestTray.Start();
+                    Assert.True(tray.IsServiceRunning());
+                    tray.StopService();
+                    Assert.False(tray.IsServiceRunning());
+                    Assert.True(File.Exists(stopped));
                     tray.Close();
                 });
             }
@@ -150,7 +197,10 @@ namespace Manager.Tests.Library
                 Ui.Run(() =>
                 {
                     var tray = TestTray.Start();
+                    bool removedFirst = false;
+                    Ui.Field<NotifyIcon>(tray, "notifyIcon").Disposed += (sender, e) => removedFirst = !tray.Disposing && !tray.IsDisposed;
                     Item(tray, "exitMenuItem").PerformClick();
+                    Assert.True(removedFirst);
                     Assert.True(tray.IsDisposed);
                 });
             }
@@ -161,18 +211,13 @@ namespace Manager.Tests.Library
         {
             using (new TestFolder())
             {
-                TestSettings settings = new TestSettings();
-                settings.SetLicenceKey("ABCD-EFGH-IJKL-MNOP");
-                settings.SetValidSetup(true);
-                settings.WriteToRegistry();
+                // No setting passes the checks: neither a stored type nor a trial date.
+                System.IO.File.WriteAllText(new TestSettings().SettingsPath, "{\"ValidSetup\": \"True\", \"LicenceKey\": \"ABCD-EFGH-IJKL-MNOP\", "
+                    + "\"LicenceType\": \"Evaluation\", \"TrialExpiry\": \"2099-01-01T00:00:00\"}");
                 Environment.SetEnvironmentVariable(A.WindowsServiceControl.CommandVariable, "sleep 60");
                 Ui.Run(() =>
                 {
                     var tray = TestTray.Start();
-                    foreach (LicenceType type in Enum.GetValues(typeof(LicenceType)))
-                    {
-                        Assert.False(tray.IsLicensed(type));
-                    }
                     Assert.False(((I_LicenceControl)tray).IsLicensed());
                     Assert.False(tray.IsTrialValid());
                     Assert.False(tray.IsEvaluationLicense());

@@ -527,6 +527,9 @@ namespace Mail.Views
                 stateTimer.Stop();
             }
 
+            // The tray icon is removed while the form still exists; left to its finalizer, it
+            // fails under Mono.
+            notifyIcon.Dispose();
             Close();
         }
 

@@ -21,8 +21,12 @@ namespace Net2Base.Generic
             return Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.None);
         }
 
+        /// <summary>
+        /// Every caller passes OK, so OK is the one button shown.
+        /// </summary>
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
+            const int margin = 16;
             using (Form form = new Form())
             {
                 form.Text = caption;
@@ -32,60 +36,25 @@ namespace Net2Base.Generic
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.ShowInTaskbar = false;
-                form.AutoSize = true;
-                form.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-                form.Padding = new Padding(12);
 
-                FlowLayoutPanel buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
-                foreach (DialogResult result in Results(buttons))
-                {
-                    Button button = new Button { Text = result.ToString(), DialogResult = result, AutoSize = true };
-                    buttonPanel.Controls.Add(button);
-                    // The buttons run right to left, so the last one, the leftmost, is the default.
-                    form.AcceptButton = button;
-                }
-                Label label = new Label { Text = text, AutoSize = true, MaximumSize = new Size(600, 0), Dock = DockStyle.Top, Padding = new Padding(0, 0, 0, 12) };
+                // Sized from the measured text and button rather than by AutoSize, which Mono
+                // shrinks to a sliver; at least as wide as a caption needs.
+                Label label = new Label { Text = text, AutoSize = true, MaximumSize = new Size(600, 0), Location = new Point(margin, margin) };
                 form.Controls.Add(label);
-                form.Controls.Add(buttonPanel);
+                Size textSize = label.PreferredSize;
+                Button button = new Button { Text = DialogResult.OK.ToString(), DialogResult = DialogResult.OK };
+                button.Size = new Size(Math.Max(88, TextRenderer.MeasureText(button.Text, FONT).Width + 24), Math.Max(26, FONT.Height + 12));
+                int width = Math.Max(300, textSize.Width + 2 * margin);
+                form.ClientSize = new Size(width, textSize.Height + button.Height + 3 * margin);
+                button.Location = new Point(width - margin - button.Width, textSize.Height + 2 * margin);
+                form.Controls.Add(button);
+                form.AcceptButton = button;
                 if (icon != MessageBoxIcon.None)
                 {
-                    form.Icon = IconOf(icon);
+                    // Callers pass Asterisk (which is Information) or Error.
+                    form.Icon = icon == MessageBoxIcon.Error ? SystemIcons.Error : SystemIcons.Information;
                 }
                 return form.ShowDialog();
-            }
-        }
-
-        private static DialogResult[] Results(MessageBoxButtons buttons)
-        {
-            switch (buttons)
-            {
-                case MessageBoxButtons.OKCancel:
-                    return new[] { DialogResult.Cancel, DialogResult.OK };
-                case MessageBoxButtons.AbortRetryIgnore:
-                    return new[] { DialogResult.Ignore, DialogResult.Retry, DialogResult.Abort };
-                case MessageBoxButtons.YesNoCancel:
-                    return new[] { DialogResult.Cancel, DialogResult.No, DialogResult.Yes };
-                case MessageBoxButtons.YesNo:
-                    return new[] { DialogResult.No, DialogResult.Yes };
-                case MessageBoxButtons.RetryCancel:
-                    return new[] { DialogResult.Cancel, DialogResult.Retry };
-                default:
-                    return new[] { DialogResult.OK };
-            }
-        }
-
-        private static Icon IconOf(MessageBoxIcon icon)
-        {
-            switch (icon)
-            {
-                case MessageBoxIcon.Error:
-                    return SystemIcons.Error;
-                case MessageBoxIcon.Warning:
-                    return SystemIcons.Warning;
-                case MessageBoxIcon.Question:
-                    return SystemIcons.Question;
-                default:
-                    return SystemIcons.Information;
             }
         }
     }
