@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using App.Booking;
@@ -129,6 +130,16 @@ public class RuleTests
         string memo = parser.FormatSchedule("ann@x.com");
 
         Assert.Equal("Room A|2030-01-01 08:00|2030-01-01 09:00\nRoom B|2030-01-02 08:00|2030-01-02 09:30", memo);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fi-FI");   // '.' between hours and minutes
+        try
+        {
+            Assert.Equal(memo, parser.FormatSchedule("ann@x.com"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         Assert.Equal(new[] { "Room A", "Room B" }, AccessScheduleParser.ParseSchedules(memo).Select(x => x.ItemName));
         Assert.Equal(new DateTime(2030, 1, 2, 9, 30, 0), AccessScheduleParser.ParseSchedules(memo)[1].ItemRange.EndTime);
         Assert.False(parser.CompareSchedules("ann@x.com", memo.Split('\n')[1] + "\n" + memo.Split('\n')[0]));

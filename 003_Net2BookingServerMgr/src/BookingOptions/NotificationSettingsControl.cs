@@ -129,6 +129,7 @@ namespace BookingOptions
             {
                 this.textTemplateTextBox.Text = openFileDialog.FileName;
             }
+            openFileDialog.Dispose();
         }
 
         private void EditTextTemplate_Click(Object f, EventArgs g)
@@ -153,6 +154,7 @@ namespace BookingOptions
             {
                 this.htmlTemplateTextBox.Text = openFileDialog.FileName;
             }
+            openFileDialog.Dispose();
         }
 
         private void EditHtmlTemplate_Click(Object f, EventArgs g)
@@ -203,12 +205,13 @@ namespace BookingOptions
 
 
         /// <summary>
-        /// Opens the dialog in the folder of the current path, but only if that folder exists.
-        /// Otherwise InitialDirectory is left unset and the dialog picks its own starting folder.
+        /// Opens the dialog in the folder of the current path, but only if there is a path and its
+        /// folder exists. Otherwise InitialDirectory is left unset and the dialog picks its own
+        /// starting folder.
         /// </summary>
         private void SetInitialDirectory(OpenFileDialog f)
         {
-            if (f != null)
+            if (f != null && f.FileName.Length > 0)
             {
                 string text = Path.GetDirectoryName(f.FileName);
                 if (Directory.Exists(text))

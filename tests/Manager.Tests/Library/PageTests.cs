@@ -72,6 +72,11 @@ namespace Manager.Tests.Library
                     panel.SetMailTo(" ");
                     Assert.False(page.IsValid());
                     panel.SetMailTo("ops@example.com");
+                    // Hiding both filters and showing one again brings back a live filter group.
+                    panel.SetReportFiltersVisible(false);
+                    panel.SetLevelFiltersVisible(false);
+                    panel.SetLevelFiltersVisible(true);
+                    Assert.False(Ui.Field<GroupBox>(panel, "filtersGroup").IsDisposed);
                     panel.SetLevelFilter(1);
                     page.WriteSettings();
                     Assert.Equal("ops@example.com", dialog.Settings.MailTo);

@@ -32,6 +32,15 @@ namespace Manager.Tests.Library
                     Assert.True(Ui.PumpUntil(() => Ui.Field<System.Windows.Forms.Timer>(tray, "stateTimer") != null));
                     Assert.False(splash.Visible);
                     tray.Close();
+
+                    // A bar whose range starts above zero fills from its minimum: 75 of 50..100 is half.
+                    using (ColorProgressBar half = new ColorProgressBar { Size = new Size(200, 16), Minimum = 50, Value = 75 })
+                    using (Bitmap drawn = new Bitmap(200, 16))
+                    {
+                        half.DrawToBitmap(drawn, half.ClientRectangle);
+                        Assert.Equal(Color.FromArgb(230, 230, 230).ToArgb(), drawn.GetPixel(150, 8).ToArgb());
+                        Assert.NotEqual(Color.FromArgb(230, 230, 230).ToArgb(), drawn.GetPixel(50, 8).ToArgb());
+                    }
                 });
             }
         }

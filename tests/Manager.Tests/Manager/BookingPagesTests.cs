@@ -294,6 +294,11 @@ namespace Manager.Tests.BookingManager
                     Assert.True(page.IsValid());
 
                     Get<CheckBox>(panel, "enableNotificationsCheckBox").Checked = true;
+                    // An empty path opens the dialog as well.
+                    panel.SetHtmlTemplatePath("");
+                    BookingDialog.OnNextModal(dialog.Form, fileDialog => { });
+                    Ui.Call(panel, "BrowseHtmlTemplate_Click", null, EventArgs.Empty);
+                    Assert.Equal("", panel.GetHtmlTemplatePath());
                     BookingDialog.OnNextModal(dialog.Form, fileDialog =>
                     {
                         List<ComboBox> boxes = new List<ComboBox>();

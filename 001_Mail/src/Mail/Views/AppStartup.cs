@@ -61,7 +61,7 @@ namespace Mail.Views
         {
             FlexibleMessageBox.Show(e.Exception.Message, Strings.b());
             Log.ErrorFormat(Strings.C(),
-                           e.GetType().Name, e.Exception.Message, e.Exception.StackTrace);
+                           e.Exception.GetType().Name, e.Exception.Message, e.Exception.StackTrace);
         }
 
         protected static void OnUnhandledException(object sender, UnhandledExceptionEventArgs e)

@@ -188,11 +188,11 @@ namespace Mail.Views
         // Increments the progress bar
         public void PerformStep()
         {
-            // Adds the step only while the value is below the maximum. At or above the maximum it
-            // is pinned to the maximum.
+            // Adds the step only while the value is below the maximum, and never past it. At or
+            // above the maximum it is pinned to the maximum.
             if (currentValue < maximum)
             {
-                currentValue += step;
+                currentValue = Math.Min(currentValue + step, maximum);
             }
             else
             {
@@ -205,11 +205,11 @@ namespace Mail.Views
         // Decrements the progress bar
         public void StepBackward()
         {
-            // Subtracts the step only while the value is above the minimum. At or below the
-            // minimum it is pinned to the minimum.
+            // Subtracts the step only while the value is above the minimum, and never past it. At
+            // or below the minimum it is pinned to the minimum.
             if (currentValue > minimum)
             {
-                currentValue -= step;
+                currentValue = Math.Max(currentValue - step, minimum);
             }
             else
             {
@@ -224,7 +224,7 @@ namespace Mail.Views
         {
             if (currentValue < maximum)
             {
-                currentValue += amount;
+                currentValue = Math.Min(currentValue + amount, maximum);
             }
             else
             {
@@ -239,7 +239,7 @@ namespace Mail.Views
         {
             if (currentValue > minimum)
             {
-                currentValue -= amount;
+                currentValue = Math.Max(currentValue - amount, minimum);
             }
             else
             {
@@ -258,17 +258,17 @@ namespace Mail.Views
             SolidBrush backgroundBrush = new SolidBrush(Color.FromArgb(230, 230, 230));
             e.Graphics.FillRectangle(backgroundBrush, ClientRectangle);
             backgroundBrush.Dispose();
-            // A zero-width range would divide by zero below, and a zero value has nothing to fill,
-            // so only the border is drawn.
-            if ((maximum == minimum || currentValue == 0))
+            // A zero-width range would divide by zero below, and a value at the minimum has nothing
+            // to fill, so only the border is drawn.
+            if ((maximum == minimum || currentValue == minimum))
             {
                 PaintBorder(e.Graphics);
                 return;
             }
 
             // Integer division. Example: Width 150, value 40, range 0..100 gives 150*40/100 = 60
-            // pixels.
-            int fillWidth = (Width * currentValue) / (maximum - minimum);
+            // pixels; value 70 in range 50..100 gives 150*20/50 = 60 pixels.
+            int fillWidth = (Width * (currentValue - minimum)) / (maximum - minimum);
             if (fillWidth == 0)
             {
                 PaintBorder(e.Graphics);
@@ -305,9 +305,12 @@ namespace Mail.Views
             {
                 case (FillStyleType.Segmented):
                     // Paint in the divider lines.
-                    for (int index = 1; index <= segmentCount; index++)
+                    using (Pen dividerPen = new Pen(dividerColor, 1))
                     {
-                        e.Graphics.DrawLine(new Pen(dividerColor, 1), segmentWidth * index, 0, segmentWidth * index, Height);
+                        for (int index = 1; index <= segmentCount; index++)
+                        {
+                            e.Graphics.DrawLine(dividerPen, segmentWidth * index, 0, segmentWidth * index, Height);
+                        }
                     }
 
                     break;
@@ -322,7 +325,10 @@ namespace Mail.Views
             // DrawRectangle covers width+1 by height+1 pixels, so one is taken off each size to
             // keep the right and bottom edges inside the control.
             Rectangle borderRect = new Rectangle(0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
-            graphics.DrawRectangle(new Pen(borderColor, 1), borderRect);
+            using (Pen borderPen = new Pen(borderColor, 1))
+            {
+                graphics.DrawRectangle(borderPen, borderRect);
+            }
         }
 
         public enum FillStyleType

@@ -471,6 +471,9 @@ namespace Mail.Views {
                 }
             }
 
+            // Forgotten, so that showing a filter again creates a new group box.
+            this.filtersGroup = null;
+
             // These are the positions used while no filters group is shown.
             this.grpSMTPSettings.Location = new System.Drawing.Point(19, 121);
             this.grpDestinationSettings.Location = new System.Drawing.Point(19, 302);

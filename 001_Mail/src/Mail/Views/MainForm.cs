@@ -339,6 +339,12 @@ namespace Mail.Views
         {
             progressForm.Close();
 
+            if (e.Error != null)
+            {
+                Log.Error(e.Error.Message, e.Error);
+                FlexibleMessageBox.Show(e.Error.Message, global::Net2MgrBase.Resources.Generic_lang.mbErrorMessage, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+
             WindowState = FormWindowState.Minimized;
             ShowInTaskbar = true;
 
@@ -821,7 +827,11 @@ namespace Mail.Views
 
                                     ConfigureFirewall(Settings.u());
 
-                                    webServer.F();
+                                    result = webServer.F();
+                                }
+                                else
+                                {
+                                    result = false;
                                 }
                             }
                         }

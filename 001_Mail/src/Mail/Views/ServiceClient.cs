@@ -24,7 +24,8 @@ namespace Mail.Views
         private TSettings settings;
         /// <summary>
         /// Set by OnResponse after any reply and released by WaitForResponse. Being auto-reset, one
-        /// reply wakes one waiting request.
+        /// reply wakes one waiting request; each request resets it before sending, so a reply that
+        /// came after an earlier request timed out does not end the wait.
         /// </summary>
         private AutoResetEvent responseReceived = new AutoResetEvent(false);
         private A.MessagePipe<string> pipe;
@@ -84,6 +85,7 @@ namespace Mail.Views
             isGranted = false;
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(message);
             Log.DebugFormat(Strings.h(), json);
+            responseReceived.Reset();
             pipe.A(json);
             WaitForResponse(4000);
             return isGranted;
@@ -105,6 +107,7 @@ namespace Mail.Views
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(message);
             Log.DebugFormat(Strings.i(), json);
 
+            responseReceived.Reset();
             pipe.A(json);
             WaitForResponse(4000);
             Boolean granted = false;
@@ -132,6 +135,7 @@ namespace Mail.Views
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(message);
             Log.DebugFormat(Strings.i(), json);
 
+            responseReceived.Reset();
             pipe.A(json);
             WaitForResponse(4000);
             Boolean changed = false;
@@ -182,6 +186,7 @@ namespace Mail.Views
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(message);
             Log.DebugFormat(Strings.K(), json);
 
+            responseReceived.Reset();
             pipe.A(json);
             WaitForResponse(4000);
             return settingsReceived;
@@ -203,6 +208,7 @@ namespace Mail.Views
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(message);
             Log.DebugFormat(Strings.L(), json);
 
+            responseReceived.Reset();
             pipe.A(json);
             WaitForResponse(4000);
             return fetchedSettings;
@@ -236,6 +242,7 @@ namespace Mail.Views
             message.Payload = Newtonsoft.Json.JsonConvert.SerializeObject(localSettings);
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(message);
             Log.DebugFormat(Strings.M(), message.Command);
+            responseReceived.Reset();
             pipe.A(json);
             WaitForResponse(4000);
             // True only after a U() reply. A u() reply or a timeout returns false.

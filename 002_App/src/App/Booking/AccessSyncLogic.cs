@@ -224,6 +224,8 @@ namespace App.Booking
         protected override void CustomStop()
         {
             s_Log.Debug(Messages.BP());
+            // A tick that is running now does not schedule the next one.
+            m_Run = false;
             try
             {
                 // Errors on stop are only logged so that stopping the service does not throw.

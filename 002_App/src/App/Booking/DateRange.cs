@@ -36,9 +36,9 @@ namespace App.Booking {
             set => endTime = value;
         }
 
-        public string StartText => StartTime.ToString(dateFormat);
+        public string StartText => StartTime.ToString(dateFormat, culture);
 
-        public string EndText => EndTime.ToString(dateFormat);
+        public string EndText => EndTime.ToString(dateFormat, culture);
 
         public bool IsValidRange => StartTime < EndTime;
 
@@ -64,8 +64,8 @@ namespace App.Booking {
         }
 
         /// <summary>
-        /// Exact parse with the same format as StartText and EndText, so the printed text parses
-        /// back. Any other shape throws FormatException.
+        /// Exact parse with the same format and culture as StartText and EndText, so the printed
+        /// text parses back. Any other shape throws FormatException.
         /// </summary>
         public static DateTime ParseDate(string text) => DateTime.ParseExact(text, dateFormat, culture);
     }

@@ -603,7 +603,7 @@ namespace App.Booking
             }
 
             // Ignore the booking station.
-            if (m_Mailboxes.Contains(l_AzureEmailAddress.address) || Messages.Cg().Equals(pType))
+            if (m_Mailboxes.Contains(l_AzureEmailAddress.address, StringComparer.OrdinalIgnoreCase) || Messages.Cg().Equals(pType))
             {
                 // do not create a booking for the actual booking station!!
                 return null;

@@ -92,15 +92,20 @@ namespace Net2BookingServerMgr.Controller {
             }
             var currentSettings = m_settings.IndexedStrings;
             var panel = m_panel.A();
-            // The counts must match and each stored URL must appear in the panel. Order is
-            // ignored, so reordered URLs are not a change.
+            // The counts must match, each stored URL must appear in the panel and each panel URL
+            // among the stored ones. Order is ignored, so reordered URLs are not a change.
             if (currentSettings.Count != panel.Count) {
                 return true;
             }
             foreach (var setting in currentSettings) {
-                // With equal counts and duplicates, for example stored [a, a] against panel [a,
-                // b], this check reports no change.
                 if (panel.IndexOf(setting) < 0) {
+                    return true;
+                }
+            }
+            foreach (var url in panel) {
+                // With duplicates, for example stored [a, a] against panel [a, b], only this
+                // check sees the change.
+                if (currentSettings.IndexOf(url) < 0) {
                     return true;
                 }
             }
