@@ -43,21 +43,21 @@ namespace Example
             using (AutoResetEvent answered = new AutoResetEvent(false))
             {
                 A.MessagePipe<string> pipe = new A.MessagePipe<string>(".", pipeName);
-                pipe.A((args, reply) =>
+                pipe.SetResponseHandler((args, reply) =>
                 {
                     Console.WriteLine("Reply:   {0}", reply);
                     ServiceResponse response = JsonConvert.DeserializeObject<ServiceResponse>(JsonConvert.DeserializeObject<ServiceMessage>(reply).Payload);
                     Console.WriteLine("Permission granted: {0}, data: {1}", response.ErrorCode == 0, response.Data);
                     answered.Set();
                 });
-                pipe.A(ex => Console.WriteLine("Pipe error: {0}", ex.Message));
-                pipe.B();
-                Console.WriteLine("Pipe connected: {0}", pipe.A(5000));
+                pipe.SetErrorHandler(ex => Console.WriteLine("Pipe error: {0}", ex.Message));
+                pipe.Open();
+                Console.WriteLine("Pipe connected: {0}", pipe.WaitForConnection(5000));
                 string request = JsonConvert.SerializeObject(new ServiceMessage { Command = Localization.LocalizedStrings.I(), Payload = Localization.LocalizedStrings.H() });
                 Console.WriteLine("Request: {0}", request);
-                pipe.A(request);
+                pipe.Send(request);
                 answered.WaitOne(5000);
-                pipe.b();
+                pipe.Close();
             }
         }
 

@@ -32,12 +32,12 @@ namespace A
             m_name = name;
         }
 
-        public void A(Action<ResponseEventArgs<T, T>, T> onResponse)
+        public void SetResponseHandler(Action<ResponseEventArgs<T, T>, T> onResponse)
         {
             m_onResponse = onResponse;
         }
 
-        public void A(Action<Exception> onError)
+        public void SetErrorHandler(Action<Exception> onError)
         {
             m_onError = onError;
         }
@@ -45,7 +45,7 @@ namespace A
         /// <summary>
         /// Starts connecting and reading in the background.
         /// </summary>
-        public void B()
+        public void Open()
         {
             m_pipe = new NamedPipeClientStream(m_server, m_name, PipeDirection.InOut);
             new Thread(Run) { IsBackground = true, Name = m_name }.Start();
@@ -54,12 +54,12 @@ namespace A
         /// <summary>
         /// Waits for the connection; false when it was not made within the time.
         /// </summary>
-        public bool A(int milliseconds)
+        public bool WaitForConnection(int milliseconds)
         {
             return m_connected.WaitOne(milliseconds);
         }
 
-        public void A(T message)
+        public void Send(T message)
         {
             try
             {
@@ -72,7 +72,7 @@ namespace A
             }
         }
 
-        public void b()
+        public void Close()
         {
             m_closed = true;
             m_pipe?.Dispose();
@@ -95,7 +95,7 @@ namespace A
             }
             catch (Exception ex)
             {
-                // After b() the reading ends as the pipe is closed; that is no error.
+                // After Close() the reading ends as the pipe is closed; that is no error.
                 if (!m_closed)
                 {
                     m_onError?.Invoke(ex);

@@ -56,12 +56,12 @@ namespace Mail.Views
             {
                 connected = false;
                 pipe = new A.MessagePipe<string>(Strings.E(), Strings.e());
-                // Both callbacks are attached before B() and A(5000) are called. The result of
-                // A(5000) becomes the connection state.
-                pipe.A(OnResponse);
-                pipe.A(OnPipeError);
-                pipe.B();
-                connected = pipe.A(5000);
+                // Both callbacks are attached before Open() and WaitForConnection(5000) are called.
+                // The result of WaitForConnection(5000) becomes the connection state.
+                pipe.SetResponseHandler(OnResponse);
+                pipe.SetErrorHandler(OnPipeError);
+                pipe.Open();
+                connected = pipe.WaitForConnection(5000);
                 Log.InfoFormat(Strings.F(), (connected ? Strings.G() : Strings.f()));
                 return connected;
             }
@@ -86,7 +86,7 @@ namespace Mail.Views
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(message);
             Log.DebugFormat(Strings.h(), json);
             responseReceived.Reset();
-            pipe.A(json);
+            pipe.Send(json);
             WaitForResponse(4000);
             return isGranted;
         }
@@ -108,7 +108,7 @@ namespace Mail.Views
             Log.DebugFormat(Strings.i(), json);
 
             responseReceived.Reset();
-            pipe.A(json);
+            pipe.Send(json);
             WaitForResponse(4000);
             Boolean granted = false;
             if (response != null)
@@ -136,7 +136,7 @@ namespace Mail.Views
             Log.DebugFormat(Strings.i(), json);
 
             responseReceived.Reset();
-            pipe.A(json);
+            pipe.Send(json);
             WaitForResponse(4000);
             Boolean changed = false;
             if (response != null)
@@ -187,7 +187,7 @@ namespace Mail.Views
             Log.DebugFormat(Strings.K(), json);
 
             responseReceived.Reset();
-            pipe.A(json);
+            pipe.Send(json);
             WaitForResponse(4000);
             return settingsReceived;
         }
@@ -209,7 +209,7 @@ namespace Mail.Views
             Log.DebugFormat(Strings.L(), json);
 
             responseReceived.Reset();
-            pipe.A(json);
+            pipe.Send(json);
             WaitForResponse(4000);
             return fetchedSettings;
         }
@@ -243,7 +243,7 @@ namespace Mail.Views
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(message);
             Log.DebugFormat(Strings.M(), message.Command);
             responseReceived.Reset();
-            pipe.A(json);
+            pipe.Send(json);
             WaitForResponse(4000);
             // True only after a U() reply. A u() reply or a timeout returns false.
             return settingsPushed;
@@ -564,7 +564,7 @@ namespace Mail.Views
 
             if (pipe != null)
             {
-                pipe.b();
+                pipe.Close();
                 pipe = null;
             }
         }
