@@ -8,12 +8,12 @@ namespace A
         private static string s_name = string.Empty;
         private static string s_version = string.Empty;
 
-        public static void A(string name)
+        public static void SetName(string name)
         {
             s_name = name ?? string.Empty;
         }
 
-        public static void a(string version)
+        public static void SetVersion(string version)
         {
             s_version = version ?? string.Empty;
         }
@@ -21,7 +21,7 @@ namespace A
         /// <summary>
         /// The name shown to the user: the program's name, with its version when one was set.
         /// </summary>
-        public static string B()
+        public static string GetFriendlyName()
         {
             return s_version.Length == 0 ? s_name : s_name + " " + s_version;
         }

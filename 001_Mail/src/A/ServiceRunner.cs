@@ -16,12 +16,12 @@ namespace A
         private static readonly ILog Log = LogManager.GetLogger(typeof(ServiceRunner));
         private static readonly ServiceRunner s_runner = new ServiceRunner();
 
-        public static ServiceRunner A()
+        public static ServiceRunner GetInstance()
         {
             return s_runner;
         }
 
-        public void A(ProgressCallback progress)
+        public void Run(ProgressCallback progress)
         {
             bool installed = WindowsServiceControl.A();
             progress(50);

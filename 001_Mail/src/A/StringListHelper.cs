@@ -9,7 +9,7 @@ namespace A
         /// The culture name of the list that matches the user's UI language (by full name, else by
         /// language), or the fallback when none does.
         /// </summary>
-        public static string A(List<string> languages, string fallback)
+        public static string FindUserLanguage(List<string> languages, string fallback)
         {
             CultureInfo user = CultureInfo.CurrentUICulture;
             foreach (string language in languages ?? new List<string>())

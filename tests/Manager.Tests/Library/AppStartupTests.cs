@@ -38,7 +38,7 @@ namespace Manager.Tests.Library
                 Startup.Init("Booking manager", "1.2");
                 try
                 {
-                    Assert.Equal("Booking manager 1.2", A.ServiceInfo.B());
+                    Assert.Equal("Booking manager 1.2", A.ServiceInfo.GetFriendlyName());
                     Func<string> message = Ui.CloseNextModal();
                     Application.OnThreadException(new InvalidOperationException("boom"));
                     Assert.Contains("boom", message());

@@ -26,8 +26,8 @@ namespace Mail.Views
         /// </summary>
         protected static void InitializeErrorHandling(string name, string version)
         {
-            A.ServiceInfo.A(name);
-            A.ServiceInfo.a(version);
+            A.ServiceInfo.SetName(name);
+            A.ServiceInfo.SetVersion(version);
             // With a debugger attached, no handlers are hooked, so exceptions break into the
             // debugger instead of showing a message box.
             if (!System.Diagnostics.Debugger.IsAttached)

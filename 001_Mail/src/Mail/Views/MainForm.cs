@@ -238,7 +238,7 @@ namespace Mail.Views
             // cH().
             if (string.IsNullOrEmpty(Settings.D()))
             {
-                this.SetCulture(StringListHelper.A(languages, LocalizedStrings.cH()));
+                this.SetCulture(StringListHelper.FindUserLanguage(languages, LocalizedStrings.cH()));
             }
             else
             {
@@ -312,7 +312,7 @@ namespace Mail.Views
             // on that thread. That is why the progress form can be touched in the handler.
             startupWorker.ReportProgress(0);
 
-            ServiceRunner.A().A(new ProgressCallback(ReportStartupProgress));
+            ServiceRunner.GetInstance().Run(new ProgressCallback(ReportStartupProgress));
 
             startupWorker.ReportProgress(100);
 
@@ -654,7 +654,7 @@ namespace Mail.Views
 
         public string GetFriendlyName()
         {
-            return ServiceInfo.B();
+            return ServiceInfo.GetFriendlyName();
         }
         #endregion
 
