@@ -151,9 +151,9 @@ namespace App.Messages
         public static string GetText173() => "GetText173";
         public static string GetText174() => "GetText174";
         public static string GetText175() => "GetText175";
-        // user field the service keeps codes in when W() is false (BookingSystemOptions.ResolveSystemName)
+        // user field the service keeps codes in when KeepsCodesInField8() is false (BookingSystemOptions.ResolveSystemName)
         public static string GetText176() => "Field9_50";
-        // user field the service keeps codes in when W() is true (BookingSystemOptions.ResolveSystemName)
+        // user field the service keeps codes in when KeepsCodesInField8() is true (BookingSystemOptions.ResolveSystemName)
         public static string GetText177() => "Field8_50";
         // user field the service cannot tag, excluded from the marker fields (BookingSystemOptions.DefaultSystemName)
         public static string GetText178() => "Field13_Memo";

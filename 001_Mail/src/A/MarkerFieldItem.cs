@@ -14,7 +14,7 @@ namespace A
             m_label = label;
         }
 
-        public string A()
+        public string GetName()
         {
             return m_name;
         }

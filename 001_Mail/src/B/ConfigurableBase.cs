@@ -15,7 +15,7 @@ namespace B
         /// <summary>
         /// The start-up splash's second line: where the Net2 server is.
         /// </summary>
-        public static string p()
+        public static string GetServerLocation()
         {
             return new BookingServer().Location;
         }
@@ -23,20 +23,20 @@ namespace B
         /// <summary>
         /// True when the Net2 server keeps users' codes in Field8_50.
         /// </summary>
-        public bool W()
+        public bool KeepsCodesInField8()
         {
-            return V().W();
+            return GetServer().W();
         }
 
         /// <summary>
         /// The Net2 user fields, each with its label; every field is listed, whatever the flags.
         /// </summary>
-        public IEnumerable<MarkerFieldItem> A(bool flag1, bool flag2)
+        public IEnumerable<MarkerFieldItem> GetUserFields(bool flag1, bool flag2)
         {
-            return V().GetUserFields().Select(field => new MarkerFieldItem(field.Key, field.Value)).ToList();
+            return GetServer().GetUserFields().Select(field => new MarkerFieldItem(field.Key, field.Value)).ToList();
         }
 
-        public BookingServer V()
+        public BookingServer GetServer()
         {
             return new BookingServer();
         }
@@ -44,12 +44,12 @@ namespace B
         /// <summary>
         /// The departments: table 0 with the id in column 0 and the name in column 1.
         /// </summary>
-        public DataSet Y()
+        public DataSet GetDepartments()
         {
             DataTable table = new DataTable();
             table.Columns.Add("DepartmentID", typeof(int));
             table.Columns.Add("DepartmentName", typeof(string));
-            foreach (KeyValuePair<int, string> department in V().GetDepartments())
+            foreach (KeyValuePair<int, string> department in GetServer().GetDepartments())
             {
                 table.Rows.Add(department.Key, department.Value);
             }
@@ -63,7 +63,7 @@ namespace B
         /// </summary>
         public Dictionary<int, string> GetAllAcuDict()
         {
-            return V().GetAcus();
+            return GetServer().GetAcus();
         }
     }
 }

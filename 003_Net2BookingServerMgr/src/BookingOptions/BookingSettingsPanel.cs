@@ -109,8 +109,8 @@ namespace BookingOptions {
         public string GetMarkerField() {
             object value = markerFieldComboBox.SelectedItem;
             // When nothing is selected, a fixed message-table text is returned instead of an
-            // item's A().
-            return value == null ? App.Messages.MessageTable.GetText124() : (value as MarkerFieldItem).A();
+            // item's GetName().
+            return value == null ? App.Messages.MessageTable.GetText124() : (value as MarkerFieldItem).GetName();
         }
         /// <summary>
         /// Unlike the other Select methods, this leaves the selection unchanged when nothing
@@ -118,7 +118,7 @@ namespace BookingOptions {
         /// </summary>
         public void SelectMarkerField(string Id) {
             foreach (MarkerFieldItem item in markerFieldComboBox.Items) {
-                if (item.A().Equals(Id))
+                if (item.GetName().Equals(Id))
                     markerFieldComboBox.SelectedItem = item;
             }
         }

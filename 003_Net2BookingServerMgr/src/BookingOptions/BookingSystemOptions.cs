@@ -14,8 +14,8 @@ namespace BookingOptions {
 
         /// <summary>The name of the selected booking system.</summary>
         public string ResolveSystemName() {
-            // W() decides which of the two resolved names applies.
-            if (!this.W()) {
+            // KeepsCodesInField8() decides which of the two resolved names applies.
+            if (!this.KeepsCodesInField8()) {
                 return MessageTable.GetText176();
             }
             return MessageTable.GetText177();
@@ -33,8 +33,8 @@ namespace BookingOptions {
 			List<MarkerFieldItem> result = new List<MarkerFieldItem>();
 			string me = this.ResolveSystemName();
 			string entraName = this.DefaultSystemName();
-			foreach (MarkerFieldItem group in this.A(false, false)) {
-				if (group.A().StartsWith(MessageTable.GetText179()) && !group.A().Equals(me) && !group.A().Equals(entraName)) {
+			foreach (MarkerFieldItem group in this.GetUserFields(false, false)) {
+				if (group.GetName().StartsWith(MessageTable.GetText179()) && !group.GetName().Equals(me) && !group.GetName().Equals(entraName)) {
 					result.Add(group);
 				}
 			}
@@ -45,7 +45,7 @@ namespace BookingOptions {
 			// One entry for each pair in the access levels dictionary, holding the pair's id and
 			// name.
 			List<AccessLevel> result = new List<AccessLevel>();
-			foreach (KeyValuePair<int, string> pair in this.V().AccessLevelsDictionary()) {
+			foreach (KeyValuePair<int, string> pair in this.GetServer().AccessLevelsDictionary()) {
 				List<AccessLevel> levels = result;
 				AccessLevel level = new AccessLevel();
 				level.A(pair.Key);
@@ -58,7 +58,7 @@ namespace BookingOptions {
         /// <summary>The id and name records of the first table of the data set.</summary>
         public List<AccessLevel> GetRecordsFromDataSet() {
 			List<AccessLevel> map = new List<AccessLevel>();
-			DataSet data = this.Y();
+			DataSet data = this.GetDepartments();
 			// A null data set or one with no tables gives an empty list.
 			if (data != null && data.Tables.Count > 0) {
 				foreach (DataRow row in data.Tables[0].Rows) {

@@ -45,7 +45,7 @@ namespace Manager.Tests.BookingManager
                     Assert.Equal(new[] { "No access", "Lobby" }, Texts(Get<ComboBox>(generic, "fallbackAccessLevelComboBox").Items.Cast<object>()));
                     // Codes are kept in Field9_50 (CodeInField8 false) and the memo field cannot be tagged.
                     Assert.Equal(new[] { "Field8_50", "Field10_50", "Field11_50" },
-                                 Get<ComboBox>(generic, "markerFieldComboBox").Items.Cast<A.MarkerFieldItem>().Select(x => x.A()));
+                                 Get<ComboBox>(generic, "markerFieldComboBox").Items.Cast<A.MarkerFieldItem>().Select(x => x.GetName()));
                     AcuPanel picker = Get<AcuPanel>(dialog.Page<ResourceAcuRelationConfigCtrl>(), "m_acuPanel");
                     Assert.Equal(new[] { "Main door", "Room A door" }, Texts(Get<CheckedListBox>(picker, "acuList").Items.Cast<object>()));
 

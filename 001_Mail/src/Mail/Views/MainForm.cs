@@ -327,8 +327,8 @@ namespace Mail.Views
 
         private void OnStartupWorkerProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            progressForm.B(e.ProgressPercentage < 100);
-            progressForm.A(e.ProgressPercentage);
+            progressForm.SetBusy(e.ProgressPercentage < 100);
+            progressForm.SetProgress(e.ProgressPercentage);
         }
 
         /// <summary>
@@ -367,16 +367,16 @@ namespace Mail.Views
 
             progressForm = progress;
 
-            progress.a(false);
-            progress.A(true);
+            progress.SetClosable(false);
+            progress.SetProgressVisible(true);
 
-            progress.b(Settings.f());
-            progress.B(ConfigurableBase.p());
-            progress.a(GetExecutableVersion());
+            progress.SetName(Settings.f());
+            progress.SetMessage(ConfigurableBase.GetServerLocation());
+            progress.SetVersion(GetExecutableVersion());
 
-            progress.B(true);//请稍后
+            progress.SetBusy(true);//请稍后
 
-            progress.A(title);
+            progress.SetTitle(title);
 
             progressForm.Show();
 

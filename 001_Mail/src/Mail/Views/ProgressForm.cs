@@ -29,7 +29,7 @@ namespace Mail.Views
         /// <summary>
         /// Whether the user can close the splash.
         /// </summary>
-        public void a(bool closable)
+        public void SetClosable(bool closable)
         {
             ControlBox = closable;
         }
@@ -37,7 +37,7 @@ namespace Mail.Views
         /// <summary>
         /// Whether the progress bar is shown.
         /// </summary>
-        public void A(bool showProgress)
+        public void SetProgressVisible(bool showProgress)
         {
             progressBar.Visible = showProgress;
         }
@@ -45,27 +45,27 @@ namespace Mail.Views
         /// <summary>
         /// Whether the start-up is still busy: the splash shows the wait cursor meanwhile.
         /// </summary>
-        public void B(bool busy)
+        public void SetBusy(bool busy)
         {
             UseWaitCursor = busy;
         }
 
-        public void A(string title)
+        public void SetTitle(string title)
         {
             titleLabel.Text = title;
         }
 
-        public void b(string name)
+        public void SetName(string name)
         {
             nameLabel.Text = name;
         }
 
-        public void B(string message)
+        public void SetMessage(string message)
         {
             messageLabel.Text = message;
         }
 
-        public void a(string version)
+        public void SetVersion(string version)
         {
             versionLabel.Text = version;
         }
@@ -73,7 +73,7 @@ namespace Mail.Views
         /// <summary>
         /// Shows the progress, 0 to 100.
         /// </summary>
-        public void A(int percentage)
+        public void SetProgress(int percentage)
         {
             progressBar.Value = percentage;
         }
