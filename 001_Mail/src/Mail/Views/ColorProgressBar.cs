@@ -157,7 +157,7 @@ namespace Mail.Views
         [Category("ColorProgressBar")]
         [Description("The amount to jump the current value of the control by when " +
                      "the Step() method is called.")]
-        public int Step2
+        public int Step
         {
             // Used by PerformStep and StepBackward. IncrementBy and DecrementBy take their own
             // amount.
@@ -255,7 +255,7 @@ namespace Mail.Views
             // Every paint first clears the whole client area, so a shrinking value leaves no old
             // fill behind.
             Color lightColor = Color.FromArgb(230, 230, 230);
-            SolidBrush backgroundBrush = new SolidBrush(Color.FromArgb(230, 230, 230));
+            SolidBrush backgroundBrush = new SolidBrush(lightColor);
             e.Graphics.FillRectangle(backgroundBrush, ClientRectangle);
             backgroundBrush.Dispose();
             // A zero-width range would divide by zero below, and a value at the minimum has nothing
@@ -299,9 +299,8 @@ namespace Mail.Views
             int segmentWidth = (int)(Height * 0.67);
             int segmentCount = fillWidth / segmentWidth;
             Color dividerColor = ControlPaint.LightLight(barColor);
-            FillStyleType style = FillStyle;
             // Only Segmented adds divider lines. Solid keeps the plain gradient fill.
-            switch (style)
+            switch (fillStyle)
             {
                 case (FillStyleType.Segmented):
                     // Paint in the divider lines.

@@ -488,7 +488,7 @@ namespace Mail.Views
             settings.a(remote.Password);
             settings.WriteToRegistry();
             Log.Debug(Strings.y());
-            // Set only after every value has been copied and w() has been called.
+            // Set only after every value has been copied and WriteToRegistry() has been called.
             settingsReceived = true;
         }
 
