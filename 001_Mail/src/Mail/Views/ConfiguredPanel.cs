@@ -8,9 +8,9 @@ namespace Mail.Views
     public class ConfiguredPanel<TSettings, TDefaults> : MainForm<TSettings, TDefaults, ProgressForm> where TSettings : B.SettingsStore, new() where TDefaults : B.ConfigurableBase, new()
     {
         /// <summary>
-        /// Passes every argument straight through. Null option lists reach the base unchanged.
+        /// Passes every argument straight through. Null language lists reach the base unchanged.
         /// </summary>
-        public ConfiguredPanel(string name, System.Drawing.Icon icon, MainForm<TSettings, TDefaults, ProgressForm>.ConfigControllerFactory controllerFactory, List<string> options = null, List<string> extraOptions = null) : base(name, icon, controllerFactory, options, extraOptions)
+        public ConfiguredPanel(string title, System.Drawing.Icon icon, MainForm<TSettings, TDefaults, ProgressForm>.ConfigControllerFactory controllerFactory, List<string> languages = null, List<string> hiddenLanguages = null) : base(title, icon, controllerFactory, languages, hiddenLanguages)
         {
 
         }
