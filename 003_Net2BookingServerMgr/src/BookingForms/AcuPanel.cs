@@ -19,7 +19,7 @@ namespace BookingForms
 
     /// <summary>
     /// Call after LoadResources. Ticks are set only on items already in the list, and items whose
-    /// A() is not in resource.B() are unticked.
+    /// id is not in resource.RuleDays are unticked.
     /// </summary>
     public void BindConfig(global::BookingOptions.AcuSelectionPanel config)
     {
@@ -29,8 +29,7 @@ namespace BookingForms
       for (int i = 0; i < acuList.Items.Count; i++)
       {
         global::A.AccessLevel item = (global::A.AccessLevel)acuList.Items[i];
-        bool @checked = resource.RuleDays.IndexOf(item.A()) >= 0;
-        acuList.SetItemChecked(i, @checked);
+        acuList.SetItemChecked(i, resource.RuleDays.IndexOf(item.GetId()) >= 0);
       }
     }
 
@@ -42,9 +41,9 @@ namespace BookingForms
       {
         list.Add(new global::A.AccessLevel(keyValuePair.Key, keyValuePair.Value));
       }
-      // Sorted by a() so the list order does not follow dictionary enumeration order, which is not
+      // Sorted by name so the list order does not follow dictionary enumeration order, which is not
       // guaranteed.
-      list.Sort((global::A.AccessLevel x, global::A.AccessLevel y) => x.a().CompareTo(y.a()));
+      list.Sort((global::A.AccessLevel x, global::A.AccessLevel y) => x.GetName().CompareTo(y.GetName()));
       foreach (global::A.AccessLevel item in list)
       {
         acuList.Items.Add(item);
@@ -58,7 +57,7 @@ namespace BookingForms
     }
 
     /// <summary>
-    /// Rebuilds resource.B() in place on the object from GetResource; Cancel leaves it untouched.
+    /// Rebuilds resource.RuleDays in place on the object from GetResource; Cancel leaves it untouched.
     /// </summary>
     private void OkButtonClick(object sender, global::System.EventArgs e)
     {
@@ -69,7 +68,7 @@ namespace BookingForms
         global::A.AccessLevel item = (global::A.AccessLevel)acuList.Items[i];
         if (acuList.GetItemChecked(i))
         {
-          resource.RuleDays.Add(item.A());
+          resource.RuleDays.Add(item.GetId());
         }
       }
       // Sorted so the stored order does not depend on the order of the list.

@@ -31,7 +31,7 @@ namespace BookingForms
       object selectedItem = this.systemComboBox.SelectedItem;
       if (selectedItem != null)
       {
-        return (global::App.Booking.BookingSettings.OutputLevel2)((global::A.AccessLevel)selectedItem).A();
+        return (global::App.Booking.BookingSettings.OutputLevel2)((global::A.AccessLevel)selectedItem).GetId();
       }
       return global::App.Booking.BookingSettings.OutputLevel2.None;
     }
@@ -45,7 +45,7 @@ namespace BookingForms
     {
       for (int i = 0; i < this.systemComboBox.Items.Count; i++)
       {
-        if (((global::A.AccessLevel)this.systemComboBox.Items[i]).A() == (int)system)
+        if (((global::A.AccessLevel)this.systemComboBox.Items[i]).GetId() == (int)system)
         {
           this.systemComboBox.SelectedIndex = i;
           this.UpdateDescription();
@@ -97,7 +97,7 @@ namespace BookingForms
     /// </summary>
     private void UpdateDescription()
     {
-      int system = ((global::A.AccessLevel)this.systemComboBox.SelectedItem).A();
+      int system = ((global::A.AccessLevel)this.systemComboBox.SelectedItem).GetId();
       switch (system)
       {
         default:

@@ -94,11 +94,11 @@ namespace BookingOptions {
         public int GetDepartmentId() {
             object value = departmentComboBox.SelectedItem;
             // A null selection yields 0.
-            return value == null ? 0 : (value as AccessLevel).A();
+            return value == null ? 0 : (value as AccessLevel).GetId();
         }
         public void SelectDepartmentById(int Id) {
             for (int i = 0; i < departmentComboBox.Items.Count; i++) {
-                if (((AccessLevel)departmentComboBox.Items[i]).A() == Id) {
+                if (((AccessLevel)departmentComboBox.Items[i]).GetId() == Id) {
                     departmentComboBox.SelectedIndex = i;
                     return;
                 }
@@ -124,11 +124,11 @@ namespace BookingOptions {
         }
         public int GetFallbackAccessLevelId() {
             object value = fallbackAccessLevelComboBox.SelectedItem;
-            return value == null ? 0 : (value as AccessLevel).A();
+            return value == null ? 0 : (value as AccessLevel).GetId();
         }
         public void SelectFallbackAccessLevel(int Id) {
             for (int i = 0; i < fallbackAccessLevelComboBox.Items.Count; i++) {
-                if (((AccessLevel)fallbackAccessLevelComboBox.Items[i]).A() == Id) {
+                if (((AccessLevel)fallbackAccessLevelComboBox.Items[i]).GetId() == Id) {
                     fallbackAccessLevelComboBox.SelectedIndex = i;
                     return;
                 }

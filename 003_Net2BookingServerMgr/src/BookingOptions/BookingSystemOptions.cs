@@ -46,11 +46,10 @@ namespace BookingOptions {
 			// name.
 			List<AccessLevel> result = new List<AccessLevel>();
 			foreach (KeyValuePair<int, string> pair in this.V().AccessLevelsDictionary()) {
-				List<AccessLevel> levels = result;
 				AccessLevel level = new AccessLevel();
-				level.A(pair.Key);
-				level.A(pair.Value);
-				levels.Add(level);
+				level.SetId(pair.Key);
+				level.SetName(pair.Value);
+				result.Add(level);
 			}
 			return result;
 		}
@@ -67,11 +66,10 @@ namespace BookingOptions {
 					int id = DataRowReader.A(row, 0, -1);
 					string name = DataRowReader.A(row, 1, MessageTable.GetText75());
 					if (id >= 0) {
-						List<AccessLevel> levels = map;
 						AccessLevel level = new AccessLevel();
-						level.A(id);
-						level.A(name);
-						levels.Add(level);
+						level.SetId(id);
+						level.SetName(name);
+						map.Add(level);
 					}
 				}
 			}
