@@ -8,22 +8,22 @@ namespace A
         private string mailbox;
         private string displayName;
 
-        public string A()
+        public string GetMailbox()
         {
             return mailbox;
         }
 
-        public void A(string mailbox)
+        public void SetMailbox(string mailbox)
         {
             this.mailbox = mailbox;
         }
 
-        public string a()
+        public string GetDisplayName()
         {
             return displayName;
         }
 
-        public void a(string displayName)
+        public void SetDisplayName(string displayName)
         {
             this.displayName = displayName;
         }

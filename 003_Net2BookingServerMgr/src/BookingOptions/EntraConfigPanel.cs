@@ -82,7 +82,7 @@ namespace BookingOptions
 
     /// <summary>
     /// Replaces all items and ticks, and null leaves the list empty. Load items here before ticking
-    /// them with the other overload.
+    /// them with SelectResources.
     /// </summary>
     public void SetResources(global::System.Collections.Generic.List<global::A.RoomEntry> resources)
     {
@@ -99,10 +99,10 @@ namespace BookingOptions
       for (int i = 0; i < this.resourceList.Items.Count; i++)
       {
         global::A.RoomEntry entry = (global::A.RoomEntry)this.resourceList.Items[i];
-        // Two ticked entries with the same A() make Dictionary.Add throw ArgumentException.
+        // Two ticked entries with the same mailbox make Dictionary.Add throw ArgumentException.
         if (entry != null && this.resourceList.CheckedIndices.Contains(i))
         {
-          dictionary.Add(entry.A(), entry.a());
+          dictionary.Add(entry.GetMailbox(), entry.GetDisplayName());
         }
       }
       return dictionary;
@@ -119,7 +119,7 @@ namespace BookingOptions
         if (this.resourceList.CheckedIndices.Contains(i))
         {
           global::A.RoomEntry entry = this.resourceList.Items[i] as global::A.RoomEntry;
-          list.Add(entry.A());
+          list.Add(entry.GetMailbox());
         }
       }
       return list;
@@ -129,7 +129,7 @@ namespace BookingOptions
     /// This only adds ticks. Clearing SelectedIndices removes the highlight, not the check marks,
     /// so items already ticked stay ticked. A null list ticks nothing.
     /// </summary>
-    public void SetResources(global::System.Collections.Generic.List<string> selectedIds)
+    public void SelectResources(global::System.Collections.Generic.List<string> selectedIds)
     {
       this.resourceList.SelectedIndices.Clear();
       System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
@@ -138,7 +138,7 @@ namespace BookingOptions
         for (int i = 0; i < this.resourceList.Items.Count; i++)
         {
           global::A.RoomEntry entry = this.resourceList.Items[i] as global::A.RoomEntry;
-          if (selectedIds.Contains(entry.A()))
+          if (selectedIds.Contains(entry.GetMailbox()))
           {
             list.Add(i);
           }

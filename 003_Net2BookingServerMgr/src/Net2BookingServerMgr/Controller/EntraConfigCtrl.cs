@@ -98,8 +98,8 @@ namespace Net2BookingServerMgr.Controller {
             m_panel.SetClientSecret(m_settings.EntraClientSecret);
             m_panel.SetIncludeAttendees(m_settings.IncludeAllAttendees);
             // The stored rooms are listed and ticked after the text boxes, whose changes clear the list.
-            m_panel.SetResources(m_settings.TranslationMap.Select(room => { RoomEntry entry = new RoomEntry(); entry.A(room.Key); entry.a(room.Value); return entry; }).ToList());
-            m_panel.SetResources(m_settings.TranslationMap.Keys.ToList());
+            m_panel.SetResources(m_settings.TranslationMap.Select(room => { RoomEntry entry = new RoomEntry(); entry.SetMailbox(room.Key); entry.SetDisplayName(room.Value); return entry; }).ToList());
+            m_panel.SelectResources(m_settings.TranslationMap.Keys.ToList());
             m_initialized = true;
         }
 
@@ -186,8 +186,8 @@ namespace Net2BookingServerMgr.Controller {
                 // Changed credentials drop the fetched rooms and name list, because they belonged
                 // to the old app.
                 m_panel.SetSelectionEnabled(this.AreAppSettingsValid);
-                m_panel.SetResources((List<RoomEntry>)null);
-                m_panel.SetResources((List<string>)null);
+                m_panel.SetResources(null);
+                m_panel.SelectResources(null);
             }
             this.CheckValidation();
         }
@@ -226,19 +226,18 @@ namespace Net2BookingServerMgr.Controller {
                 List<RoomEntry> resources = new List<RoomEntry>();
                 if (e.Result != null) {
                     foreach (AzureRoom room in (List<AzureRoom>)e.Result) {
-                        List<RoomEntry> resources3 = resources;
                         RoomEntry resource = new RoomEntry();
-                        resource.a(room.displayName);
-                        resource.A(room.emailAddress);
-                        resources3.Add(resource);
+                        resource.SetDisplayName(room.displayName);
+                        resource.SetMailbox(room.emailAddress);
+                        resources.Add(resource);
                     }
                     // Sorted by display name. A room with a null display name makes CompareTo
                     // throw inside this handler.
-                    resources.Sort((RoomEntry x, RoomEntry y) => { return x.a().CompareTo(y.a()); });
+                    resources.Sort((RoomEntry x, RoomEntry y) => { return x.GetDisplayName().CompareTo(y.GetDisplayName()); });
                 }
                 m_panel.SetResources(resources);
                 // The stored translation keys are passed together with the new room list.
-                m_panel.SetResources(this.m_settings.TranslationMap.Keys.ToList());
+                m_panel.SelectResources(this.m_settings.TranslationMap.Keys.ToList());
             } else {
                 // On failure the lists cleared by HandleAppChange stay empty, so no room stays
                 // selected and IsValid stays false.
