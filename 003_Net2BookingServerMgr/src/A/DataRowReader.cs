@@ -8,7 +8,7 @@ namespace A
     /// </summary>
     public static class DataRowReader
     {
-        public static int A(DataRow row, int column, int fallback)
+        public static int ReadInt(DataRow row, int column, int fallback)
         {
             try
             {
@@ -20,7 +20,7 @@ namespace A
             }
         }
 
-        public static string A(DataRow row, int column, string fallback)
+        public static string ReadString(DataRow row, int column, string fallback)
         {
             try
             {

@@ -63,8 +63,8 @@ namespace BookingOptions {
 				foreach (DataRow row in data.Tables[0].Rows) {
 					// A missing or unreadable id reads as -1, and such rows are skipped below. A
 					// missing name falls back to a default text.
-					int id = DataRowReader.A(row, 0, -1);
-					string name = DataRowReader.A(row, 1, MessageTable.GetText75());
+					int id = DataRowReader.ReadInt(row, 0, -1);
+					string name = DataRowReader.ReadString(row, 1, MessageTable.GetText75());
 					if (id >= 0) {
 						AccessLevel level = new AccessLevel();
 						level.SetId(id);
