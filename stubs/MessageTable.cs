@@ -151,13 +151,13 @@ namespace App.Messages
         public static string GetText173() => "GetText173";
         public static string GetText174() => "GetText174";
         public static string GetText175() => "GetText175";
-        // user field the service keeps codes in when W() is false (BookingSystemOptions.ResolveSystemName)
+        // user field the service keeps codes in when W() is false (BookingSystemOptions.ResolveCodeField)
         public static string GetText176() => "Field9_50";
-        // user field the service keeps codes in when W() is true (BookingSystemOptions.ResolveSystemName)
+        // user field the service keeps codes in when W() is true (BookingSystemOptions.ResolveCodeField)
         public static string GetText177() => "Field8_50";
-        // user field the service cannot tag, excluded from the marker fields (BookingSystemOptions.DefaultSystemName)
+        // user field the service cannot tag, excluded from the marker fields (BookingSystemOptions.ExcludedField)
         public static string GetText178() => "Field13_Memo";
-        // prefix of the Net2 user-field names (BookingSystemOptions.GetOtherSystems)
+        // prefix of the Net2 user-field names (BookingSystemOptions.GetMarkerFields)
         public static string GetText179() => "Field";
     }
 }

@@ -12,8 +12,8 @@ namespace BookingOptions {
 	/// </summary>
 	public class BookingSystemOptions : ConfigurableBase {
 
-        /// <summary>The name of the selected booking system.</summary>
-        public string ResolveSystemName() {
+        /// <summary>The user field the service keeps the users' codes in.</summary>
+        public string ResolveCodeField() {
             // W() decides which of the two resolved names applies.
             if (!this.W()) {
                 return MessageTable.GetText176();
@@ -21,21 +21,21 @@ namespace BookingOptions {
             return MessageTable.GetText177();
         }
 
-        /// <summary>The default booking system name.</summary>
-        public string DefaultSystemName() {
+        /// <summary>The user field that is never offered as a marker field.</summary>
+        public string ExcludedField() {
             return MessageTable.GetText178();
         }
 
-        /// <summary>The marker field items of all other booking systems.</summary>
-        public List<MarkerFieldItem> GetOtherSystems() {
-			// Keeps only entries whose name has the shared prefix. It leaves out this system's own
-			// entry and the default one, so neither appears twice.
+        /// <summary>The user fields that can serve as the bookers' marker field.</summary>
+        public List<MarkerFieldItem> GetMarkerFields() {
+			// Keeps only entries whose name has the shared prefix. It leaves out the code field
+			// and the excluded one, so neither appears twice.
 			List<MarkerFieldItem> result = new List<MarkerFieldItem>();
-			string me = this.ResolveSystemName();
-			string entraName = this.DefaultSystemName();
-			foreach (MarkerFieldItem group in this.A(false, false)) {
-				if (group.A().StartsWith(MessageTable.GetText179()) && !group.A().Equals(me) && !group.A().Equals(entraName)) {
-					result.Add(group);
+			string codeField = this.ResolveCodeField();
+			string excludedField = this.ExcludedField();
+			foreach (MarkerFieldItem field in this.A(false, false)) {
+				if (field.A().StartsWith(MessageTable.GetText179()) && !field.A().Equals(codeField) && !field.A().Equals(excludedField)) {
+					result.Add(field);
 				}
 			}
 			return result;
@@ -55,7 +55,7 @@ namespace BookingOptions {
 		}
 
         /// <summary>The id and name records of the first table of the data set.</summary>
-        public List<AccessLevel> GetRecordsFromDataSet() {
+        public List<AccessLevel> GetDepartments() {
 			List<AccessLevel> map = new List<AccessLevel>();
 			DataSet data = this.Y();
 			// A null data set or one with no tables gives an empty list.

@@ -58,8 +58,8 @@ namespace Net2BookingServerMgr.Controller
             m_resourceAcuRelationConfigCtrl.Init();
 
             m_genericSettingsCtrl.AccessLevels = m_net2.GetAccessLevels();
-            m_genericSettingsCtrl.Departments = m_net2.GetRecordsFromDataSet();
-            m_genericSettingsCtrl.UserFields = m_net2.GetOtherSystems();
+            m_genericSettingsCtrl.Departments = m_net2.GetDepartments();
+            m_genericSettingsCtrl.UserFields = m_net2.GetMarkerFields();
 
             m_genericSettingsCtrl.Init();            
         }
