@@ -16,7 +16,7 @@ namespace BookingOptions
         /// <summary>
         /// Raised whenever the list of URLs changed.
         /// </summary>
-        public EventHandler kK;
+        public EventHandler UrlsChanged;
 
         private Panel mainPanel;
         private Label titleLabel;
@@ -41,7 +41,7 @@ namespace BookingOptions
         /// <summary>
         /// Shows a copy of the given URLs.
         /// </summary>
-        public void A(List<string> urls)
+        public void SetUrls(List<string> urls)
         {
             urlList.Items.Clear();
             foreach (string url in urls)
@@ -54,7 +54,7 @@ namespace BookingOptions
         /// <summary>
         /// The URLs shown, in list order.
         /// </summary>
-        public List<string> A()
+        public List<string> GetUrls()
         {
             List<string> urls = new List<string>();
             foreach (string url in urlList.Items)
@@ -98,7 +98,7 @@ namespace BookingOptions
         private void Changed()
         {
             UpdateButtons();
-            kK?.Invoke(this, EventArgs.Empty);
+            UrlsChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private void UpdateButtons()

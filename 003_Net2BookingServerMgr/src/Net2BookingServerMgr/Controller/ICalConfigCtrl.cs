@@ -48,7 +48,7 @@ namespace Net2BookingServerMgr.Controller {
         public ICalConfigCtrl(Form baseForm, BookingSettings settings, ToolTip tooltip) {
             m_settings = settings;
             m_panel = new ICalConfigPanel(tooltip);
-            m_panel.kK += new EventHandler(this.HandleChange);
+            m_panel.UrlsChanged += new EventHandler(this.HandleChange);
             m_panel.Location = new System.Drawing.Point(38, 68);
             m_panel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             m_panel.Visible = false;
@@ -60,7 +60,7 @@ namespace Net2BookingServerMgr.Controller {
         /// </summary>
         public void Init() {
             // Loads the stored URL list before the flag is set.
-            m_panel.A(m_settings.IndexedStrings);
+            m_panel.SetUrls(m_settings.IndexedStrings);
             m_initialized = true;
         }
 
@@ -80,7 +80,7 @@ namespace Net2BookingServerMgr.Controller {
                 return true;
             }
             // An empty list of URLs is invalid.
-            return m_panel.A().Count > 0;
+            return m_panel.GetUrls().Count > 0;
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace Net2BookingServerMgr.Controller {
                 return false;
             }
             var currentSettings = m_settings.IndexedStrings;
-            var panel = m_panel.A();
+            var panel = m_panel.GetUrls();
             // The counts must match, each stored URL must appear in the panel and each panel URL
             // among the stored ones. Order is ignored, so reordered URLs are not a change.
             if (currentSettings.Count != panel.Count) {
@@ -121,7 +121,7 @@ namespace Net2BookingServerMgr.Controller {
             }
             // Before Init the panel list is empty, and writing it would erase the stored URLs.
             if (m_initialized) {
-                m_settings.IndexedStrings = m_panel.A();
+                m_settings.IndexedStrings = m_panel.GetUrls();
             }
             // With no URLs the store is marked invalid, even though the empty list was written
             // above.
