@@ -13,7 +13,7 @@ namespace BookingOptions
     public class NotificationSettingsControl : UserControl
     {
         private ToolTip toolTip;
-        private Boolean mailEnabled = false;
+        private Boolean mailDisabled = false;
         private Boolean autoBookersWarning;
 
         private void ApplyLanguage(ToolTip f)
@@ -95,20 +95,20 @@ namespace BookingOptions
             this.htmlTemplateTextBox.Text = f;
         }
         /// <summary>
-        /// True only when mail is enabled and the notifications check box is ticked. Either one
+        /// True only when mail is disabled and the notifications check box is ticked. Either one
         /// alone gives false.
         /// </summary>
-        public Boolean IsMailReady()
+        public Boolean IsMailMissing()
         {
-            return this.mailEnabled && this.GetNotificationsEnabled();
+            return this.mailDisabled && this.GetNotificationsEnabled();
         }
         /// <summary>
-        /// The stored flag feeds IsMailReady, so the warning icon is refreshed immediately.
+        /// The stored flag feeds IsMailMissing, so the warning icon is refreshed immediately.
         /// EnableNotifications_CheckedChanged also refreshes it when the check box changes.
         /// </summary>
-        public void SetMailEnabled(Boolean f)
+        public void SetMailDisabled(Boolean f)
         {
-            this.mailEnabled = f;
+            this.mailDisabled = f;
             this.UpdateMailWarning();
         }
         public void SetAutoBookersWarning(Boolean f)
@@ -232,7 +232,7 @@ namespace BookingOptions
 
         private void UpdateMailWarning()
         {
-            this.mailWarningPictureBox.Visible = this.IsMailReady();
+            this.mailWarningPictureBox.Visible = this.IsMailMissing();
         }
 
         /// <summary>

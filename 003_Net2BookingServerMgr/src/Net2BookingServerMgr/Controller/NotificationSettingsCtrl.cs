@@ -50,12 +50,12 @@ namespace Net2BookingServerMgr.Controller
         {
             get
             {
-                return m_panel.IsMailReady();
+                return m_panel.IsMailMissing();
             }
 
             set
             { 
-                m_panel.SetMailEnabled(value);
+                m_panel.SetMailDisabled(value);
             }
         }
 
