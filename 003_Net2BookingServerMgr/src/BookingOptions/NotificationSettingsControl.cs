@@ -16,7 +16,7 @@ namespace BookingOptions
         private Boolean mailDisabled = false;
         private Boolean autoBookersWarning;
 
-        private void ApplyLanguage(ToolTip f)
+        private void ApplyLanguage(ToolTip toolTip)
         {
             this.titleLabel.Text = Lang.notificationSettings;
             this.settingsGroupBox.Text = Lang.notificationSettings;
@@ -27,16 +27,16 @@ namespace BookingOptions
             this.explainTextBox.Text = Lang.messageExplain;
             this.enableNotificationsCheckBox.Text = Lang.enableNotifications;
 
-            f.SetToolTip(this.senderTextBox, Lang.ttNotificationSender);
-            f.SetToolTip(this.subjectTextBox, Lang.ttNotificationSubject);
-            f.SetToolTip(this.textTemplateTextBox, Lang.ttMessageTextTemplate);
-            f.SetToolTip(this.browseTextTemplatePictureBox, Lang.ttBrowseTextTemplate);
-            f.SetToolTip(this.editTextTemplatePictureBox, Lang.ttEditTextTemplate);
-            f.SetToolTip(this.htmlTemplateTextBox, Lang.ttMessageHtmlTemplate);
-            f.SetToolTip(this.browseHtmlTemplatePictureBox, Lang.ttBrowseHtmlTemplate);
-            f.SetToolTip(this.editHtmlTemplatePictureBox, Lang.ttEditHtmlTemplate);
-            f.SetToolTip(this.mailWarningPictureBox, Lang.ttEnableMailFirst);
-            f.SetToolTip(this.autoBookersWarningPictureBox, Lang.ttWarnAutoBookersIdentifier);
+            toolTip.SetToolTip(this.senderTextBox, Lang.ttNotificationSender);
+            toolTip.SetToolTip(this.subjectTextBox, Lang.ttNotificationSubject);
+            toolTip.SetToolTip(this.textTemplateTextBox, Lang.ttMessageTextTemplate);
+            toolTip.SetToolTip(this.browseTextTemplatePictureBox, Lang.ttBrowseTextTemplate);
+            toolTip.SetToolTip(this.editTextTemplatePictureBox, Lang.ttEditTextTemplate);
+            toolTip.SetToolTip(this.htmlTemplateTextBox, Lang.ttMessageHtmlTemplate);
+            toolTip.SetToolTip(this.browseHtmlTemplatePictureBox, Lang.ttBrowseHtmlTemplate);
+            toolTip.SetToolTip(this.editHtmlTemplatePictureBox, Lang.ttEditHtmlTemplate);
+            toolTip.SetToolTip(this.mailWarningPictureBox, Lang.ttEnableMailFirst);
+            toolTip.SetToolTip(this.autoBookersWarningPictureBox, Lang.ttWarnAutoBookersIdentifier);
         }
 
         public NotificationSettingsControl(ToolTip toolTip)
@@ -57,42 +57,42 @@ namespace BookingOptions
         /// UpdateGroupEnabled call keeps the group box in step even when the value is unchanged, as
         /// on first load.
         /// </summary>
-        public void SetNotificationsEnabled(bool f)
+        public void SetNotificationsEnabled(bool enabled)
         {
-            this.enableNotificationsCheckBox.Checked = f;
+            this.enableNotificationsCheckBox.Checked = enabled;
             this.UpdateGroupEnabled();
         }
         public String GetSenderAddress()
         {
             return this.senderTextBox.Text;
         }
-        public void SetSenderAddress(String f)
+        public void SetSenderAddress(String address)
         {
-            this.senderTextBox.Text = f;
+            this.senderTextBox.Text = address;
         }
         public String GetSubject()
         {
             return this.subjectTextBox.Text;
         }
-        public void SetSubject(String f)
+        public void SetSubject(String subject)
         {
-            this.subjectTextBox.Text = f;
+            this.subjectTextBox.Text = subject;
         }
         public String GetTextTemplatePath()
         {
             return this.textTemplateTextBox.Text;
         }
-        public void SetTextTemplatePath(String f)
+        public void SetTextTemplatePath(String path)
         {
-            this.textTemplateTextBox.Text = f;
+            this.textTemplateTextBox.Text = path;
         }
         public String GetHtmlTemplatePath()
         {
             return this.htmlTemplateTextBox.Text;
         }
-        public void SetHtmlTemplatePath(String f)
+        public void SetHtmlTemplatePath(String path)
         {
-            this.htmlTemplateTextBox.Text = f;
+            this.htmlTemplateTextBox.Text = path;
         }
         /// <summary>
         /// True only when mail is disabled and the notifications check box is ticked. Either one
@@ -106,17 +106,17 @@ namespace BookingOptions
         /// The stored flag feeds IsMailMissing, so the warning icon is refreshed immediately.
         /// EnableNotifications_CheckedChanged also refreshes it when the check box changes.
         /// </summary>
-        public void SetMailDisabled(Boolean f)
+        public void SetMailDisabled(Boolean disabled)
         {
-            this.mailDisabled = f;
+            this.mailDisabled = disabled;
             this.UpdateMailWarning();
         }
-        public void SetAutoBookersWarning(Boolean f)
+        public void SetAutoBookersWarning(Boolean warning)
         {
-            this.autoBookersWarning = f;
+            this.autoBookersWarning = warning;
             this.UpdateAutoBookersWarning();
         }
-        private void BrowseTextTemplate_Click(Object f, EventArgs g)
+        private void BrowseTextTemplate_Click(Object sender, EventArgs e)
         {
             // The template text boxes are read-only, so this dialog and SetTextTemplatePath are
             // the only ways the path changes. Either way TextChanged fires and raises
@@ -132,19 +132,19 @@ namespace BookingOptions
             openFileDialog.Dispose();
         }
 
-        private void EditTextTemplate_Click(Object f, EventArgs g)
+        private void EditTextTemplate_Click(Object sender, EventArgs e)
         {
             // Starts the program named by MessageTable.GetText93 and passes it the current path,
             // which may be empty, as its argument.
             System.Diagnostics.Process.Start(MessageTable.GetText93(), this.textTemplateTextBox.Text);
         }
 
-        private void MailWarning_Click(Object f, EventArgs g)
+        private void MailWarning_Click(Object sender, EventArgs e)
         {
             MessageBox.Show(Lang.ttEnableMailFirst, Lang.noMail, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
-        private void BrowseHtmlTemplate_Click(Object f, EventArgs g)
+        private void BrowseHtmlTemplate_Click(Object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.FileName = this.htmlTemplateTextBox.Text;
@@ -157,7 +157,7 @@ namespace BookingOptions
             openFileDialog.Dispose();
         }
 
-        private void EditHtmlTemplate_Click(Object f, EventArgs g)
+        private void EditHtmlTemplate_Click(Object sender, EventArgs e)
         {
             System.Diagnostics.Process.Start(MessageTable.GetText93(), this.htmlTemplateTextBox.Text);
         }
@@ -189,13 +189,13 @@ namespace BookingOptions
         /// thrown by a subscriber is caught and dropped here, so a failing handler never reaches
         /// the text box or check box that fired the change.
         /// </summary>
-        private void OnSettingsChanged(Object f, EventArgs g)
+        private void OnSettingsChanged(Object sender, EventArgs e)
         {
             try
             {
                 if (this.SettingsChanged != null)
                 {
-                    this.SettingsChanged(f, g);
+                    this.SettingsChanged(sender, e);
                 }
             }
             catch (Exception)
@@ -209,14 +209,14 @@ namespace BookingOptions
         /// folder exists. Otherwise InitialDirectory is left unset and the dialog picks its own
         /// starting folder.
         /// </summary>
-        private void SetInitialDirectory(OpenFileDialog f)
+        private void SetInitialDirectory(OpenFileDialog dialog)
         {
-            if (f != null && f.FileName.Length > 0)
+            if (dialog != null && dialog.FileName.Length > 0)
             {
-                string text = Path.GetDirectoryName(f.FileName);
+                string text = Path.GetDirectoryName(dialog.FileName);
                 if (Directory.Exists(text))
                 {
-                    f.InitialDirectory = text;
+                    dialog.InitialDirectory = text;
                 }
             }
         }
@@ -248,20 +248,20 @@ namespace BookingOptions
         /// components is never assigned in InitializeComponent, so the null check matters here. The
         /// child controls are disposed through base.Dispose.
         /// </summary>
-        protected override void Dispose(bool f)
+        protected override void Dispose(bool disposing)
         {
-            if (f && this.components != null)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
-            base.Dispose(f);
+            base.Dispose(disposing);
         }
 
         /// <summary>
         /// All three views depend on the check box, so each is refreshed before listeners are told
         /// about the change.
         /// </summary>
-        private void EnableNotifications_CheckedChanged(Object f, EventArgs g)
+        private void EnableNotifications_CheckedChanged(Object sender, EventArgs e)
         {
             this.UpdateGroupEnabled();
             this.UpdateMailWarning();
