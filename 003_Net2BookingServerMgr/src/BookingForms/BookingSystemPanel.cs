@@ -68,7 +68,7 @@ namespace BookingForms
     /// </summary>
     public void SetDuration(int minutes)
     {
-      this.durationUpDown.Value = (decimal)minutes;
+      this.durationUpDown.Value = minutes;
     }
 
     private void ApplyLanguage(global::System.Windows.Forms.ToolTip toolTip)

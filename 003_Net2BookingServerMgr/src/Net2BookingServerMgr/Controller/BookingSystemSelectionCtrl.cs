@@ -119,7 +119,7 @@ namespace Net2BookingServerMgr.Controller {
             // An invalid selection marks the settings store with false. This also happens when the
             // values were not written.
             if (!IsValid()) {
-                ((SettingsStore)m_settings).SetValidSetup(false);
+                m_settings.SetValidSetup(false);
             }
         }
 

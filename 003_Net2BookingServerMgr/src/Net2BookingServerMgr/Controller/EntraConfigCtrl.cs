@@ -177,7 +177,7 @@ namespace Net2BookingServerMgr.Controller {
                 m_settings.TranslationMap = ResourceNameTranslations;
             }
             if (!IsValid()) {
-                ((SettingsStore)m_settings).SetValidSetup(false);
+                m_settings.SetValidSetup(false);
             }
         }
 

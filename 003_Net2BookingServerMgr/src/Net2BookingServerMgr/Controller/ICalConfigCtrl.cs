@@ -126,7 +126,7 @@ namespace Net2BookingServerMgr.Controller {
             // With no URLs the store is marked invalid, even though the empty list was written
             // above.
             if (!IsValid()) {
-                ((SettingsStore)m_settings).SetValidSetup(false);
+                m_settings.SetValidSetup(false);
             }
         }
 
