@@ -18,7 +18,7 @@ namespace BookingForms
     }
 
     /// <summary>
-    /// Call after LoadResources. Ticks are set only on items already in the list, and items whose
+    /// Call after LoadAcus. Ticks are set only on items already in the list, and items whose
     /// id is not in resource.RuleDays are unticked.
     /// </summary>
     public void BindConfig(global::BookingOptions.AcuSelectionPanel config)
@@ -33,11 +33,11 @@ namespace BookingForms
       }
     }
 
-    public void LoadResources(global::System.Collections.Generic.Dictionary<int, string> resources)
+    public void LoadAcus(global::System.Collections.Generic.Dictionary<int, string> acus)
     {
       acuList.Items.Clear();
       global::System.Collections.Generic.List<global::A.AccessLevel> list = new global::System.Collections.Generic.List<global::A.AccessLevel>();
-      foreach (global::System.Collections.Generic.KeyValuePair<int, string> keyValuePair in resources)
+      foreach (global::System.Collections.Generic.KeyValuePair<int, string> keyValuePair in acus)
       {
         list.Add(new global::A.AccessLevel(keyValuePair.Key, keyValuePair.Value));
       }

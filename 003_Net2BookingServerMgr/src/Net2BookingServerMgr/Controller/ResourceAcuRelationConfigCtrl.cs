@@ -61,7 +61,7 @@ namespace Net2BookingServerMgr.Controller
         { 
             set
             {
-                m_acuPanel.LoadResources(value);
+                m_acuPanel.LoadAcus(value);
             }
         }
 
