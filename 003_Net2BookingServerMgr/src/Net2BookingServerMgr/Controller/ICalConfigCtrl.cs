@@ -43,7 +43,7 @@ namespace Net2BookingServerMgr.Controller {
         /// Constructor.
         /// </summary>
         /// <param name="baseForm">The form the panel will be a child of. For positioning purposes.</param>
-        /// <param name="settings">The BookingSystemSettings instance to work with.</param>
+        /// <param name="settings">The BookingSettings instance to work with.</param>
         /// <param name="tooltip">A tooltip to use with the panel.</param>
         public ICalConfigCtrl(Form baseForm, BookingSettings settings, ToolTip tooltip) {
             m_settings = settings;
