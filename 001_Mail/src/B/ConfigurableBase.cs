@@ -44,7 +44,7 @@ namespace B
         /// <summary>
         /// The departments: table 0 with the id in column 0 and the name in column 1.
         /// </summary>
-        public DataSet GetDepartments()
+        public DataSet GetDepartmentData()
         {
             DataTable table = new DataTable();
             table.Columns.Add("DepartmentID", typeof(int));

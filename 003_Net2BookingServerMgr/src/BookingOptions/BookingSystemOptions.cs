@@ -12,8 +12,8 @@ namespace BookingOptions {
 	/// </summary>
 	public class BookingSystemOptions : ConfigurableBase {
 
-        /// <summary>The name of the selected booking system.</summary>
-        public string ResolveSystemName() {
+        /// <summary>The user field the service keeps the users' codes in.</summary>
+        public string ResolveCodeField() {
             // KeepsCodesInField8() decides which of the two resolved names applies.
             if (!this.KeepsCodesInField8()) {
                 return MessageTable.GetText176();
@@ -21,21 +21,21 @@ namespace BookingOptions {
             return MessageTable.GetText177();
         }
 
-        /// <summary>The default booking system name.</summary>
-        public string DefaultSystemName() {
+        /// <summary>The user field that is never offered as a marker field.</summary>
+        public string ExcludedField() {
             return MessageTable.GetText178();
         }
 
-        /// <summary>The marker field items of all other booking systems.</summary>
-        public List<MarkerFieldItem> GetOtherSystems() {
-			// Keeps only entries whose name has the shared prefix. It leaves out this system's own
-			// entry and the default one, so neither appears twice.
+        /// <summary>The user fields that can serve as the bookers' marker field.</summary>
+        public List<MarkerFieldItem> GetMarkerFields() {
+			// Keeps only entries whose name has the shared prefix. It leaves out the code field
+			// and the excluded one, so neither appears twice.
 			List<MarkerFieldItem> result = new List<MarkerFieldItem>();
-			string me = this.ResolveSystemName();
-			string entraName = this.DefaultSystemName();
-			foreach (MarkerFieldItem group in this.GetUserFields(false, false)) {
-				if (group.GetName().StartsWith(MessageTable.GetText179()) && !group.GetName().Equals(me) && !group.GetName().Equals(entraName)) {
-					result.Add(group);
+			string codeField = this.ResolveCodeField();
+			string excludedField = this.ExcludedField();
+			foreach (MarkerFieldItem field in this.GetUserFields(false, false)) {
+				if (field.GetName().StartsWith(MessageTable.GetText179()) && !field.GetName().Equals(codeField) && !field.GetName().Equals(excludedField)) {
+					result.Add(field);
 				}
 			}
 			return result;
@@ -46,32 +46,30 @@ namespace BookingOptions {
 			// name.
 			List<AccessLevel> result = new List<AccessLevel>();
 			foreach (KeyValuePair<int, string> pair in this.GetServer().AccessLevelsDictionary()) {
-				List<AccessLevel> levels = result;
 				AccessLevel level = new AccessLevel();
-				level.A(pair.Key);
-				level.A(pair.Value);
-				levels.Add(level);
+				level.SetId(pair.Key);
+				level.SetName(pair.Value);
+				result.Add(level);
 			}
 			return result;
 		}
 
         /// <summary>The id and name records of the first table of the data set.</summary>
-        public List<AccessLevel> GetRecordsFromDataSet() {
+        public List<AccessLevel> GetDepartments() {
 			List<AccessLevel> map = new List<AccessLevel>();
-			DataSet data = this.GetDepartments();
+			DataSet data = this.GetDepartmentData();
 			// A null data set or one with no tables gives an empty list.
 			if (data != null && data.Tables.Count > 0) {
 				foreach (DataRow row in data.Tables[0].Rows) {
 					// A missing or unreadable id reads as -1, and such rows are skipped below. A
 					// missing name falls back to a default text.
-					int id = DataRowReader.A(row, 0, -1);
-					string name = DataRowReader.A(row, 1, MessageTable.GetText75());
+					int id = DataRowReader.ReadInt(row, 0, -1);
+					string name = DataRowReader.ReadString(row, 1, MessageTable.GetText75());
 					if (id >= 0) {
-						List<AccessLevel> levels = map;
 						AccessLevel level = new AccessLevel();
-						level.A(id);
-						level.A(name);
-						levels.Add(level);
+						level.SetId(id);
+						level.SetName(name);
+						map.Add(level);
 					}
 				}
 			}
