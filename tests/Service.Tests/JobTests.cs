@@ -28,8 +28,8 @@ public class JobTests
         using Sandbox box = new Sandbox();
         DateTime start = DateTime.Today.AddDays(1).AddHours(9), end = start.AddMinutes(45);
         string item = "Room A";
-        box.Settings.OutputLevel = system;
-        box.Settings.FetchWindowMinutes = 45;
+        box.Settings.BookingSystem = system;
+        box.Settings.BookingDurationMinutes = 45;
         switch (system)
         {
             case BookingSettings.OutputLevel2.Minimal:
@@ -74,9 +74,9 @@ public class JobTests
     {
         using Sandbox box = new Sandbox();
         DateTime start = DateTime.Today.AddDays(2).AddMinutes(10), end = start.AddHours(1);
-        box.Settings.GraceMinutesAfter = 30;   // minutes before a booking
-        box.Settings.EntraNotifyDays = 30;     // minutes after a booking
-        box.Settings.EntraMaxDaysBack = 1;     // days after expiry before removal
+        box.Settings.GraceMinutesBefore = 30;   // minutes before a booking
+        box.Settings.GraceMinutesAfter = 30;    // minutes after a booking
+        box.Settings.RemoveAfterDays = 1;       // days after expiry before removal
         box.AddUsers(
             new { UserId = 50, AccessLevelId = 1, DepartmentId = 2, Field9_50 = "old@x.com", Field10_50 = "b", Field13_Memo = "Room A|2000-01-01 10:00|2000-01-01 11:00", ActivationDate = new DateTime(2000, 1, 1), ExpiryDate = new DateTime(2000, 1, 1, 23, 59, 59) },
             new { UserId = 51, AccessLevelId = 1, DepartmentId = 1, Field9_50 = "keep@x.com", Field10_50 = "b", Field13_Memo = "Room A|2000-01-01 10:00|2000-01-01 11:00", ActivationDate = new DateTime(2000, 1, 1), ExpiryDate = DateTime.Today },
@@ -171,9 +171,9 @@ public class JobTests
         using Sandbox box = new Sandbox();
         DateTime later = Ics.Minutes(120);
         box.Settings.NotificationsEnabled = true;
-        box.Settings.TemplateKind = BookingSettings.TemplateKind2.Table;
-        box.Settings.CodeRangeEnd = 5;          // lowest card number; 5 is the site manager's card
-        box.Settings.LargeLimitSetting = 6;     // highest card number
+        box.Settings.BookerIdentifierMode = BookingSettings.TemplateKind2.Table;
+        box.Settings.CodeRangeBegin = 5;     // lowest card number; 5 is the site manager's card
+        box.Settings.CodeRangeEnd = 6;       // highest card number
         box.Settings.WriteToRegistry();
         File.WriteAllText(box.Settings.SettingsPath, File.ReadAllText(box.Settings.SettingsPath).Replace("{", "{\"bS\": \"test@x.com\","));
         box.Feeds["feed.ics"] = Ics.Calendar(Ics.Booking("1", "Room A", "Ann Lee", "ann@x.com", later, later.AddHours(1)));

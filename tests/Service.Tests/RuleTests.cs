@@ -152,8 +152,8 @@ public class RuleTests
     public void GraceMarginsWidenTheActiveBookingsEvenWhenTheFetchFails()
     {
         using Sandbox box = new Sandbox();
-        box.Settings.GraceMinutesAfter = 15;   // minutes before a booking
-        box.Settings.EntraNotifyDays = 15;     // minutes after a booking
+        box.Settings.GraceMinutesBefore = 15;   // minutes before a booking
+        box.Settings.GraceMinutesAfter = 15;    // minutes after a booking
         object User(int id, int from, int to) => new
         {
             UserId = id, AccessLevelId = 100000 + id, DepartmentId = 2, Field9_50 = id + "@x.com", Field10_50 = "b",

@@ -38,12 +38,12 @@ sealed class Sandbox : IDisposable
         }
         Settings = new BookingSettings
         {
-            OutputLevel = BookingSettings.OutputLevel2.Normal,
-            IndexedStrings = new List<string> { Feeds.Url("feed.ics") },
+            BookingSystem = BookingSettings.OutputLevel2.Normal,
+            IcalUrls = new List<string> { Feeds.Url("feed.ics") },
             LoopIntervalSeconds = 1,
             BookingRules = new List<BookingRule> { Rule("Room A", 101), Rule("Room B", 102, 103) },
-            RemoveAfterDays = 2,      // department
-            GraceMinutesBefore = 1,   // fallback access level
+            DepartmentId = 2,         // department
+            FallbackAccessLevel = 1,  // fallback access level
             NotificationsEnabled = false,
             SmtpHost = "127.0.0.1",
             SmtpPort = Smtp.Port,

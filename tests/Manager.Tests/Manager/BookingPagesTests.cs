@@ -109,7 +109,7 @@ namespace Manager.Tests.BookingManager
                         Assert.True(page.IsChanged());
                         dialog.Press("saveButton");
                     });
-                    Assert.Equal(new[] { "http://127.0.0.1:1/c.ics" }, new BookingSettings().IndexedStrings);
+                    Assert.Equal(new[] { "http://127.0.0.1:1/c.ics" }, new BookingSettings().IcalUrls);
                 });
             }
         }
@@ -150,7 +150,7 @@ namespace Manager.Tests.BookingManager
                         dialog.Press("saveButton");
                     });
                     BookingSettings saved = new BookingSettings();
-                    Assert.Equal(BookingSettings.OutputLevel2.Detailed, saved.OutputLevel);
+                    Assert.Equal(BookingSettings.OutputLevel2.Detailed, saved.BookingSystem);
                     Assert.Equal("0a1b2c3d-0000-1111-2222-333344445555", saved.EntraClientId);
                     Assert.Equal("secret", saved.EntraClientSecret);
                     Assert.True(saved.IncludeAllAttendees);
@@ -249,10 +249,10 @@ namespace Manager.Tests.BookingManager
                         dialog.Press("saveButton");
                     });
                     BookingSettings saved = new BookingSettings();
-                    Assert.Equal(BookingSettings.TemplateKind2.Table, saved.TemplateKind);
-                    Assert.Equal(1000, saved.CodeRangeEnd);
-                    Assert.Equal(1200, saved.LargeLimitSetting);
-                    Assert.Equal(2, saved.RemoveAfterDays);
+                    Assert.Equal(BookingSettings.TemplateKind2.Table, saved.BookerIdentifierMode);
+                    Assert.Equal(1000, saved.CodeRangeBegin);
+                    Assert.Equal(1200, saved.CodeRangeEnd);
+                    Assert.Equal(2, saved.DepartmentId);
                     Assert.False(saved.R());
                 });
             }

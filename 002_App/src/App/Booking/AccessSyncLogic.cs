@@ -79,17 +79,17 @@ namespace App.Booking
 
             string l_Message;
             // check sync mode
-            switch (m_settings.OutputLevel)
+            switch (m_settings.BookingSystem)
             {
                 case BookingSettings.OutputLevel2.None:
                     s_Log.Warn(Messages.aX());
                     break;
                 case BookingSettings.OutputLevel2.Minimal:
                     s_Log.Info(Messages.ax());
-                    if (m_settings.IndexedStrings.Count > 0)
+                    if (m_settings.IcalUrls.Count > 0)
                     {
-                        m_Provider = new ResourceEventSource(m_settings.IndexedStrings);
-                        foreach (string l_Url in m_settings.IndexedStrings)
+                        m_Provider = new ResourceEventSource(m_settings.IcalUrls);
+                        foreach (string l_Url in m_settings.IcalUrls)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -101,10 +101,10 @@ namespace App.Booking
                     break;
                 case BookingSettings.OutputLevel2.Normal:
                     s_Log.Info(Messages.aZ());
-                    if (m_settings.IndexedStrings.Count > 0)
+                    if (m_settings.IcalUrls.Count > 0)
                     {
-                        m_Provider = new LocationEventSource(m_settings.IndexedStrings);
-                        foreach (string l_Url in m_settings.IndexedStrings)
+                        m_Provider = new LocationEventSource(m_settings.IcalUrls);
+                        foreach (string l_Url in m_settings.IcalUrls)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -116,12 +116,12 @@ namespace App.Booking
                     break;
                 case BookingSettings.OutputLevel2.Diagnostic:
                     s_Log.Info(Messages.az());
-                    if (m_settings.IndexedStrings.Count > 0)
+                    if (m_settings.IcalUrls.Count > 0)
                     {
-                        // Only this source gets the fetch window, which it uses as the default
+                        // Only this source gets the booking duration, which it uses as the default
                         // meeting length for events without an end.
-                        m_Provider = new LocationFieldSource(m_settings.IndexedStrings, m_settings.FetchWindowMinutes);
-                        foreach (string l_Url in m_settings.IndexedStrings)
+                        m_Provider = new LocationFieldSource(m_settings.IcalUrls, m_settings.BookingDurationMinutes);
+                        foreach (string l_Url in m_settings.IcalUrls)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -130,7 +130,7 @@ namespace App.Booking
                     {
                         s_Log.Warn(Messages.ay());
                     }
-                    s_Log.InfoFormat(Messages.BA(), m_settings.FetchWindowMinutes);
+                    s_Log.InfoFormat(Messages.BA(), m_settings.BookingDurationMinutes);
                     break;
                 case BookingSettings.OutputLevel2.Detailed:
                     s_Log.Info(Messages.Ba());
@@ -140,7 +140,7 @@ namespace App.Booking
                         s_Log.InfoFormat(Messages.Bb(), m_settings.EntraClientId);
                         s_Log.Info(Messages.BC());
                         s_Log.InfoFormat(Messages.Bc(), m_settings.IncludeAllAttendees);
-                        s_Log.InfoFormat(Messages.BD(), m_settings.CodeRangeStart);
+                        s_Log.InfoFormat(Messages.BD(), m_settings.EntraMaxDaysBack);
                         s_Log.Info(Messages.Bd());
                         foreach (KeyValuePair<string, string> l_AzureUrl in m_settings.TranslationMap)
                         {
@@ -153,7 +153,7 @@ namespace App.Booking
                                         m_settings.EntraDomain,
                                         m_settings.EntraClientId,
                                         m_settings.EntraClientSecret,
-                                        m_settings.CodeRangeStart);
+                                        m_settings.EntraMaxDaysBack);
                     }
                     else
                     {
@@ -161,32 +161,32 @@ namespace App.Booking
                     }
                     break;
                 default:
-                    s_Log.WarnFormat(Messages.BF(), m_settings.OutputLevel);
+                    s_Log.WarnFormat(Messages.BF(), m_settings.BookingSystem);
                     break;
             }
 
             s_Log.InfoFormat(Messages.Bf(), m_RefreshInterval);
             s_Log.InfoFormat(Messages.BG(), m_settings.FetchIntervalMinutes);
             l_Message = m_settings.TemplateText;
-            // For the Kk template kind the logged message also shows the code range end and the
-            // large limit setting.
-            if (m_settings.TemplateKind == BookingSettings.TemplateKind2.Table)
+            // For the Table identifier mode the logged message also shows the code range begin and
+            // end.
+            if (m_settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Table)
             {
-                l_Message += string.Format(Messages.Bg(), m_settings.CodeRangeEnd, m_settings.LargeLimitSetting);
+                l_Message += string.Format(Messages.Bg(), m_settings.CodeRangeBegin, m_settings.CodeRangeEnd);
             }
             s_Log.InfoFormat(Messages.BH(), l_Message);
-            s_Log.InfoFormat(Messages.Bh(), m_settings.RemoveAfterDays);
-            s_Log.InfoFormat(Messages.BI(), m_settings.ResourceName);
-            s_Log.InfoFormat(Messages.Bi(), m_settings.GraceMinutesBefore);
-            s_Log.InfoFormat(Messages.BJ(), m_settings.EntraMaxDaysBack);
-            s_Log.InfoFormat(Messages.Bj(), m_settings.GraceMinutesAfter);
-            s_Log.InfoFormat(Messages.BK(), m_settings.EntraNotifyDays);
+            s_Log.InfoFormat(Messages.Bh(), m_settings.DepartmentId);
+            s_Log.InfoFormat(Messages.BI(), m_settings.MarkerField);
+            s_Log.InfoFormat(Messages.Bi(), m_settings.FallbackAccessLevel);
+            s_Log.InfoFormat(Messages.BJ(), m_settings.RemoveAfterDays);
+            s_Log.InfoFormat(Messages.Bj(), m_settings.GraceMinutesBefore);
+            s_Log.InfoFormat(Messages.BK(), m_settings.GraceMinutesAfter);
             if (m_settings.NotificationsEnabled)
             {
                 s_Log.InfoFormat(Messages.Bk(), m_settings.NotificationSender);
                 s_Log.InfoFormat(Messages.BL(), m_settings.NotificationSubject);
-                s_Log.InfoFormat(Messages.Bl(), m_settings.NotificationText);
-                s_Log.InfoFormat(Messages.BM(), m_settings.NotificationHtml);
+                s_Log.InfoFormat(Messages.Bl(), m_settings.NotificationTextTemplate);
+                s_Log.InfoFormat(Messages.BM(), m_settings.NotificationHtmlTemplate);
                 if (!string.IsNullOrEmpty(m_settings.TestEmailAddress))
                 {
                     s_Log.WarnFormat(Messages.Bm(), m_settings.TestEmailAddress);
@@ -280,8 +280,8 @@ namespace App.Booking
         /// </summary>
         private void ScheduleTimer()
         {
-            // In KH mode nothing is scheduled, so the service runs without doing any sync.
-            if (m_Run && (BookingSettings.OutputLevel2.None != m_settings.OutputLevel))
+            // With no booking system (None) nothing is scheduled, so the service runs without doing any sync.
+            if (m_Run && (BookingSettings.OutputLevel2.None != m_settings.BookingSystem))
             {
                 // The interval is in seconds and the scheduler takes milliseconds; 60 gives 60000.
                 m_scheduler.a(m_RefreshInterval * 1000d, new TimerService.A(OnTimerElapsed), null);
@@ -317,7 +317,7 @@ namespace App.Booking
         /// </summary>
         private void CheckAndUpdateBookings()
         {
-            UserImportSet l_OutdatedUsers = m_UserService.LoadBookingUsers(m_settings.ResourceName);
+            UserImportSet l_OutdatedUsers = m_UserService.LoadBookingUsers(m_settings.MarkerField);
             Dictionary<string, Net2UserInfo> l_Users = l_OutdatedUsers.GetUsers;
             // Pending ids are only reported; the users in l_Users are still processed.
             if (l_OutdatedUsers.HasPending)
@@ -329,8 +329,8 @@ namespace App.Booking
             }
             DateTime l_now = DateTime.Now;
             // Users with no active booking are put on this level; it is read from
-            // GraceMinutesBefore.
-            Int32 l_ActiveLevelId = m_settings.GraceMinutesBefore;
+            // FallbackAccessLevel.
+            Int32 l_ActiveLevelId = m_settings.FallbackAccessLevel;
             foreach (Net2UserInfo l_NetUser in l_Users.Values)
             {
                 String l_Cardnumber = m_UserService.GetUserCode(l_NetUser);
@@ -391,8 +391,8 @@ namespace App.Booking
             List<string> l_Result = new List<string>(); ;
             foreach (var tupel in AccessScheduleParser.ParseSchedules(p_BookingString))
             {
-                // The margins come from GraceMinutesAfter and EntraNotifyDays.
-                DateRange entr = tupel.WithMargins(m_settings.GraceMinutesAfter, m_settings.EntraNotifyDays);
+                // The margins come from GraceMinutesBefore and GraceMinutesAfter.
+                DateRange entr = tupel.WithMargins(m_settings.GraceMinutesBefore, m_settings.GraceMinutesAfter);
                 if (entr.StartTime <= p_Now && entr.EndTime > p_Now)
                 {
                     l_Result.Add(tupel.ItemName);

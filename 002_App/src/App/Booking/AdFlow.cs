@@ -861,7 +861,7 @@ namespace App.Booking
             if (settings.NotificationsEnabled)
             {
                 testRecipient = settings.TestEmailAddress;
-                mailer = new UserMailer(settings.NotificationSender, settings.NotificationSubject, settings.NotificationText, settings.NotificationHtml, settings.TranslationMap);
+                mailer = new UserMailer(settings.NotificationSender, settings.NotificationSubject, settings.NotificationTextTemplate, settings.NotificationHtmlTemplate, settings.TranslationMap);
             }
             messageLog = new MessageLog();
         }
@@ -881,7 +881,7 @@ namespace App.Booking
                 messageLog.A();
 				var bookingWrapper = new AccessScheduleParser(booking);
 				
-                UserImportSet bookingLogicResult = userService.LoadBookingUsers(settings.ResourceName);
+                UserImportSet bookingLogicResult = userService.LoadBookingUsers(settings.MarkerField);
 				var userList = bookingLogicResult.GetUsers;
 				if (bookingLogicResult.HasPending)
 				{
@@ -893,7 +893,7 @@ namespace App.Booking
 
 				// The same setting value is used as the department id both for new users and for
 				// the later department check.
-				int departmentId = settings.RemoveAfterDays;
+				int departmentId = settings.DepartmentId;
 
 				foreach (var email in booking.EntryKeys)
                 {
@@ -903,7 +903,7 @@ namespace App.Booking
 					var appointment = booking.KeyRange(email);
                     // The user's validity window is widened before it is used for activation and
                     // expiry.
-                    appointment.ExtendBy(settings.GraceMinutesAfter, settings.EntraNotifyDays);
+                    appointment.ExtendBy(settings.GraceMinutesBefore, settings.GraceMinutesAfter);
 					
                     if (!userList.ContainsKey(email))
                     {
@@ -913,16 +913,16 @@ namespace App.Booking
 						var booker = booking.ResourceByKey(email);
 						// New users take their access level from a setting, not from their user
 						// id.
-						user.AccessLevelId = settings.GraceMinutesBefore;
+						user.AccessLevelId = settings.FallbackAccessLevel;
 						user.DepartmentId = departmentId;
 						user.FirstName = booker.ResourceCode;
 						user.Surname = booker.ResourceLabel;
 						user.Active = true;
-						// The booker's note is stored as the matching code. The resource name then
+						// The booker's note is stored as the matching code. The marker field then
 						// picks the field that gets the sync tag, so LoadBookingUsers finds this
 						// user on the next run.
 						userService.StoreUserCode(user, booker.ResourceNote);
-						userService.SetUserCode(user, settings.ResourceName);
+						userService.SetUserCode(user, settings.MarkerField);
 						if (appointment.IsValidRange)
 						{
 							user.ActivationDate = DateRange.StartOfDay(appointment.StartTime);
@@ -932,7 +932,7 @@ namespace App.Booking
 						user.Field13_Memo = bookingWrapper.FormatSchedule(email);
 
 						// No PIN code needed for cards
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.Override)
+						if (settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Override)
 						{
 							user.PinCode = userService.GenerateUniqueCode();
 						}
@@ -944,9 +944,9 @@ namespace App.Booking
 							ReportError(Messages.ai()+ email+ Messages.aJ()+ userService.GetSiteCode, Messages.ah());
 							continue;
 						}
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.Table)
+						if (settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Table)
 						{
-							cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeEnd, settings.LargeLimitSetting);
+							cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeBegin, settings.CodeRangeEnd);
 							if (!userService.AssignCardNr(cardNrToAssignToUser, user.UserId))
 							{
 								ReportError(string.Format(Messages.aj(),cardNrToAssignToUser,email,userService.GetSiteCode), Messages.ah());
@@ -990,7 +990,7 @@ namespace App.Booking
 								customFieldDirty = true;
 							}
 						}
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.Override)
+						if (settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Override)
 						{
 							if (string.IsNullOrEmpty(user.PinCode))
 							{
@@ -999,7 +999,7 @@ namespace App.Booking
 								customFieldDirty = true;
 							}
 						}
-						else if (settings.TemplateKind == BookingSettings.TemplateKind2.Table)
+						else if (settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Table)
 						{
 							// Switching to QR mode clears any PIN left from PIN mode.
 							if (!string.IsNullOrEmpty(user.PinCode))
@@ -1011,7 +1011,7 @@ namespace App.Booking
 							cardNrToAssignToUser = userService.GetCardNr(user.UserId);
 							if (cardNrToAssignToUser < 0)
 							{
-								cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeEnd, settings.LargeLimitSetting);
+								cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeBegin, settings.CodeRangeEnd);
 								if (!userService.AssignCardNr(cardNrToAssignToUser, user.UserId))
 								{
 									ReportError(string.Format(Messages.aj(), cardNrToAssignToUser, email,userService.GetSiteCode), Messages.ah());
@@ -1057,7 +1057,7 @@ namespace App.Booking
 						{
 							// Existing users whose card was already assigned have -1 here, so it
 							// is looked up again for the mail.
-							if (settings.TemplateKind==BookingSettings.TemplateKind2.Table && cardNrToAssignToUser<0)
+							if (settings.BookerIdentifierMode==BookingSettings.TemplateKind2.Table && cardNrToAssignToUser<0)
 							{
 								cardNrToAssignToUser = userService.GetCardNr(user.UserId);
 								if (cardNrToAssignToUser<0)
@@ -1081,7 +1081,7 @@ namespace App.Booking
 					}
 				}
 
-                int departmentIftype = settings.RemoveAfterDays;
+                int departmentIftype = settings.DepartmentId;
 				foreach (var key in userList.Keys)
                 {
                     var user = userList[key];
@@ -1111,7 +1111,7 @@ namespace App.Booking
 							{
 								// The user is considered for removal only after expiry plus the
 								// configured number of days.
-								var expireDateGracePeriod = user.ExpiryDate.Value.AddDays(settings.EntraMaxDaysBack); 
+								var expireDateGracePeriod = user.ExpiryDate.Value.AddDays(settings.RemoveAfterDays); 
 								if (DateTime.Now>=expireDateGracePeriod)
 								{
 									logger.Debug(Messages.ar() + key + Messages.K());									

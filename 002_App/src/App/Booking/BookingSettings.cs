@@ -82,20 +82,20 @@ namespace App.Booking {
 
         // Defaults
 
-        private const OutputLevel2 DefaultOutputLevel = OutputLevel2.None;
+        private const OutputLevel2 DefaultBookingSystem = OutputLevel2.None;
 
         private const int DefaultLoopIntervalSeconds = 20;
         private const int DefaultFetchIntervalMinutes = 10;
         private const bool DefaultIncludeAllAttendees = false;
 
-        private const int DefaultFetchWindowMinutes = 60;
-        private const int DefaultRemoveAfterDays = 0;
+        private const int DefaultBookingDurationMinutes = 60;
+        private const int DefaultDepartmentId = 0;
 
-        private const TemplateKind2 DefaultTemplateKind = TemplateKind2.Override;
+        private const TemplateKind2 DefaultBookerIdentifierMode = TemplateKind2.Override;
         private const string DefaultMarkerField = "Field10_50";
 
-        private const int DefaultGraceMinutesBefore = 0;
-        private const int DefaultEntraMaxDaysBack = 7;
+        private const int DefaultFallbackAccessLevel = 0;
+        private const int DefaultRemoveAfterDays = 7;
         private const bool DefaultNotificationsEnabled = true;
 
         /// <summary>
@@ -106,8 +106,8 @@ namespace App.Booking {
         private const string DefaultTextTemplate = "notification_template.txt";
         private const string DefaultHtmlTemplate = "notification_template.html";
 
+        private const int DefaultGraceMinutesBefore = 0;
         private const int DefaultGraceMinutesAfter = 0;
-        private const int DefaultEntraNotifyDays = 0;
 
         private const string DefaultEntraDomain = "domain.onmicrosoft.com";
         /// <summary>
@@ -116,15 +116,14 @@ namespace App.Booking {
         private const string DefaultEntraClientId = "12345678-9abc-def0-1234-56789abcdef0";
         private const string DefaultEntraClientSecret = "";
         private const bool DefaultCodeUseWiegand26 = false;
-        private const int DefaultCodeRangeStart = 3;
+        private const int DefaultEntraMaxDaysBack = 3;
 
         private const bool DefaultTestMode = false;
         /// <summary>
-        /// The default end of the code range is below the default start of 3, so an unconfigured
-        /// range is empty.
+        /// An unconfigured code range runs from 1 up to <see cref="LargeLimit"/>.
         /// </summary>
-        private const int DefaultCodeRangeEnd = 1;
-        private const int DefaultLargeLimitSetting = 99999999;
+        private const int DefaultCodeRangeBegin = 1;
+        private const int DefaultCodeRangeEnd = LargeLimit;
         private const string DefaultTestEmailAddress = "";
 
         #endregion
@@ -151,7 +150,7 @@ namespace App.Booking {
             Diagnostic = 4,
         }
 
-        public OutputLevel2 OutputLevel {
+        public OutputLevel2 BookingSystem {
             get {
                 try {
                     // Any missing or non-numeric value falls back to the default. The cast does
@@ -159,7 +158,7 @@ namespace App.Booking {
                     // OutputLevel2 value.
                     return (OutputLevel2)int.Parse(j(Messages.BZ()));
                 } catch {
-                    return DefaultOutputLevel;
+                    return DefaultBookingSystem;
                 }
             }
             set {
@@ -178,7 +177,7 @@ namespace App.Booking {
         /// Entries are stored under numbered keys 0, 1, 2, and so on. Reading stops at the first
         /// missing index, so a gap hides every entry after it.
         /// </summary>
-        public List<string> IndexedStrings {
+        public List<string> IcalUrls {
             get {
                 List<string> values = new List<string>();
 
@@ -308,12 +307,12 @@ namespace App.Booking {
             }
         }
 
-        public int RemoveAfterDays {
+        public int DepartmentId {
             get {
                 try {
                     return int.Parse(j(Messages.bC()));
                 } catch {
-                    return DefaultRemoveAfterDays;
+                    return DefaultDepartmentId;
                 }
             }
             set {
@@ -321,7 +320,7 @@ namespace App.Booking {
             }
         }
 
-        public string ResourceName {
+        public string MarkerField {
             get {
                 try {
                     return j(Messages.bc());
@@ -340,12 +339,12 @@ namespace App.Booking {
             Table = 2,
         }
 
-        public TemplateKind2 TemplateKind {
+        public TemplateKind2 BookerIdentifierMode {
             get {
                 try {
                     return (TemplateKind2)int.Parse(j(Messages.bD()));
                 } catch {
-                    return DefaultTemplateKind;
+                    return DefaultBookerIdentifierMode;
                 }
             }
             set {
@@ -359,7 +358,7 @@ namespace App.Booking {
         /// </summary>
         public string TemplateText {
             get {
-                switch (TemplateKind) {
+                switch (BookerIdentifierMode) {
                     case TemplateKind2.Override: return Messages.bd();
                     case TemplateKind2.Table: return Messages.bE();
                     default: return Messages.be();
@@ -367,12 +366,12 @@ namespace App.Booking {
             }
         }
 
-        public int GraceMinutesBefore {
+        public int FallbackAccessLevel {
             get {
                 try {
                     return int.Parse(j(Messages.bF()));
                 } catch {
-                    return DefaultGraceMinutesBefore;
+                    return DefaultFallbackAccessLevel;
                 }
             }
             set {
@@ -380,12 +379,12 @@ namespace App.Booking {
             }
         }
 
-        public int EntraMaxDaysBack {
+        public int RemoveAfterDays {
             get {
                 try {
                     return int.Parse(j(Messages.bf()));
                 } catch {
-                    return DefaultEntraMaxDaysBack;
+                    return DefaultRemoveAfterDays;
                 }
             }
             set {
@@ -438,7 +437,7 @@ namespace App.Booking {
             }
         }
 
-        public string NotificationText {
+        public string NotificationTextTemplate {
             get {
                 try {
                     // A bare file name is taken to mean a file next to the executing assembly. See
@@ -453,7 +452,7 @@ namespace App.Booking {
             }
         }
 
-        public string NotificationHtml {
+        public string NotificationHtmlTemplate {
             get {
                 try {
                     return ResolvePath(j(Messages.bj()));
@@ -466,12 +465,12 @@ namespace App.Booking {
             }
         }
 
-        public int GraceMinutesAfter {
+        public int GraceMinutesBefore {
             get {
                 try {
                     return int.Parse(j(Messages.bk()));
                 } catch {
-                    return DefaultGraceMinutesAfter;
+                    return DefaultGraceMinutesBefore;
                 }
             }
             set {
@@ -479,12 +478,12 @@ namespace App.Booking {
             }
         }
 
-        public int EntraNotifyDays {
+        public int GraceMinutesAfter {
             get {
                 try {
                     return int.Parse(j(Messages.bL()));
                 } catch {
-                    return DefaultEntraNotifyDays;
+                    return DefaultGraceMinutesAfter;
                 }
             }
             set {
@@ -554,12 +553,12 @@ namespace App.Booking {
             }
         }
 
-        public int CodeRangeStart {
+        public int EntraMaxDaysBack {
             get {
                 try {
                     return int.Parse(j(Messages.bo()));
                 } catch {
-                    return DefaultCodeRangeStart;
+                    return DefaultEntraMaxDaysBack;
                 }
             }
             set {
@@ -624,12 +623,12 @@ namespace App.Booking {
             }
         }
 
-        public int CodeRangeEnd {
+        public int CodeRangeBegin {
             get {
                 try {
                     return int.Parse(j(Messages.bq()));
                 } catch {
-                    return DefaultCodeRangeEnd;
+                    return DefaultCodeRangeBegin;
                 }
             }
             set {
@@ -637,12 +636,12 @@ namespace App.Booking {
             }
         }
 
-        public int LargeLimitSetting {
+        public int CodeRangeEnd {
             get {
                 try {
                     return int.Parse(j(Messages.bR()));
                 } catch {
-                    return DefaultLargeLimitSetting;
+                    return DefaultCodeRangeEnd;
                 }
             }
             set {
@@ -656,12 +655,12 @@ namespace App.Booking {
 
         #region Properties (Testing / Debugging)
 
-        public int FetchWindowMinutes {
+        public int BookingDurationMinutes {
             get {
                 try {
                     return int.Parse(j(Messages.br()));
                 } catch {
-                    return DefaultFetchWindowMinutes;
+                    return DefaultBookingDurationMinutes;
                 }
             }
             set {

@@ -68,8 +68,8 @@ namespace Net2BookingServerMgr.Controller {
         public void Init() {
             // The panel gets both values before the flag is set, so WriteSettings never copies an
             // unpopulated panel into the settings.
-            this.m_panel.SetSelectedSystem(this.m_settings.OutputLevel);
-            this.m_panel.SetDuration(this.m_settings.FetchWindowMinutes);
+            this.m_panel.SetSelectedSystem(this.m_settings.BookingSystem);
+            this.m_panel.SetDuration(this.m_settings.BookingDurationMinutes);
             this.m_initialized = true;
         }
 
@@ -103,7 +103,7 @@ namespace Net2BookingServerMgr.Controller {
         /// </summary>
         public bool IsChanged() {
             // A change in either the system type or the second value counts as a change.
-            return this.m_settings.OutputLevel != this.m_panel.SelectedSystem() || this.m_settings.FetchWindowMinutes != this.m_panel.GetDuration();
+            return this.m_settings.BookingSystem != this.m_panel.SelectedSystem() || this.m_settings.BookingDurationMinutes != this.m_panel.GetDuration();
         }
 
         /// <summary>
@@ -113,8 +113,8 @@ namespace Net2BookingServerMgr.Controller {
             // Before Init the panel holds defaults, and copying them would overwrite the stored
             // choice.
             if (this.m_initialized) {
-                m_settings.OutputLevel = m_panel.SelectedSystem();
-                m_settings.FetchWindowMinutes = m_panel.GetDuration();
+                m_settings.BookingSystem = m_panel.SelectedSystem();
+                m_settings.BookingDurationMinutes = m_panel.GetDuration();
             }
             // An invalid selection marks the settings store with false. This also happens when the
             // values were not written.

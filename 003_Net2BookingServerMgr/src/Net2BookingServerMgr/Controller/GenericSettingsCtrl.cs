@@ -59,16 +59,16 @@ namespace Net2BookingServerMgr.Controller
 
         public void Init()
         {
-            m_panel.SetSyncMode(m_settings.TemplateKind);
+            m_panel.SetSyncMode(m_settings.BookerIdentifierMode);
             m_panel.SetUseWiegand(m_settings.CodeUseWiegand26);
-            m_panel.SetCodeRangeBegin(m_settings.CodeRangeEnd);
-            m_panel.SetCodeRangeEnd(m_settings.LargeLimitSetting);
-            m_panel.SelectDepartmentById(m_settings.RemoveAfterDays);
-            m_panel.SelectMarkerField(m_settings.ResourceName);
-            m_panel.SelectFallbackAccessLevel(m_settings.GraceMinutesBefore);
-            m_panel.SetRemoveAfterDays(m_settings.EntraMaxDaysBack);
-            m_panel.SetGraceBeforeMinutes(m_settings.GraceMinutesAfter);
-            m_panel.SetGraceAfterMinutes(m_settings.EntraNotifyDays);
+            m_panel.SetCodeRangeBegin(m_settings.CodeRangeBegin);
+            m_panel.SetCodeRangeEnd(m_settings.CodeRangeEnd);
+            m_panel.SelectDepartmentById(m_settings.DepartmentId);
+            m_panel.SelectMarkerField(m_settings.MarkerField);
+            m_panel.SelectFallbackAccessLevel(m_settings.FallbackAccessLevel);
+            m_panel.SetRemoveAfterDays(m_settings.RemoveAfterDays);
+            m_panel.SetGraceBeforeMinutes(m_settings.GraceMinutesBefore);
+            m_panel.SetGraceAfterMinutes(m_settings.GraceMinutesAfter);
             m_panel.SetFetchInterval(m_settings.FetchIntervalMinutes);
 
             m_initialized = true;
@@ -95,16 +95,16 @@ namespace Net2BookingServerMgr.Controller
 
         public bool IsChanged()
         {
-            return ((m_settings.TemplateKind != m_panel.GetSyncMode())
+            return ((m_settings.BookerIdentifierMode != m_panel.GetSyncMode())
                     || (m_settings.CodeUseWiegand26 != m_panel.GetUseWiegand())
-                    || (m_settings.CodeRangeEnd != m_panel.GetCodeRangeBegin())
-                    || (m_settings.LargeLimitSetting != m_panel.GetCodeRangeEnd())
-                    || (m_settings.RemoveAfterDays != m_panel.GetDepartmentId())
-                    || (m_settings.ResourceName != m_panel.GetMarkerField())
-                    || (m_settings.GraceMinutesBefore != m_panel.GetFallbackAccessLevelId())
-                    || (m_settings.EntraMaxDaysBack != m_panel.GetRemoveAfterDays())
-                    || (m_settings.GraceMinutesAfter != m_panel.GetGraceBeforeMinutes())
-                    || (m_settings.EntraNotifyDays != m_panel.GetGraceAfterMinutes())
+                    || (m_settings.CodeRangeBegin != m_panel.GetCodeRangeBegin())
+                    || (m_settings.CodeRangeEnd != m_panel.GetCodeRangeEnd())
+                    || (m_settings.DepartmentId != m_panel.GetDepartmentId())
+                    || (m_settings.MarkerField != m_panel.GetMarkerField())
+                    || (m_settings.FallbackAccessLevel != m_panel.GetFallbackAccessLevelId())
+                    || (m_settings.RemoveAfterDays != m_panel.GetRemoveAfterDays())
+                    || (m_settings.GraceMinutesBefore != m_panel.GetGraceBeforeMinutes())
+                    || (m_settings.GraceMinutesAfter != m_panel.GetGraceAfterMinutes())
                     || (m_settings.FetchIntervalMinutes != m_panel.GetFetchInterval()));
         }
 
@@ -113,16 +113,16 @@ namespace Net2BookingServerMgr.Controller
         {
             if ((m_initialized == true))
             {
-                m_settings.TemplateKind = m_panel.GetSyncMode();
+                m_settings.BookerIdentifierMode = m_panel.GetSyncMode();
                 m_settings.CodeUseWiegand26 = m_panel.GetUseWiegand();
-                m_settings.CodeRangeEnd = m_panel.GetCodeRangeBegin();
-                m_settings.LargeLimitSetting = m_panel.GetCodeRangeEnd();
-                m_settings.RemoveAfterDays = m_panel.GetDepartmentId();
-                m_settings.ResourceName = m_panel.GetMarkerField();
-                m_settings.GraceMinutesBefore = m_panel.GetFallbackAccessLevelId();
-                m_settings.EntraMaxDaysBack = m_panel.GetRemoveAfterDays();
-                m_settings.GraceMinutesAfter = m_panel.GetGraceBeforeMinutes();
-                m_settings.EntraNotifyDays = m_panel.GetGraceAfterMinutes();
+                m_settings.CodeRangeBegin = m_panel.GetCodeRangeBegin();
+                m_settings.CodeRangeEnd = m_panel.GetCodeRangeEnd();
+                m_settings.DepartmentId = m_panel.GetDepartmentId();
+                m_settings.MarkerField = m_panel.GetMarkerField();
+                m_settings.FallbackAccessLevel = m_panel.GetFallbackAccessLevelId();
+                m_settings.RemoveAfterDays = m_panel.GetRemoveAfterDays();
+                m_settings.GraceMinutesBefore = m_panel.GetGraceBeforeMinutes();
+                m_settings.GraceMinutesAfter = m_panel.GetGraceAfterMinutes();
                 m_settings.FetchIntervalMinutes = m_panel.GetFetchInterval();
             }
 

@@ -60,7 +60,7 @@ namespace Net2BookingServerMgr.Controller {
         /// </summary>
         public void Init() {
             // Loads the stored URL list before the flag is set.
-            m_panel.A(m_settings.IndexedStrings);
+            m_panel.A(m_settings.IcalUrls);
             m_initialized = true;
         }
 
@@ -90,7 +90,7 @@ namespace Net2BookingServerMgr.Controller {
             if (MustBeConcealed) {
                 return false;
             }
-            var currentSettings = m_settings.IndexedStrings;
+            var currentSettings = m_settings.IcalUrls;
             var panel = m_panel.A();
             // The counts must match, each stored URL must appear in the panel and each panel URL
             // among the stored ones. Order is ignored, so reordered URLs are not a change.
@@ -121,7 +121,7 @@ namespace Net2BookingServerMgr.Controller {
             }
             // Before Init the panel list is empty, and writing it would erase the stored URLs.
             if (m_initialized) {
-                m_settings.IndexedStrings = m_panel.A();
+                m_settings.IcalUrls = m_panel.A();
             }
             // With no URLs the store is marked invalid, even though the empty list was written
             // above.

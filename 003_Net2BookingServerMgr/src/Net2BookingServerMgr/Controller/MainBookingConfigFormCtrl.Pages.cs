@@ -22,14 +22,14 @@ namespace Net2BookingServerMgr.Controller
         private I_Controller GetIcalConfigController()
         {
             m_iCalConfigCtrl = new ICalConfigCtrl(m_form, m_settings, m_toolTip);
-            m_iCalConfigCtrl.MustBeConcealed = m_settings.OutputLevel == BookingSettings.OutputLevel2.Detailed;
+            m_iCalConfigCtrl.MustBeConcealed = m_settings.BookingSystem == BookingSettings.OutputLevel2.Detailed;
             return m_iCalConfigCtrl;
         }
 
         private I_Controller GetEntraConfigController()
         {
             m_entraConfigCtrl = new EntraConfigCtrl(m_form, m_settings, m_toolTip);
-            m_entraConfigCtrl.MustBeConcealed = m_settings.OutputLevel != BookingSettings.OutputLevel2.Detailed;
+            m_entraConfigCtrl.MustBeConcealed = m_settings.BookingSystem != BookingSettings.OutputLevel2.Detailed;
             return m_entraConfigCtrl;
         }
 

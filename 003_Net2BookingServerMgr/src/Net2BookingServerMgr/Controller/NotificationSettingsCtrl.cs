@@ -41,8 +41,8 @@ namespace Net2BookingServerMgr.Controller
             m_panel.SetNotificationsEnabled(m_settings.NotificationsEnabled);
             m_panel.SetSenderAddress(m_settings.NotificationSender);
             m_panel.SetSubject(m_settings.NotificationSubject);
-            m_panel.SetTextTemplatePath(m_settings.NotificationText);
-            m_panel.SetHtmlTemplatePath(m_settings.NotificationHtml);
+            m_panel.SetTextTemplatePath(m_settings.NotificationTextTemplate);
+            m_panel.SetHtmlTemplatePath(m_settings.NotificationHtmlTemplate);
             m_initialized = true;
         }
 
@@ -95,9 +95,9 @@ namespace Net2BookingServerMgr.Controller
                               != m_panel.GetSenderAddress())
                           || (m_settings.NotificationSubject
                               != m_panel.GetSubject())
-                          || (m_settings.NotificationText
+                          || (m_settings.NotificationTextTemplate
                               != m_panel.GetTextTemplatePath()))
-                         || (m_settings.NotificationHtml != m_panel.GetHtmlTemplatePath()))
+                         || (m_settings.NotificationHtmlTemplate != m_panel.GetHtmlTemplatePath()))
                    ));
         }
 
@@ -109,8 +109,8 @@ namespace Net2BookingServerMgr.Controller
                 m_settings.NotificationsEnabled = m_panel.GetNotificationsEnabled();
                 m_settings.NotificationSender = m_panel.GetSenderAddress();
                 m_settings.NotificationSubject = m_panel.GetSubject();
-                m_settings.NotificationText = m_panel.GetTextTemplatePath();
-                m_settings.NotificationHtml = m_panel.GetHtmlTemplatePath();
+                m_settings.NotificationTextTemplate = m_panel.GetTextTemplatePath();
+                m_settings.NotificationHtmlTemplate = m_panel.GetHtmlTemplatePath();
             }
 
             if ((IsValid() == false))
