@@ -25,18 +25,18 @@ namespace A
 
         public WebServerConfig(B.SettingsStore settings)
         {
-            Host = settings.m();
-            Port = settings.N();
-            Timeout = settings.n();
-            UserName = settings.O();
-            Enabled = settings.h();
-            Database = settings.K();
-            MaxConnections = settings.l();
-            Endpoint = settings.e();
-            Token = settings.o();
-            Certificate = settings.L();
-            Protocol = settings.k();
-            Password = global::A.l.A(settings.E(), true);
+            Host = settings.GetWebHost();
+            Port = settings.GetWebPort();
+            Timeout = settings.GetWebTimeout();
+            UserName = settings.GetWebUserName();
+            Enabled = settings.IsWebEnabled();
+            Database = settings.GetWebDatabase();
+            MaxConnections = settings.GetWebMaxConnections();
+            Endpoint = settings.GetWebEndpoint();
+            Token = settings.GetWebToken();
+            Certificate = settings.GetWebCertificate();
+            Protocol = settings.GetWebProtocol();
+            Password = global::A.l.A(settings.GetWebPassword(), true);
         }
 
         public string A() => Host;

@@ -86,7 +86,7 @@ namespace B
         /// <summary>
         /// Reads a value; an absent key throws KeyNotFoundException.
         /// </summary>
-        protected string j(string key)
+        protected string GetValue(string key)
         {
             lock (m_lock)
             {
@@ -98,7 +98,7 @@ namespace B
             }
         }
 
-        protected void A(string key, string value)
+        protected void SetValue(string key, string value)
         {
             lock (m_lock)
             {
@@ -109,7 +109,7 @@ namespace B
         /// <summary>
         /// Deletes one key; an absent key throws KeyNotFoundException.
         /// </summary>
-        protected void K(string key)
+        protected void RemoveValue(string key)
         {
             lock (m_lock)
             {
@@ -123,7 +123,7 @@ namespace B
         /// <summary>
         /// Deletes every indexed key of a prefix: the prefix followed by digits only.
         /// </summary>
-        protected void k(string prefix)
+        protected void RemoveIndexedValues(string prefix)
         {
             lock (m_lock)
             {
@@ -139,7 +139,7 @@ namespace B
         {
             try
             {
-                return j(key);
+                return GetValue(key);
             }
             catch (KeyNotFoundException)
             {
@@ -161,7 +161,7 @@ namespace B
         {
             try
             {
-                return global::A.l.a(j(key));
+                return global::A.l.a(GetValue(key));
             }
             catch
             {
@@ -171,7 +171,7 @@ namespace B
 
         private void SetSecret(string key, string value)
         {
-            A(key, global::A.l.A(value, true));
+            SetValue(key, global::A.l.A(value, true));
         }
 
         #endregion
@@ -210,7 +210,7 @@ namespace B
         /// <summary>
         /// True when the stored settings were read from the file.
         /// </summary>
-        public bool G()
+        public bool WasRead()
         {
             lock (m_lock)
             {
@@ -237,22 +237,22 @@ namespace B
         /// <summary>
         /// True when the manager saved a setup in which every page was valid.
         /// </summary>
-        public bool R()
+        public bool IsValidSetup()
         {
             return GetBool(ValidSetupKey, false);
         }
 
         public void SetValidSetup(bool valid)
         {
-            A(ValidSetupKey, valid.ToString());
+            SetValue(ValidSetupKey, valid.ToString());
         }
 
         /// <summary>
         /// True when the stored settings were read; the manager offers Start only then.
         /// </summary>
-        public bool r()
+        public bool HasStoredSettings()
         {
-            return G();
+            return WasRead();
         }
 
         #endregion
@@ -262,7 +262,7 @@ namespace B
         /// <summary>
         /// The saved culture name, empty when none was saved.
         /// </summary>
-        public string D()
+        public string GetCulture()
         {
             return Get(CultureKey, string.Empty);
         }
@@ -270,11 +270,11 @@ namespace B
         /// <summary>
         /// Saves the culture at once, with what the file holds now.
         /// </summary>
-        public void A(string cultureName)
+        public void SaveCulture(string cultureName)
         {
             lock (m_lock)
             {
-                A(CultureKey, cultureName);
+                SetValue(CultureKey, cultureName);
                 WriteToRegistry();
             }
         }
@@ -297,7 +297,7 @@ namespace B
 
         public void SetLicenceKey(string key)
         {
-            A(LicenceKeyKey, key);
+            SetValue(LicenceKeyKey, key);
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace B
         /// <summary>
         /// The name shown on the start-up splash.
         /// </summary>
-        public string f()
+        public string GetDisplayName()
         {
             return SettingsDisplayName;
         }
@@ -328,77 +328,77 @@ namespace B
 
         #region Manager: web server of the access server
 
-        public string m() => Get(WebHostKey, string.Empty);
+        public string GetWebHost() => Get(WebHostKey, string.Empty);
 
-        public void D(string host) => A(WebHostKey, host);
+        public void SetWebHost(string host) => SetValue(WebHostKey, host);
 
-        public int N() => GetInt(WebPortKey, 0);
+        public int GetWebPort() => GetInt(WebPortKey, 0);
 
-        public void D(int port) => A(WebPortKey, port.ToString(CultureInfo.InvariantCulture));
+        public void SetWebPort(int port) => SetValue(WebPortKey, port.ToString(CultureInfo.InvariantCulture));
 
-        public int n() => GetInt(WebTimeoutKey, 0);
+        public int GetWebTimeout() => GetInt(WebTimeoutKey, 0);
 
-        public void d(int timeout) => A(WebTimeoutKey, timeout.ToString(CultureInfo.InvariantCulture));
+        public void SetWebTimeout(int timeout) => SetValue(WebTimeoutKey, timeout.ToString(CultureInfo.InvariantCulture));
 
-        public string O() => Get(WebUserNameKey, string.Empty);
+        public string GetWebUserName() => Get(WebUserNameKey, string.Empty);
 
-        public void d(string userName) => A(WebUserNameKey, userName);
+        public void SetWebUserName(string userName) => SetValue(WebUserNameKey, userName);
 
-        public bool h() => GetBool(WebEnabledKey, false);
+        public bool IsWebEnabled() => GetBool(WebEnabledKey, false);
 
-        public void B(bool enabled) => A(WebEnabledKey, enabled.ToString());
+        public void SetWebEnabled(bool enabled) => SetValue(WebEnabledKey, enabled.ToString());
 
-        public string K() => Get(WebDatabaseKey, string.Empty);
+        public string GetWebDatabase() => Get(WebDatabaseKey, string.Empty);
 
-        public void b(string database) => A(WebDatabaseKey, database);
+        public void SetWebDatabase(string database) => SetValue(WebDatabaseKey, database);
 
-        public int l() => GetInt(WebMaxConnectionsKey, 0);
+        public int GetWebMaxConnections() => GetInt(WebMaxConnectionsKey, 0);
 
-        public void C(int maxConnections) => A(WebMaxConnectionsKey, maxConnections.ToString(CultureInfo.InvariantCulture));
+        public void SetWebMaxConnections(int maxConnections) => SetValue(WebMaxConnectionsKey, maxConnections.ToString(CultureInfo.InvariantCulture));
 
-        public string e() => Get(WebEndpointKey, string.Empty);
+        public string GetWebEndpoint() => Get(WebEndpointKey, string.Empty);
 
-        public void B(string endpoint) => A(WebEndpointKey, endpoint);
+        public void SetWebEndpoint(string endpoint) => SetValue(WebEndpointKey, endpoint);
 
-        public string o() => Get(WebTokenKey, string.Empty);
+        public string GetWebToken() => Get(WebTokenKey, string.Empty);
 
-        public void E(string token) => A(WebTokenKey, token);
+        public void SetWebToken(string token) => SetValue(WebTokenKey, token);
 
-        public string L() => Get(WebCertificateKey, string.Empty);
+        public string GetWebCertificate() => Get(WebCertificateKey, string.Empty);
 
-        public void c(string certificate) => A(WebCertificateKey, certificate);
+        public void SetWebCertificate(string certificate) => SetValue(WebCertificateKey, certificate);
 
-        public string k() => Get(WebProtocolKey, string.Empty);
+        public string GetWebProtocol() => Get(WebProtocolKey, string.Empty);
 
-        public void C(string protocol) => A(WebProtocolKey, protocol);
+        public void SetWebProtocol(string protocol) => SetValue(WebProtocolKey, protocol);
 
-        public string E() => GetSecret(WebPasswordKey);
+        public string GetWebPassword() => GetSecret(WebPasswordKey);
 
-        public void a(string password) => SetSecret(WebPasswordKey, password);
+        public void SetWebPassword(string password) => SetSecret(WebPasswordKey, password);
 
         /// <summary>
         /// Address the web server is reached on, used for its firewall rule.
         /// </summary>
-        public string u() => Get(WebAddressKey, string.Empty);
+        public string GetWebAddress() => Get(WebAddressKey, string.Empty);
 
         /// <summary>
         /// Port the access server reported, used for the firewall rule.
         /// </summary>
-        public int v() => GetInt(ServicePortKey, 0);
+        public int GetServicePort() => GetInt(ServicePortKey, 0);
 
-        public void E(int port) => A(ServicePortKey, port.ToString(CultureInfo.InvariantCulture));
+        public void SetServicePort(int port) => SetValue(ServicePortKey, port.ToString(CultureInfo.InvariantCulture));
 
         /// <summary>
         /// Last message the access server sent.
         /// </summary>
-        public void I(string message) => A(ServiceMessageKey, message);
+        public void SetServiceMessage(string message) => SetValue(ServiceMessageKey, message);
 
         /// <summary>
         /// Data the access server reported; never null.
         /// </summary>
-        public string V() => Get(ServiceDataKey, string.Empty) ?? string.Empty;
+        public string GetServiceData() => Get(ServiceDataKey, string.Empty) ?? string.Empty;
 
-        public void i(string data) => A(ServiceDataKey, data);
+        public void SetServiceData(string data) => SetValue(ServiceDataKey, data);
 
         #endregion
 
@@ -407,7 +407,7 @@ namespace B
         public bool UseMail
         {
             get => GetBool(UseMailKey, false);
-            set => A(UseMailKey, value.ToString());
+            set => SetValue(UseMailKey, value.ToString());
         }
 
         /// <summary>
@@ -416,25 +416,25 @@ namespace B
         public string MailServer
         {
             get => Get(MailServerKey, string.Empty);
-            set => A(MailServerKey, value);
+            set => SetValue(MailServerKey, value);
         }
 
         public string SmtpHost
         {
             get => Get(SmtpHostKey, string.Empty);
-            set => A(SmtpHostKey, value);
+            set => SetValue(SmtpHostKey, value);
         }
 
         public int SmtpPort
         {
             get => GetInt(SmtpPortKey, 25);
-            set => A(SmtpPortKey, value.ToString(CultureInfo.InvariantCulture));
+            set => SetValue(SmtpPortKey, value.ToString(CultureInfo.InvariantCulture));
         }
 
         public string SmtpUserName
         {
             get => Get(SmtpUserNameKey, string.Empty);
-            set => A(SmtpUserNameKey, value);
+            set => SetValue(SmtpUserNameKey, value);
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace B
         public string MailFrom
         {
             get => Get(MailFromKey, string.Empty);
-            set => A(MailFromKey, value);
+            set => SetValue(MailFromKey, value);
         }
 
         /// <summary>
@@ -458,7 +458,7 @@ namespace B
         public string MailTo
         {
             get => Get(MailToKey, string.Empty);
-            set => A(MailToKey, value);
+            set => SetValue(MailToKey, value);
         }
 
         /// <summary>
@@ -467,7 +467,7 @@ namespace B
         public int MailLevelFilter
         {
             get => GetInt(MailLevelFilterKey, 1);
-            set => A(MailLevelFilterKey, value.ToString(CultureInfo.InvariantCulture));
+            set => SetValue(MailLevelFilterKey, value.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace B
         public int MailReportFilter
         {
             get => GetInt(MailReportFilterKey, 0);
-            set => A(MailReportFilterKey, value.ToString(CultureInfo.InvariantCulture));
+            set => SetValue(MailReportFilterKey, value.ToString(CultureInfo.InvariantCulture));
         }
 
         #endregion

@@ -56,7 +56,7 @@ namespace Manager.Tests.Library
                     Assert.Equal(DialogResult.OK, dialog.ShowDialog());
                     Assert.Equal(new[] { "leave LicenceCtrl", "show LogCtrl", "leave LogCtrl", "show LicenceCtrl" }, dialog.Calls.GetRange(dialog.Calls.Count - 4, 4));
                     Assert.True(failing.Written);
-                    Assert.True(new TestSettings().R());
+                    Assert.True(new TestSettings().IsValidSetup());
                     tray.Close();
                 });
             }
@@ -75,15 +75,15 @@ namespace Manager.Tests.Library
                     Assert.Contains("valid Net2ConnectionCtrl`1 False", dialog.Calls);
                     Ui.CloseNextModal(form => dialog.Press("cancelButton"));
                     Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
-                    Assert.False(new TestSettings().G());
+                    Assert.False(new TestSettings().WasRead());
 
                     dialog = new TestDialog();
                     dialog.Init();
                     Ui.CloseNextModal(form => dialog.Press("saveButton"));
                     Assert.Equal(DialogResult.OK, dialog.ShowDialog());
                     TestSettings saved = new TestSettings();
-                    Assert.True(saved.G());
-                    Assert.False(saved.R());
+                    Assert.True(saved.WasRead());
+                    Assert.False(saved.IsValidSetup());
                 });
             }
         }

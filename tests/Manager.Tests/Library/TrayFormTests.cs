@@ -59,8 +59,8 @@ namespace Manager.Tests.Library
                     dialog.WriteToRegistry();
                     Item(tray, "chineseMenuItem").PerformClick();
                     Assert.Equal("zh-CN", Thread.CurrentThread.CurrentUICulture.Name);
-                    Assert.Equal("zh-CN", new TestSettings().D());
-                    Assert.True(new TestSettings().R());
+                    Assert.Equal("zh-CN", new TestSettings().GetCulture());
+                    Assert.True(new TestSettings().IsValidSetup());
                     Assert.Equal("Start service", Item(tray, "startMenuItem").Text);
                     tray.Close();
 
@@ -170,10 +170,10 @@ namespace Manager.Tests.Library
                 Environment.SetEnvironmentVariable(A.WebServerManager<TestSettings>.FolderVariable, webServer);
                 Environment.SetEnvironmentVariable(A.WindowsServiceControl.CommandVariable, "sleep 60");
                 TestSettings settings = new TestSettings();
-                settings.D("web.example.com");
-                settings.D(8443);
-                settings.a("web-secret");
-                settings.E(8443);
+                settings.SetWebHost("web.example.com");
+                settings.SetWebPort(8443);
+                settings.SetWebPassword("web-secret");
+                settings.SetServicePort(8443);
                 settings.SetValidSetup(true);
                 settings.WriteToRegistry();
                 Ui.Run(() =>

@@ -253,7 +253,7 @@ namespace Manager.Tests.BookingManager
                     Assert.Equal(1000, saved.CodeRangeBegin);
                     Assert.Equal(1200, saved.CodeRangeEnd);
                     Assert.Equal(2, saved.DepartmentId);
-                    Assert.False(saved.R());
+                    Assert.False(saved.IsValidSetup());
                 });
             }
         }

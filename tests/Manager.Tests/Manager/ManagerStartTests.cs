@@ -135,7 +135,7 @@ namespace Manager.Tests.BookingManager
                         dialog.Press("saveButton");
                     }));
                     BookingSettings service = new BookingSettings();
-                    Assert.True(service.R());
+                    Assert.True(service.IsValidSetup());
                     Assert.Equal(BookingSettings.OutputLevel2.Diagnostic, service.BookingSystem);
                     Assert.Equal(90, service.BookingDurationMinutes);
                     Assert.Equal(new[] { "http://127.0.0.1:1/feed.ics" }, service.IcalUrls);
@@ -156,7 +156,7 @@ namespace Manager.Tests.BookingManager
 
                     // Opened again and saved at once, the unused Entra page does not spoil the setup.
                     BookingDialog.Drive(dialog => dialog.Press("saveButton"));
-                    Assert.True(new BookingSettings().R());
+                    Assert.True(new BookingSettings().IsValidSetup());
                 });
             }
         }

@@ -120,7 +120,7 @@ namespace Mail.Views
         {
             currentCulture = cultureName;
 
-            Settings.A(cultureName);
+            Settings.SaveCulture(cultureName);
 
             CultureInfo culture = new CultureInfo(currentCulture);
 
@@ -143,9 +143,9 @@ namespace Mail.Views
             this.Text = Net2MgrBase.Resources.Generic_lang.settingsManager;
 
             languagesMenuItem.Text = Net2MgrBase.Resources.Generic_lang.languageSettings;
-            // The configure item's label depends on Settings.R(). OnConfigureClick sets this label
+            // The configure item's label depends on Settings.IsValidSetup(). OnConfigureClick sets this label
             // again after the dialog closes.
-            if (Settings.R())
+            if (Settings.IsValidSetup())
             {
                 configureMenuItem.Text = Net2MgrBase.Resources.Generic_lang.configure;
             }
@@ -236,13 +236,13 @@ namespace Mail.Views
             Settings = new TSettings { };
             // With no saved culture, the helper picks from the remaining languages, defaulting to
             // cH().
-            if (string.IsNullOrEmpty(Settings.D()))
+            if (string.IsNullOrEmpty(Settings.GetCulture()))
             {
                 this.SetCulture(StringListHelper.A(languages, LocalizedStrings.cH()));
             }
             else
             {
-                this.SetCulture(Settings.D());
+                this.SetCulture(Settings.GetCulture());
             }
 
             Log.DebugFormat(LocalizedStrings.cK(), this.GetCulture());
@@ -370,7 +370,7 @@ namespace Mail.Views
             progress.a(false);
             progress.A(true);
 
-            progress.b(Settings.f());
+            progress.b(Settings.GetDisplayName());
             progress.B(ConfigurableBase.p());
             progress.a(GetExecutableVersion());
 
@@ -413,7 +413,7 @@ namespace Mail.Views
         /// </summary>
         private void UpdateMenuState()
         {
-            if ((Settings.r()) && (Settings.R()) && (IsWebServerReady()) &&
+            if ((Settings.HasStoredSettings()) && (Settings.IsValidSetup()) && (IsWebServerReady()) &&
                 (
                 (IsLicensed(Settings.g())) ||
                 (IsTrialValid()) ||
@@ -487,7 +487,7 @@ namespace Mail.Views
                     notifyIcon.Icon = stoppedIcon;
                 }
 
-                if (Settings.R())
+                if (Settings.IsValidSetup())
                 {
                     configureMenuItem.Text = Net2MgrBase.Resources.Generic_lang.configure;
 
@@ -498,7 +498,7 @@ namespace Mail.Views
                 }
 
                 Log.DebugFormat(LocalizedStrings.cL(),
-                    Settings.R() ? LocalizedStrings.cM() : LocalizedStrings.cl());
+                    Settings.IsValidSetup() ? LocalizedStrings.cM() : LocalizedStrings.cl());
 
                 // Abort from the dialog shuts down the whole manager, not just the dialog.
                 if (result == DialogResult.Abort)
@@ -736,19 +736,19 @@ namespace Mail.Views
 
             if (config != null)
             {
-                if ((config.A().Equals(Settings.m())) &&
-                (config.a() == Settings.N()) &&
-                (config.B() == Settings.n()) &&
-                (config.b().Equals(Settings.O())) &&
-                (config.C() == Settings.h()) &&
-                (config.D().Equals(Settings.K())))
+                if ((config.A().Equals(Settings.GetWebHost())) &&
+                (config.a() == Settings.GetWebPort()) &&
+                (config.B() == Settings.GetWebTimeout()) &&
+                (config.b().Equals(Settings.GetWebUserName())) &&
+                (config.C() == Settings.IsWebEnabled()) &&
+                (config.D().Equals(Settings.GetWebDatabase())))
                 {
-                    if ((config.d().Equals(Settings.l())) &&
-                    (config.F().Equals(Settings.e())) &&
-                    (config.f().Equals(Settings.o())) &&
-                    (config.e().Equals(Settings.L())) &&
-                    (config.E().Equals(Settings.k())) &&
-                    (config.c().Equals(Settings.E())))
+                    if ((config.d().Equals(Settings.GetWebMaxConnections())) &&
+                    (config.F().Equals(Settings.GetWebEndpoint())) &&
+                    (config.f().Equals(Settings.GetWebToken())) &&
+                    (config.e().Equals(Settings.GetWebCertificate())) &&
+                    (config.E().Equals(Settings.GetWebProtocol())) &&
+                    (config.c().Equals(Settings.GetWebPassword())))
                     {
                         return true;
                     }
@@ -771,10 +771,10 @@ namespace Mail.Views
             firewall.RemoveRule(LocalizedStrings.cQ());
 
             Log.DebugFormat(LocalizedStrings.cq(),
-            Settings.v(),
-            Settings.u());
+            Settings.GetServicePort(),
+            Settings.GetWebAddress());
 
-            if (firewall.AddInBoundRule(LocalizedStrings.cQ(), Firewall.Protocol.TCP, Settings.v().ToString(), LocalizedStrings.H(), Settings.u(), false) == false)
+            if (firewall.AddInBoundRule(LocalizedStrings.cQ(), Firewall.Protocol.TCP, Settings.GetServicePort().ToString(), LocalizedStrings.H(), Settings.GetWebAddress(), false) == false)
             {
                 FlexibleMessageBox.Show(LocalizedStrings.cR() + firewall.LastError);
             }
@@ -795,14 +795,14 @@ namespace Mail.Views
         }
 
         /// <summary>
-        /// Returns true without doing anything when Settings.R() is false. The firewall is
+        /// Returns true without doing anything when Settings.IsValidSetup() is false. The firewall is
         /// configured again after a reconfiguration in case its settings changed.
         /// </summary>
         public bool InitializeWebServer()
         {
             bool result = true;
 
-            if (Settings.R())
+            if (Settings.IsValidSetup())
             {
                 // initialise server
                 using (WebServerManager<TSettings> webServer = new WebServerManager<TSettings>(Settings))
@@ -811,7 +811,7 @@ namespace Mail.Views
                     {
                         webServer.b();
 
-                        ConfigureFirewall(Settings.u());
+                        ConfigureFirewall(Settings.GetWebAddress());
 
                         if (webServer.a())
                         {
@@ -825,7 +825,7 @@ namespace Mail.Views
                                 {
                                     Log.Info(LocalizedStrings.cs());
 
-                                    ConfigureFirewall(Settings.u());
+                                    ConfigureFirewall(Settings.GetWebAddress());
 
                                     result = webServer.F();
                                 }
@@ -863,11 +863,11 @@ namespace Mail.Views
 
         /// <summary>
         /// Only inspects and logs state. It returns false only when the check applies and A()
-        /// fails; when Settings.r() is true it returns true without checking.
+        /// fails; when Settings.HasStoredSettings() is true it returns true without checking.
         /// </summary>
         public bool GetWebServerConfiguration()
         {
-            if (Settings.r() == false)
+            if (Settings.HasStoredSettings() == false)
             {
                 using (WebServerManager<TSettings> webServer = new WebServerManager<TSettings>(Settings))
                 {

@@ -142,22 +142,22 @@ namespace Mail.Views
             if (response != null)
             {
                 Log.InfoFormat(Strings.J(), response.Message, response.Result);
-                settings.I(response.Message);
-                if (settings.v() != response.Result)
+                settings.SetServiceMessage(response.Message);
+                if (settings.GetServicePort() != response.Result)
                 {
                     if (response.Result > 0)
                     {
-                        settings.E(response.Result);
+                        settings.SetServicePort(response.Result);
                     }
 
                     changed = true;
                 }
 
-                if (!settings.V().Equals(response.Data))
+                if (!settings.GetServiceData().Equals(response.Data))
                 {
                     if (!string.IsNullOrEmpty(response.Data))
                     {
-                        settings.i(response.Data);
+                        settings.SetServiceData(response.Data);
                     }
 
                     changed = true;
@@ -223,18 +223,18 @@ namespace Mail.Views
 
             settingsPushed = false;
             ServerSettings localSettings = new ServerSettings();
-            localSettings.Host = settings.m();
-            localSettings.Port = settings.N();
-            localSettings.Timeout = settings.n();
-            localSettings.UserName = settings.O();
-            localSettings.Enabled = settings.h();
-            localSettings.Database = settings.K();
-            localSettings.MaxConnections = settings.l();
-            localSettings.Endpoint = settings.e();
-            localSettings.Token = settings.o();
-            localSettings.Certificate = settings.L();
-            localSettings.Protocol = settings.k();
-            localSettings.Password = settings.E();
+            localSettings.Host = settings.GetWebHost();
+            localSettings.Port = settings.GetWebPort();
+            localSettings.Timeout = settings.GetWebTimeout();
+            localSettings.UserName = settings.GetWebUserName();
+            localSettings.Enabled = settings.IsWebEnabled();
+            localSettings.Database = settings.GetWebDatabase();
+            localSettings.MaxConnections = settings.GetWebMaxConnections();
+            localSettings.Endpoint = settings.GetWebEndpoint();
+            localSettings.Token = settings.GetWebToken();
+            localSettings.Certificate = settings.GetWebCertificate();
+            localSettings.Protocol = settings.GetWebProtocol();
+            localSettings.Password = settings.GetWebPassword();
             ServiceMessage message = new ServiceMessage();
             message.Command = Strings.l();
             // The settings are serialized into Payload and the whole message again, so the service
@@ -472,20 +472,20 @@ namespace Mail.Views
                 return;
             }
 
-            settings.D(remote.Host);
-            settings.D(remote.Port);
-            settings.d(remote.Timeout);
-            settings.d(remote.UserName);
+            settings.SetWebHost(remote.Host);
+            settings.SetWebPort(remote.Port);
+            settings.SetWebTimeout(remote.Timeout);
+            settings.SetWebUserName(remote.UserName);
             // Always sets true, whatever the remote values are.
             settings.SetValidSetup(true);
-            settings.B(remote.Enabled);
-            settings.b(remote.Database);
-            settings.C(remote.MaxConnections);
-            settings.B(remote.Endpoint);
-            settings.E(remote.Token);
-            settings.c(remote.Certificate);
-            settings.C(remote.Protocol);
-            settings.a(remote.Password);
+            settings.SetWebEnabled(remote.Enabled);
+            settings.SetWebDatabase(remote.Database);
+            settings.SetWebMaxConnections(remote.MaxConnections);
+            settings.SetWebEndpoint(remote.Endpoint);
+            settings.SetWebToken(remote.Token);
+            settings.SetWebCertificate(remote.Certificate);
+            settings.SetWebProtocol(remote.Protocol);
+            settings.SetWebPassword(remote.Password);
             settings.WriteToRegistry();
             Log.Debug(Strings.y());
             // Set only after every value has been copied and w() has been called.

@@ -126,13 +126,13 @@ namespace Net2MgrBase.Controller
                         client.EnableSsl = true;
                         client.Credentials = new NetworkCredential(m_panel.GetUserName(), m_panel.GetPassword());
                     }
-                    client.Send(m_panel.GetMailFrom(), m_panel.GetMailTo(), "Test mail", "This is a test mail from " + m_settings.f() + ".");
+                    client.Send(m_panel.GetMailFrom(), m_panel.GetMailTo(), "Test mail", "This is a test mail from " + m_settings.GetDisplayName() + ".");
                 }
-                FlexibleMessageBox.Show("Test mail sent to " + m_panel.GetMailTo() + ".", m_settings.f(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                FlexibleMessageBox.Show("Test mail sent to " + m_panel.GetMailTo() + ".", m_settings.GetDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
-                FlexibleMessageBox.Show(ex.Message, m_settings.f(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                FlexibleMessageBox.Show(ex.Message, m_settings.GetDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

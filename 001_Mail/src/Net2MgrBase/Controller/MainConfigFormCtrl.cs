@@ -43,7 +43,7 @@ namespace Net2MgrBase.Controller
             m_toolTip = new ToolTip();
             m_form = new Form
             {
-                Text = m_settings.f(),
+                Text = m_settings.GetDisplayName(),
                 ClientSize = new Size(668, 509),
                 FormBorderStyle = FormBorderStyle.FixedDialog,
                 StartPosition = FormStartPosition.CenterScreen,
@@ -110,7 +110,7 @@ namespace Net2MgrBase.Controller
         /// </summary>
         public void SetWebUrl()
         {
-            m_webUrl.Text = m_settings.k() + "://" + m_settings.m() + ":" + m_settings.N() + "/" + m_settings.e();
+            m_webUrl.Text = m_settings.GetWebProtocol() + "://" + m_settings.GetWebHost() + ":" + m_settings.GetWebPort() + "/" + m_settings.GetWebEndpoint();
             m_webUrl.Visible = m_accessServerUsed;
         }
 

@@ -51,7 +51,7 @@ namespace App.Booking
             // Any failed check below throws, so the service never starts with a half-built
             // provider or sync processor.
             s_Log.Debug(Messages.at());
-            if (!m_settings.R())
+            if (!m_settings.IsValidSetup())
             {
                 global::a.@as.A(Messages.aU());
                 throw new Exception(Messages.au());
@@ -71,7 +71,7 @@ namespace App.Booking
             m_NextFetch = DateTime.Now;
 
             // read settings which are enough to allow the service running
-            if (!m_settings.G())
+            if (!m_settings.WasRead())
             {
                 throw new Exception(Messages.aW());
             }

@@ -130,7 +130,7 @@ namespace App.Booking {
 
 
 
-        #region BS overrides
+        #region SettingsStore overrides
 
         public override string SettingsFileName => Messages.a();
 
@@ -156,7 +156,7 @@ namespace App.Booking {
                     // Any missing or non-numeric value falls back to the default. The cast does
                     // not range-check, so a stored number outside 0..4 comes back as an unnamed
                     // OutputLevel2 value.
-                    return (OutputLevel2)int.Parse(j(Messages.BZ()));
+                    return (OutputLevel2)int.Parse(GetValue(Messages.BZ()));
                 } catch {
                     return DefaultBookingSystem;
                 }
@@ -164,7 +164,7 @@ namespace App.Booking {
             set {
                 // Stored as the numeric enum value, not its name, so the getter can parse it with
                 // int.Parse.
-                A(Messages.BZ(), ((int)value).ToString());
+                SetValue(Messages.BZ(), ((int)value).ToString());
             }
         }
 
@@ -184,9 +184,9 @@ namespace App.Booking {
                 int index = 0;
                 while (true) {
                     try {
-                        // The loop relies on j throwing for an absent key. That exception is the
+                        // The loop relies on GetValue throwing for an absent key. That exception is the
                         // only way it ends.
-                        string entry = j(string.Format(Messages.Bz(), Messages.bA(), index));
+                        string entry = GetValue(string.Format(Messages.Bz(), Messages.bA(), index));
                         values.Add(entry);
                         index++;
                     } catch {
@@ -202,9 +202,9 @@ namespace App.Booking {
                     try {
                         string key = string.Format(Messages.Bz(), Messages.bA(), index);
                         // The key is read first so that a missing key throws and ends the loop.
-                        // Without this check K could keep deleting indexes that do not exist.
-                        j(key);
-                        K(key);
+                        // Without this check RemoveValue could keep deleting indexes that do not exist.
+                        GetValue(key);
+                        RemoveValue(key);
                         index++;
                     } catch {
                         break;
@@ -215,7 +215,7 @@ namespace App.Booking {
                 if (value != null) {
                     index = 0;
                     foreach (string entry in value) {
-                        A(string.Format(Messages.Bz(), Messages.bA(), index), entry);
+                        SetValue(string.Format(Messages.Bz(), Messages.bA(), index), entry);
                         index++;
                     }
                 }
@@ -225,39 +225,39 @@ namespace App.Booking {
         public int LoopIntervalSeconds {
             get {
                 try {
-                    return int.Parse(j(Messages.ba()));
+                    return int.Parse(GetValue(Messages.ba()));
                 } catch {
                     return DefaultLoopIntervalSeconds;
                 }
             }
             set {
-                A(Messages.ba(), value.ToString());
+                SetValue(Messages.ba(), value.ToString());
             }
         }
 
         public int FetchIntervalMinutes {
             get {
                 try {
-                    return int.Parse(j(Messages.bB()));
+                    return int.Parse(GetValue(Messages.bB()));
                 } catch {
                     return DefaultFetchIntervalMinutes;
                 }
             }
             set {
-                A(Messages.bB(), value.ToString());
+                SetValue(Messages.bB(), value.ToString());
             }
         }
 
         public bool IncludeAllAttendees {
             get {
                 try {
-                    return bool.Parse(j(Messages.bb()));
+                    return bool.Parse(GetValue(Messages.bb()));
                 } catch {
                     return DefaultIncludeAllAttendees;
                 }
             }
             set {
-                A(Messages.bb(), value.ToString());
+                SetValue(Messages.bb(), value.ToString());
             }
         }
 
@@ -310,26 +310,26 @@ namespace App.Booking {
         public int DepartmentId {
             get {
                 try {
-                    return int.Parse(j(Messages.bC()));
+                    return int.Parse(GetValue(Messages.bC()));
                 } catch {
                     return DefaultDepartmentId;
                 }
             }
             set {
-                A(Messages.bC(), value.ToString());
+                SetValue(Messages.bC(), value.ToString());
             }
         }
 
         public string MarkerField {
             get {
                 try {
-                    return j(Messages.bc());
+                    return GetValue(Messages.bc());
                 } catch {
                     return Messages.D();
                 }
             }
             set {
-                A(Messages.bc(), value);
+                SetValue(Messages.bc(), value);
             }
         }
 
@@ -342,13 +342,13 @@ namespace App.Booking {
         public TemplateKind2 BookerIdentifierMode {
             get {
                 try {
-                    return (TemplateKind2)int.Parse(j(Messages.bD()));
+                    return (TemplateKind2)int.Parse(GetValue(Messages.bD()));
                 } catch {
                     return DefaultBookerIdentifierMode;
                 }
             }
             set {
-                A(Messages.bD(), ((int)value).ToString());
+                SetValue(Messages.bD(), ((int)value).ToString());
             }
         }
 
@@ -369,39 +369,39 @@ namespace App.Booking {
         public int FallbackAccessLevel {
             get {
                 try {
-                    return int.Parse(j(Messages.bF()));
+                    return int.Parse(GetValue(Messages.bF()));
                 } catch {
                     return DefaultFallbackAccessLevel;
                 }
             }
             set {
-                A(Messages.bF(), value.ToString());
+                SetValue(Messages.bF(), value.ToString());
             }
         }
 
         public int RemoveAfterDays {
             get {
                 try {
-                    return int.Parse(j(Messages.bf()));
+                    return int.Parse(GetValue(Messages.bf()));
                 } catch {
                     return DefaultRemoveAfterDays;
                 }
             }
             set {
-                A(Messages.bf(), value.ToString());
+                SetValue(Messages.bf(), value.ToString());
             }
         }
 
         public bool NotificationsEnabled {
             get {
                 try {
-                    return bool.Parse(j(Messages.bG()));
+                    return bool.Parse(GetValue(Messages.bG()));
                 } catch {
                     return DefaultNotificationsEnabled;
                 }
             }
             set {
-                A(Messages.bG(), value.ToString());
+                SetValue(Messages.bG(), value.ToString());
             }
         }
 
@@ -414,26 +414,26 @@ namespace App.Booking {
         public string NotificationSender {
             get {
                 try {
-                    return j(Messages.bg());
+                    return GetValue(Messages.bg());
                 } catch {
                     return Messages.bH();
                 }
             }
             set {
-                A(Messages.bg(), value);
+                SetValue(Messages.bg(), value);
             }
         }
 
         public string NotificationSubject {
             get {
                 try {
-                    return j(Messages.bh());
+                    return GetValue(Messages.bh());
                 } catch {
                     return Messages.bI();
                 }
             }
             set {
-                A(Messages.bh(), value);
+                SetValue(Messages.bh(), value);
             }
         }
 
@@ -442,52 +442,52 @@ namespace App.Booking {
                 try {
                     // A bare file name is taken to mean a file next to the executing assembly. See
                     // ResolvePath.
-                    return ResolvePath(j(Messages.bi()));
+                    return ResolvePath(GetValue(Messages.bi()));
                 } catch {
                     return ResolvePath(Messages.bJ());
                 }
             }
             set {
-                A(Messages.bi(), value);
+                SetValue(Messages.bi(), value);
             }
         }
 
         public string NotificationHtmlTemplate {
             get {
                 try {
-                    return ResolvePath(j(Messages.bj()));
+                    return ResolvePath(GetValue(Messages.bj()));
                 } catch {
                     return ResolvePath(Messages.bK());
                 }
             }
             set {
-                A(Messages.bj(), value);
+                SetValue(Messages.bj(), value);
             }
         }
 
         public int GraceMinutesBefore {
             get {
                 try {
-                    return int.Parse(j(Messages.bk()));
+                    return int.Parse(GetValue(Messages.bk()));
                 } catch {
                     return DefaultGraceMinutesBefore;
                 }
             }
             set {
-                A(Messages.bk(), value.ToString());
+                SetValue(Messages.bk(), value.ToString());
             }
         }
 
         public int GraceMinutesAfter {
             get {
                 try {
-                    return int.Parse(j(Messages.bL()));
+                    return int.Parse(GetValue(Messages.bL()));
                 } catch {
                     return DefaultGraceMinutesAfter;
                 }
             }
             set {
-                A(Messages.bL(), value.ToString());
+                SetValue(Messages.bL(), value.ToString());
             }
         }
 
@@ -500,26 +500,26 @@ namespace App.Booking {
         public string EntraDomain {
             get {
                 try {
-                    return j(Messages.bl());
+                    return GetValue(Messages.bl());
                 } catch {
                     return Messages.bM();
                 }
             }
             set {
-                A(Messages.bl(), value);
+                SetValue(Messages.bl(), value);
             }
         }
 
         public string EntraClientId {
             get {
                 try {
-                    return j(Messages.bm());
+                    return GetValue(Messages.bm());
                 } catch {
                     return Messages.bN();
                 }
             }
             set {
-                A(Messages.bm(), value);
+                SetValue(Messages.bm(), value);
             }
         }
 
@@ -528,7 +528,7 @@ namespace App.Booking {
                 try {
                     // Stored encrypted. If the stored value is missing or cannot be decrypted, the
                     // fallback text is returned instead of an error.
-                    return global::A.l.a(j(Messages.bn()));
+                    return global::A.l.a(GetValue(Messages.bn()));
                 } catch {
                     return Messages.aA();
                 }
@@ -536,33 +536,33 @@ namespace App.Booking {
             set {
                 // The plain secret is never stored; only the output of global::A.l.A is written.
                 string encrypted = global::A.l.A(value, true);
-                A(Messages.bn(), encrypted);
+                SetValue(Messages.bn(), encrypted);
             }
         }
 
         public bool CodeUseWiegand26 {
             get {
                 try {
-                    return bool.Parse(j(Messages.bO()));
+                    return bool.Parse(GetValue(Messages.bO()));
                 } catch {
                     return DefaultCodeUseWiegand26;
                 }
             }
             set {
-                A(Messages.bO(), value.ToString());
+                SetValue(Messages.bO(), value.ToString());
             }
         }
 
         public int EntraMaxDaysBack {
             get {
                 try {
-                    return int.Parse(j(Messages.bo()));
+                    return int.Parse(GetValue(Messages.bo()));
                 } catch {
                     return DefaultEntraMaxDaysBack;
                 }
             }
             set {
-                A(Messages.bo(), value.ToString());
+                SetValue(Messages.bo(), value.ToString());
             }
         }
 
@@ -591,13 +591,13 @@ namespace App.Booking {
             set {
                 // Both key prefixes are cleared before writing, so an empty or null map leaves no
                 // translations stored.
-                k(Messages.bP());
-                k(Messages.bp());
+                RemoveIndexedValues(Messages.bP());
+                RemoveIndexedValues(Messages.bp());
                 if (value != null && value.Count > 0) {
                     int index = 0;
                     foreach (KeyValuePair<string, string> pair in value) {
-                        A(IndexedKey(Messages.bP(), index), pair.Key);
-                        A(IndexedKey(Messages.bp(), index), pair.Value);
+                        SetValue(IndexedKey(Messages.bP(), index), pair.Key);
+                        SetValue(IndexedKey(Messages.bp(), index), pair.Value);
                         index++;
                     }
                 }
@@ -613,39 +613,39 @@ namespace App.Booking {
         public bool TestMode {
             get {
                 try {
-                    return bool.Parse(j(Messages.bQ()));
+                    return bool.Parse(GetValue(Messages.bQ()));
                 } catch {
                     return DefaultTestMode;
                 }
             }
             set {
-                A(Messages.bQ(), value.ToString());
+                SetValue(Messages.bQ(), value.ToString());
             }
         }
 
         public int CodeRangeBegin {
             get {
                 try {
-                    return int.Parse(j(Messages.bq()));
+                    return int.Parse(GetValue(Messages.bq()));
                 } catch {
                     return DefaultCodeRangeBegin;
                 }
             }
             set {
-                A(Messages.bq(), value.ToString());
+                SetValue(Messages.bq(), value.ToString());
             }
         }
 
         public int CodeRangeEnd {
             get {
                 try {
-                    return int.Parse(j(Messages.bR()));
+                    return int.Parse(GetValue(Messages.bR()));
                 } catch {
                     return DefaultCodeRangeEnd;
                 }
             }
             set {
-                A(Messages.bR(), value.ToString());
+                SetValue(Messages.bR(), value.ToString());
             }
         }
 
@@ -658,13 +658,13 @@ namespace App.Booking {
         public int BookingDurationMinutes {
             get {
                 try {
-                    return int.Parse(j(Messages.br()));
+                    return int.Parse(GetValue(Messages.br()));
                 } catch {
                     return DefaultBookingDurationMinutes;
                 }
             }
             set {
-                A(Messages.br(), value.ToString());
+                SetValue(Messages.br(), value.ToString());
             }
         }
 
@@ -674,7 +674,7 @@ namespace App.Booking {
         public string TestEmailAddress {
             get {
                 try {
-                    return j(Messages.bS());
+                    return GetValue(Messages.bS());
                 } catch {
                     return Messages.aA();
                 }
@@ -691,7 +691,7 @@ namespace App.Booking {
             BookingRule rule = new BookingRule();
 
             try {
-                rule.RuleName = j(IndexedKey(Messages.bs(), index));
+                rule.RuleName = GetValue(IndexedKey(Messages.bs(), index));
             } catch {
                 return null;
             }
@@ -700,7 +700,7 @@ namespace App.Booking {
                 rule.RuleDays = new List<int>();
                 // Days are stored comma-separated. Parts that are not integers are dropped
                 // silently, so "1,x,3" becomes [1, 3].
-                string[] parts = j(IndexedKey(Messages.bT(), index)).Split(new char[] { ',' });
+                string[] parts = GetValue(IndexedKey(Messages.bT(), index)).Split(new char[] { ',' });
                 foreach (var part in parts) {
                     if (int.TryParse(part, out int number)) {
                         rule.RuleDays.Add(number);
@@ -716,14 +716,14 @@ namespace App.Booking {
         private Tuple<string, string> ReadTranslation(int index) {
             string name;
             try {
-                name = j(IndexedKey(Messages.bP(), index));
+                name = GetValue(IndexedKey(Messages.bP(), index));
             } catch {
                 return null;
             }
 
             string translated;
             try {
-                translated = j(IndexedKey(Messages.bp(), index));
+                translated = GetValue(IndexedKey(Messages.bp(), index));
             } catch {
                 return null;
             }
@@ -733,21 +733,21 @@ namespace App.Booking {
 
         private void RemoveRule(int index) {
             try {
-                K(IndexedKey(Messages.bs(), index));
+                RemoveValue(IndexedKey(Messages.bs(), index));
             } catch {
             }
             try {
-                K(IndexedKey(Messages.bT(), index));
+                RemoveValue(IndexedKey(Messages.bT(), index));
             } catch {
             }
         }
 
         private void WriteRule(BookingRule rule, int index) {
             if (rule != null) {
-                A(IndexedKey(Messages.bs(), index), rule.RuleName);
+                SetValue(IndexedKey(Messages.bs(), index), rule.RuleName);
                 // The separator comes from Messages.N(), while ReadRule splits on ','. The two
                 // must match for days to round-trip.
-                A(IndexedKey(Messages.bT(), index), string.Join(Messages.N(), rule.RuleDays));
+                SetValue(IndexedKey(Messages.bT(), index), string.Join(Messages.N(), rule.RuleDays));
             }
         }
 
