@@ -36,7 +36,7 @@ namespace A
             Token = settings.GetWebToken();
             Certificate = settings.GetWebCertificate();
             Protocol = settings.GetWebProtocol();
-            Password = global::A.l.A(settings.GetWebPassword(), true);
+            Password = global::A.l.Encrypt(settings.GetWebPassword(), true);
         }
 
         public string A() => Host;
@@ -61,6 +61,6 @@ namespace A
 
         public string E() => Protocol;
 
-        public string c() => Password.Length == 0 ? string.Empty : global::A.l.a(Password);
+        public string c() => Password.Length == 0 ? string.Empty : global::A.l.Decrypt(Password);
     }
 }

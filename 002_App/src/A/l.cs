@@ -14,9 +14,9 @@ namespace A
         private static readonly byte[] s_Key = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(typeof(l).FullName));
 
         /// <summary>
-        /// Decrypts a value written by <see cref="A"/>; a value that is not such a text throws.
+        /// Decrypts a value written by <see cref="Encrypt"/>; a value that is not such a text throws.
         /// </summary>
-        public static string a(string cipher)
+        public static string Decrypt(string cipher)
         {
             byte[] data = Convert.FromBase64String(cipher);
             using (Aes aes = Aes.Create())
@@ -36,7 +36,7 @@ namespace A
         /// Encrypts a value; with randomIv false the IV is all zeros, so equal texts give equal
         /// results.
         /// </summary>
-        public static string A(string plain, bool randomIv)
+        public static string Encrypt(string plain, bool randomIv)
         {
             using (Aes aes = Aes.Create())
             {

@@ -161,7 +161,7 @@ namespace B
         {
             try
             {
-                return global::A.l.a(GetValue(key));
+                return global::A.l.Decrypt(GetValue(key));
             }
             catch
             {
@@ -171,7 +171,7 @@ namespace B
 
         private void SetSecret(string key, string value)
         {
-            SetValue(key, global::A.l.A(value, true));
+            SetValue(key, global::A.l.Encrypt(value, true));
         }
 
         #endregion

@@ -23,7 +23,7 @@ namespace Net2SrvBase
             m_settings = new T();
             m_net2XS = new BookingServer();
             m_scheduler = new Scheduler();
-            global::a.@as.Settings = m_settings;
+            global::a.Mailer.Settings = m_settings;
         }
 
         /// <summary>

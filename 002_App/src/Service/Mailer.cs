@@ -16,9 +16,9 @@ namespace a
     /// <summary>
     /// Sends mail over SMTP with the mail settings of the service.
     /// </summary>
-    public static class @as
+    public static class Mailer
     {
-        private static readonly ILog s_Log = LogManager.GetLogger(typeof(@as));
+        private static readonly ILog s_Log = LogManager.GetLogger(typeof(Mailer));
 
         /// <summary>
         /// The settings the SMTP server, its login, the sender and the operator's address come
@@ -29,31 +29,31 @@ namespace a
         /// <summary>
         /// Mails an error message to the operator when mail is on; false when nothing was sent.
         /// </summary>
-        public static bool A(string p_Message)
+        public static bool NotifyOperator(string p_Message)
         {
             SettingsStore l_Settings = Settings;
             if (l_Settings == null || !l_Settings.UseMail || string.IsNullOrEmpty(l_Settings.MailTo))
             {
                 return false;
             }
-            aT l_Body = new aT();
-            l_Body.A(p_Message);
-            return A(l_Settings.MailTo, l_Settings.MailFrom, l_Settings.SettingsDisplayName, l_Body, (List<string>)null, false);
+            MailBody l_Body = new MailBody();
+            l_Body.SetText(p_Message);
+            return Send(l_Settings.MailTo, l_Settings.MailFrom, l_Settings.SettingsDisplayName, l_Body, (List<string>)null, false);
         }
 
         /// <summary>
         /// Sends a mail with one attached file.
         /// </summary>
-        public static bool A(string p_To, string p_From, string p_Subject, aT p_Body, string p_Attachment, bool p_Inline)
+        public static bool Send(string p_To, string p_From, string p_Subject, MailBody p_Body, string p_Attachment, bool p_Inline)
         {
-            return A(p_To, p_From, p_Subject, p_Body, new List<string> { p_Attachment }, p_Inline);
+            return Send(p_To, p_From, p_Subject, p_Body, new List<string> { p_Attachment }, p_Inline);
         }
 
         /// <summary>
         /// Sends a mail with its text and HTML bodies and the attached files, shown inline when
         /// asked; false when it could not be sent.
         /// </summary>
-        public static bool A(string p_To, string p_From, string p_Subject, aT p_Body, List<string> p_Attachments, bool p_Inline)
+        public static bool Send(string p_To, string p_From, string p_Subject, MailBody p_Body, List<string> p_Attachments, bool p_Inline)
         {
             SettingsStore l_Settings = Settings;
             try
@@ -102,18 +102,18 @@ namespace a
     /// <summary>
     /// The text and HTML bodies of a mail.
     /// </summary>
-    public class aT
+    public class MailBody
     {
         internal string Text { get; private set; }
 
         internal string Html { get; private set; }
 
-        public void A(string p_Text)
+        public void SetText(string p_Text)
         {
             Text = p_Text;
         }
 
-        public void a(string p_Html)
+        public void SetHtml(string p_Html)
         {
             Html = p_Html;
         }
@@ -122,9 +122,9 @@ namespace a
     /// <summary>
     /// A query of the access-control database failed.
     /// </summary>
-    public class aa : Exception
+    public class QueryException : Exception
     {
-        public aa(string message) : base(message)
+        public QueryException(string message) : base(message)
         {
         }
     }

@@ -19,15 +19,16 @@ namespace B
         /// <summary>
         /// Begins a cycle.
         /// </summary>
-        public void A()
+        public void BeginCycle()
         {
             m_Entries.Clear();
         }
 
         /// <summary>
-        /// Logs a message under a note; false when it is new, so the caller reports it.
+        /// Logs a message under a note; true when the previous cycle logged it too, false when it is
+        /// new, so the caller reports it.
         /// </summary>
-        public bool A(string p_Message, string p_Note)
+        public bool LogRepeated(string p_Message, string p_Note)
         {
             string l_Entry = p_Note + ": " + p_Message;
             m_Entries.Add(l_Entry);
@@ -38,7 +39,7 @@ namespace B
         /// <summary>
         /// The messages logged in this cycle.
         /// </summary>
-        public IEnumerable<string> B()
+        public IEnumerable<string> Entries()
         {
             return new List<string>(m_Entries);
         }
@@ -46,7 +47,7 @@ namespace B
         /// <summary>
         /// Ends a cycle: its messages are the ones known in the next.
         /// </summary>
-        public void a()
+        public void EndCycle()
         {
             m_Previous = m_Current;
             m_Current = new HashSet<string>();

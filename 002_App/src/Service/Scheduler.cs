@@ -7,14 +7,6 @@ namespace ca
     #endregion
 
     /// <summary>
-    /// Timer callbacks.
-    /// </summary>
-    public static class TimerService
-    {
-        public delegate void A(object state);
-    }
-
-    /// <summary>
     /// Runs one callback at a time after a delay; a callback schedules the next run itself.
     /// </summary>
     public class Scheduler
@@ -27,7 +19,7 @@ namespace ca
         /// Runs the callback once after the given milliseconds, replacing any pending run.
         /// Nothing is scheduled once the scheduler was stopped.
         /// </summary>
-        public void a(double p_Milliseconds, TimerService.A p_Callback, object p_State)
+        public void Schedule(double p_Milliseconds, TimerCallback p_Callback, object p_State)
         {
             lock (m_Lock)
             {
@@ -43,7 +35,7 @@ namespace ca
         /// <summary>
         /// Stops the scheduler: a pending run is dropped and a running one is waited for.
         /// </summary>
-        public void A()
+        public void Stop()
         {
             lock (m_Lock)
             {
@@ -53,7 +45,7 @@ namespace ca
             }
         }
 
-        private void Run(TimerService.A p_Callback, object p_State)
+        private void Run(TimerCallback p_Callback, object p_State)
         {
             lock (m_Lock)
             {

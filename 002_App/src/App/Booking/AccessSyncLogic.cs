@@ -5,6 +5,7 @@ namespace App.Booking
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Threading;
     using AzureADXS.Logic;
     using ca;
     using log4net;
@@ -53,7 +54,7 @@ namespace App.Booking
             s_Log.Debug(Messages.at());
             if (!m_settings.IsValidSetup())
             {
-                global::a.@as.A(Messages.aU());
+                global::a.Mailer.NotifyOperator(Messages.aU());
                 throw new Exception(Messages.au());
             }
 
@@ -61,7 +62,7 @@ namespace App.Booking
 
             if (!m_net2XS.F())
             {
-                global::a.@as.A(Messages.aV());
+                global::a.Mailer.NotifyOperator(Messages.aV());
                 throw new Exception(Messages.av());
             }
             m_UserService = new UserService(m_net2XS);
@@ -229,7 +230,7 @@ namespace App.Booking
             try
             {
                 // Errors on stop are only logged so that stopping the service does not throw.
-                m_scheduler?.A();
+                m_scheduler?.Stop();
             }
             catch (Exception l_ex)
             {
@@ -249,7 +250,7 @@ namespace App.Booking
             {
                 // The message log is reset at the start of each tick and drained in finally, so
                 // entries from one tick are only written out in that tick.
-                m_MessageLog.A();
+                m_MessageLog.BeginCycle();
 
                 FetchBookingsIfDue();
                 // Runs on every tick even when no fetch is due, so users drop back to the default
@@ -264,12 +265,12 @@ namespace App.Booking
             {
                 if (s_Log.IsDebugEnabled)
                 {
-                    foreach (var l_LogEntry in m_MessageLog.B())
+                    foreach (var l_LogEntry in m_MessageLog.Entries())
                     {
                         s_Log.DebugFormat(Messages.@as(), l_LogEntry);
                     }
                 }
-                m_MessageLog.a();
+                m_MessageLog.EndCycle();
                 // The timer is rescheduled in finally so that one failing tick does not stop the
                 // loop.
                 ScheduleTimer();
@@ -284,7 +285,7 @@ namespace App.Booking
             if (m_Run && (BookingSettings.OutputLevel2.None != m_settings.BookingSystem))
             {
                 // The interval is in seconds and the scheduler takes milliseconds; 60 gives 60000.
-                m_scheduler.a(m_RefreshInterval * 1000d, new TimerService.A(OnTimerElapsed), null);
+                m_scheduler.Schedule(m_RefreshInterval * 1000d, new TimerCallback(OnTimerElapsed), null);
             }
         }
         private void FetchBookings()
@@ -494,9 +495,9 @@ namespace App.Booking
             s_Log.Error(p_Message);
             // When the message log does not take the entry, the message is also passed to the
             // global handler.
-            if (!m_MessageLog.A(p_Message, p_Note))
+            if (!m_MessageLog.LogRepeated(p_Message, p_Note))
             {
-                global::a.@as.A(p_Message);
+                global::a.Mailer.NotifyOperator(p_Message);
             }
 
         }
@@ -504,11 +505,11 @@ namespace App.Booking
         {
             String l_Msg = p_ex.Message;
             s_Log.Error(l_Msg);
-            if (!m_MessageLog.A(l_Msg, p_Note))
+            if (!m_MessageLog.LogRepeated(l_Msg, p_Note))
             {
                 // The full exception, with its stack trace, is logged only in that case.
                 s_Log.Error(p_ex);
-                global::a.@as.A(l_Msg);
+                global::a.Mailer.NotifyOperator(l_Msg);
             }
         }
 

@@ -397,7 +397,7 @@ namespace App.Booking
             DataSet ids = server.b<QueryGetAreaIdsForAcus>(p);
             if (ids == null || ids.Tables.Count < 0)
             {
-                throw new a.aa(Messages.n());
+                throw new a.QueryException(Messages.n());
             }
             // Duplicate area ids are dropped while the first-seen order is kept. Only
             // GetAreaIdsForAcus sorts its result afterwards.
@@ -425,7 +425,7 @@ namespace App.Booking
             DataSet accessLevelAreaIds = server.b<QueryGetAccessLevelAreaIds>(s);
             if (accessLevelAreaIds == null || accessLevelAreaIds.Tables.Count < 0)
             {
-                throw new a.aa(string.Format(Messages.o(), accessLevelId));
+                throw new a.QueryException(string.Format(Messages.o(), accessLevelId));
             }
             foreach (DataRow row in accessLevelAreaIds.Tables[0].Rows)
             {
@@ -472,7 +472,7 @@ namespace App.Booking
             DataSet result = server.b<QueryCardNrInUse>(s);
             if (result == null || result.Tables.Count < 0)
             {
-                throw new a.aa(string.Format(Messages.p(), cardNr));
+                throw new a.QueryException(string.Format(Messages.p(), cardNr));
             }
             return result.Tables[0].Rows.Count > 0;
         }
@@ -500,13 +500,13 @@ namespace App.Booking
             DataSet result = server.b<QueryGetCardNr>(s);
             if (result == null || result.Tables.Count < 0)
             { 
-                throw new a.aa(Messages.q());
+                throw new a.QueryException(Messages.q());
             }
             if (result.Tables[0].Rows.Count > 0)
             {
                 // A missing or unreadable card number in the first row maps to -1, the same value
                 // used when no row exists.
-                return Bg.A(result.Tables[0].Rows[0], 0, -1);
+                return RowReader.ReadInt(result.Tables[0].Rows[0], 0, -1);
             }
             return -1;
         }
@@ -583,19 +583,19 @@ namespace App.Booking
                     logger.DebugFormat(Messages.T(), to, bookings.Count);
                 }
 
-                a.aT mailContent = new a.aT();
-                mailContent.A(BuildTextBody(user, bookings));
-                mailContent.a(BuildHtmlBody(user, bookings, path != null));
+                a.MailBody mailContent = new a.MailBody();
+                mailContent.SetText(BuildTextBody(user, bookings));
+                mailContent.SetHtml(BuildHtmlBody(user, bookings, path != null));
 
                 string subject = string.Format(Messages.t(), string.Join(Messages.U(), new string[] { user.FirstName, user.Surname }), to);
                 // With no image path, no attachment list is passed.
                 if (string.IsNullOrEmpty(path))
                 {
-                    return a.@as.A(subject, sender, subjectText, mailContent, (List<string>)null, false);
+                    return a.Mailer.Send(subject, sender, subjectText, mailContent, (List<string>)null, false);
                 }
                 else
                 {
-                    return a.@as.A(subject, sender, subjectText, mailContent, path, true);
+                    return a.Mailer.Send(subject, sender, subjectText, mailContent, path, true);
                 }
             }
             finally
@@ -878,7 +878,7 @@ namespace App.Booking
         {
             try
             {
-                messageLog.A();
+                messageLog.BeginCycle();
 				var bookingWrapper = new AccessScheduleParser(booking);
 				
                 UserImportSet bookingLogicResult = userService.LoadBookingUsers(settings.MarkerField);
@@ -1144,12 +1144,12 @@ namespace App.Booking
                 // throws.
                 if (logger.IsDebugEnabled)
                 {
-                    foreach (String str in messageLog.B())
+                    foreach (String str in messageLog.Entries())
                     {
                         logger.DebugFormat(Messages.@as(), str);
                     }
                 }
-                messageLog.a();
+                messageLog.EndCycle();
             }            
         }
 
@@ -1158,9 +1158,9 @@ namespace App.Booking
             logger.Error(message);
             // When the message log does not accept a message, it is sent through the separate
             // channel instead.
-            if (!messageLog.A(message, category))
+            if (!messageLog.LogRepeated(message, category))
             {
-                a.@as.A(message);
+                a.Mailer.NotifyOperator(message);
             }
         }
 

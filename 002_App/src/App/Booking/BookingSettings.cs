@@ -528,14 +528,14 @@ namespace App.Booking {
                 try {
                     // Stored encrypted. If the stored value is missing or cannot be decrypted, the
                     // fallback text is returned instead of an error.
-                    return global::A.l.a(GetValue(Messages.bn()));
+                    return global::A.l.Decrypt(GetValue(Messages.bn()));
                 } catch {
                     return Messages.aA();
                 }
             }
             set {
-                // The plain secret is never stored; only the output of global::A.l.A is written.
-                string encrypted = global::A.l.A(value, true);
+                // The plain secret is never stored; only the output of global::A.l.Encrypt is written.
+                string encrypted = global::A.l.Encrypt(value, true);
                 SetValue(Messages.bn(), encrypted);
             }
         }

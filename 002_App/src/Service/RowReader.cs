@@ -10,12 +10,12 @@ namespace ca
     /// <summary>
     /// Reads values from query rows.
     /// </summary>
-    public static class Bg
+    public static class RowReader
     {
         /// <summary>
         /// The column's value as a number, or the default when it is empty or no number.
         /// </summary>
-        public static int A(DataRow p_Row, int p_Column, int p_Default)
+        public static int ReadInt(DataRow p_Row, int p_Column, int p_Default)
         {
             object l_Value = p_Row[p_Column];
             if (l_Value == null || l_Value == DBNull.Value)
