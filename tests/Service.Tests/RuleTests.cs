@@ -20,7 +20,7 @@ public class RuleTests
     /// Each booking of the index as "uid item booker".
     /// </summary>
     private static string[] Bookings(BookingIndex index) =>
-        index.AllEntries().Select(x => x.ItemName + " " + ((BookingItem)x).ItemName + " " + x.ItemRange.ResourceNote).OrderBy(x => x).ToArray();
+        index.AllEntries().Select(x => x.ItemName + " " + ((BookingItem)x).ItemName + " " + x.ItemRange.Email).OrderBy(x => x).ToArray();
 
     private static BookingIndex Fetch(Sandbox box, Func<List<string>, IProvider> source, string feed)
     {
@@ -42,7 +42,7 @@ public class RuleTests
             Ics.Event("noMail", soon, soon.AddHours(1), "LOCATION:Room A", "ORGANIZER;CN=Ann Lee:urn:ann")));
 
         Assert.Equal(new[] { "endsToday Room B ann@x.com", "ok Room A ann@x.com" }, Bookings(index));
-        Assert.Equal(("Ann", "Lee"), (index.ResourceByKey("ann@x.com").ResourceCode, index.ResourceByKey("ann@x.com").ResourceLabel));
+        Assert.Equal(("Ann", "Lee"), (index.ResourceByKey("ann@x.com").FirstName, index.ResourceByKey("ann@x.com").Surname));
     }
 
     [Fact]
@@ -56,7 +56,7 @@ public class RuleTests
             Ics.Event("noAttendee", soon, soon.AddHours(1), "RESOURCES:Room A")));
 
         Assert.Equal(new[] { "ok Room A ann@x.com", "ok Room B ann@x.com" }, Bookings(index));
-        Assert.Equal((null, "Ann"), (index.ResourceByKey("ann@x.com").ResourceCode, index.ResourceByKey("ann@x.com").ResourceLabel));
+        Assert.Equal((null, "Ann"), (index.ResourceByKey("ann@x.com").FirstName, index.ResourceByKey("ann@x.com").Surname));
     }
 
     [Fact]
@@ -123,7 +123,7 @@ public class RuleTests
     public void MemoFormatReadsBackWhatItWritesAndDropsBrokenEntries()
     {
         BookingIndex index = new BookingIndex();
-        BookingResource ann = new BookingResource { ResourceNote = "ann@x.com" };
+        BookingResource ann = new BookingResource { Email = "ann@x.com" };
         index.AddEntry("2", ann, "Room B", new DateRange(new DateTime(2030, 1, 2, 8, 0, 0), new DateTime(2030, 1, 2, 9, 30, 0)), null);
         index.AddEntry("1", ann, "Room A", new DateRange(new DateTime(2030, 1, 1, 8, 0, 0), new DateTime(2030, 1, 1, 9, 0, 0)), null);
         AccessScheduleParser parser = new AccessScheduleParser(index);

@@ -915,13 +915,13 @@ namespace App.Booking
 						// id.
 						user.AccessLevelId = settings.FallbackAccessLevel;
 						user.DepartmentId = departmentId;
-						user.FirstName = booker.ResourceCode;
-						user.Surname = booker.ResourceLabel;
+						user.FirstName = booker.FirstName;
+						user.Surname = booker.Surname;
 						user.Active = true;
-						// The booker's note is stored as the matching code. The marker field then
+						// The booker's e-mail is stored as the matching code. The marker field then
 						// picks the field that gets the sync tag, so LoadBookingUsers finds this
 						// user on the next run.
-						userService.StoreUserCode(user, booker.ResourceNote);
+						userService.StoreUserCode(user, booker.Email);
 						userService.SetUserCode(user, settings.MarkerField);
 						if (appointment.IsValidRange)
 						{

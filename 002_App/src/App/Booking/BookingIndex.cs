@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace App.Booking {
     /// <summary>
-    /// Indexes bookings by resource note and by entry name. Lookup methods return copies, so
+    /// Indexes bookings by booker e-mail and by entry name. Lookup methods return copies, so
     /// callers cannot change the index.
     /// </summary>
     public class BookingIndex {
@@ -93,13 +93,13 @@ namespace App.Booking {
             allEntries.Add(entry);
 
             List<BookingEntry> byResource;
-            // Entries are grouped by the resource's note text, so resources that share a note
-            // share a bucket, and a null note makes the dictionary throw.
-            if (entriesByResource.ContainsKey(entry.ItemRange.ResourceNote)) {
-                byResource = entriesByResource[entry.ItemRange.ResourceNote];
+            // Entries are grouped by the booker's e-mail, so bookers that share an e-mail share
+            // a bucket, and a null e-mail makes the dictionary throw.
+            if (entriesByResource.ContainsKey(entry.ItemRange.Email)) {
+                byResource = entriesByResource[entry.ItemRange.Email];
             } else {
                 byResource = new List<BookingEntry>();
-                entriesByResource.Add(entry.ItemRange.ResourceNote, byResource);
+                entriesByResource.Add(entry.ItemRange.Email, byResource);
             }
             byResource.Add(entry);
 
@@ -113,10 +113,10 @@ namespace App.Booking {
             }
             byName.Add(entry);
 
-            // The first resource seen for a note is kept. Later resources with the same note do
+            // The first booker seen for an e-mail is kept. Later bookers with the same e-mail do
             // not replace it.
-            if (!resources.ContainsKey(entry.ItemRange.ResourceNote)) {
-                resources.Add(entry.ItemRange.ResourceNote, entry.ItemRange);
+            if (!resources.ContainsKey(entry.ItemRange.Email)) {
+                resources.Add(entry.ItemRange.Email, entry.ItemRange);
             }
         }
 

@@ -3,30 +3,30 @@ namespace App.Booking {
         public BookingResource() {
         }
 
-        public string ResourceCode {
-            get => resourceCode;
-            set => resourceCode = value;
+        public string FirstName {
+            get => firstName;
+            set => firstName = value;
         }
 
-        public string ResourceLabel {
-            get => resourceLabel;
-            set => resourceLabel = value;
+        public string Surname {
+            get => surname;
+            set => surname = value;
         }
 
-        public string ResourceNote {
-            get => resourceNote;
-            set => resourceNote = value;
+        public string Email {
+            get => email;
+            set => email = value;
         }
 
         /// <summary>
-        /// Combines code, label and note with fixed separator texts. Null parts print as empty.
+        /// Combines first name, surname and e-mail with fixed separator texts. Null parts print as empty.
         /// </summary>
-        public override string ToString() => ResourceCode + Messages.U() + ResourceLabel + Messages.bV() + ResourceNote + Messages.bv();
+        public override string ToString() => FirstName + Messages.U() + Surname + Messages.bV() + Email + Messages.bv();
 
-        private string resourceCode;
+        private string firstName;
 
-        private string resourceLabel;
+        private string surname;
 
-        private string resourceNote;
+        private string email;
     }
 }

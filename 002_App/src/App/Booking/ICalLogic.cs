@@ -70,26 +70,26 @@ namespace App.Booking
                 return null;
             }
             BookingResource l_Result = new BookingResource();
-            // Group 1 of the organizer pattern becomes the resource note.
-            l_Result.ResourceNote = l_Match.Groups[1].Value;
+            // Group 1 of the organizer pattern becomes the e-mail.
+            l_Result.Email = l_Match.Groups[1].Value;
             String l_CName = p_Event.Organizer.CommonName;
             if (l_CName == null)
             {
-                l_Result.ResourceLabel = l_Result.ResourceNote;
+                l_Result.Surname = l_Result.Email;
             }
             else
             {
-                // Splits the common name at the first space only: "12 Ann Lee" gives code "12" and
-                // label "Ann Lee"; a name without a space is used as the label only.
+                // Splits the common name at the first space only: "Ann Lee" gives first name "Ann" and
+                // surname "Lee"; a name without a space is used as the surname only.
                 String[] n = l_CName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel = n[0];
+                    l_Result.Surname = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode = n[0];
-                    l_Result.ResourceLabel = n[1];
+                    l_Result.FirstName = n[0];
+                    l_Result.Surname = n[1];
                 }
             }
             return l_Result;
@@ -192,8 +192,8 @@ namespace App.Booking
                 return null;
             }
             BookingResource l_CardDao = new BookingResource();
-            l_CardDao.ResourceNote = l_Email;
-            l_CardDao.ResourceLabel = l_Email;
+            l_CardDao.Email = l_Email;
+            l_CardDao.Surname = l_Email;
             // The first part must have exactly eight lines, and its first line must start with the
             // prefix; the rest of that line becomes the location name.
             String[] l_PosInfo = l_Parts[0].Trim().Split(new char[] { '\n' });
@@ -306,23 +306,23 @@ namespace App.Booking
                 return null;
             }
             BookingResource l_Result = new BookingResource();
-            l_Result.ResourceNote = l_Match.Groups[1].Value;
+            l_Result.Email = l_Match.Groups[1].Value;
             String l_CName = l_Attendee.CommonName;
             if (l_CName == null)
             {
-                l_Result.ResourceLabel = l_Result.ResourceNote;
+                l_Result.Surname = l_Result.Email;
             }
             else
             {
                 String[] n = l_CName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel = n[0];
+                    l_Result.Surname = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode = n[0];
-                    l_Result.ResourceLabel = n[1];
+                    l_Result.FirstName = n[0];
+                    l_Result.Surname = n[1];
                 }
             }
             return l_Result;
@@ -610,25 +610,25 @@ namespace App.Booking
             }
 
             BookingResource l_Result = new BookingResource();
-            l_Result.ResourceNote = l_Match.Groups[1].Value;
+            l_Result.Email = l_Match.Groups[1].Value;
             String strCommonName = l_AzureEmailAddress.name;
             if (strCommonName == null)
             {
-                l_Result.ResourceLabel = l_Result.ResourceNote;
+                l_Result.Surname = l_Result.Email;
             }
             else
             {
-                // Splits at the first space only: "12 Ann Lee" gives code "12" and label "Ann
-                // Lee".
+                // Splits at the first space only: "Ann Lee" gives first name "Ann" and surname
+                // "Lee".
                 String[] n = strCommonName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel = n[0];
+                    l_Result.Surname = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode = n[0];
-                    l_Result.ResourceLabel = n[1];
+                    l_Result.FirstName = n[0];
+                    l_Result.Surname = n[1];
                 }
             }
             return l_Result;
