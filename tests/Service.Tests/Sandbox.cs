@@ -57,7 +57,7 @@ sealed class Sandbox : IDisposable
 
     public (string, string)[] Variables => new[] { ("NET2BOOKING_SETTINGS_DIR", Dir), ("NET2_STORE", StorePath), ("GRAPH_DATA_DIR", GraphDir) };
 
-    public static BookingRule Rule(string name, params int[] acus) => new BookingRule { RuleName = name, RuleDays = acus.ToList() };
+    public static BookingRule Rule(string name, params int[] acus) => new BookingRule { RuleName = name, AcuIds = acus.ToList() };
 
     /// <summary>
     /// The users of the store; read again while the service is writing it.

@@ -29,7 +29,7 @@ namespace BookingForms
       for (int i = 0; i < acuList.Items.Count; i++)
       {
         global::A.AccessLevel item = (global::A.AccessLevel)acuList.Items[i];
-        bool @checked = resource.RuleDays.IndexOf(item.A()) >= 0;
+        bool @checked = resource.AcuIds.IndexOf(item.A()) >= 0;
         acuList.SetItemChecked(i, @checked);
       }
     }
@@ -63,17 +63,17 @@ namespace BookingForms
     private void OkButtonClick(object sender, global::System.EventArgs e)
     {
       global::App.Booking.BookingRule resource = selectionPanel.GetResource();
-      resource.RuleDays.Clear();
+      resource.AcuIds.Clear();
       for (int i = 0; i < acuList.Items.Count; i++)
       {
         global::A.AccessLevel item = (global::A.AccessLevel)acuList.Items[i];
         if (acuList.GetItemChecked(i))
         {
-          resource.RuleDays.Add(item.A());
+          resource.AcuIds.Add(item.A());
         }
       }
       // Sorted so the stored order does not depend on the order of the list.
-      resource.RuleDays.Sort();
+      resource.AcuIds.Sort();
       this.Hide();
       // Listeners tell OK from Cancel by the sender: the bound panel here, null on Cancel.
       Completed?.Invoke(selectionPanel, global::System.EventArgs.Empty);

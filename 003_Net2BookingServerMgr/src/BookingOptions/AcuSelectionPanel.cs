@@ -56,7 +56,7 @@ namespace BookingOptions
 
         public void RefreshLabel()
         {
-            acuLabel.Text = string.Join(", ", resource.RuleDays);
+            acuLabel.Text = string.Join(", ", resource.AcuIds);
         }
 
         private void NameTextBoxTextChanged(object sender, EventArgs e)

@@ -112,7 +112,7 @@ namespace BookingOptions
         {
             BookingRule resource = new BookingRule();
             resource.RuleName = string.Empty;
-            resource.RuleDays = new List<int>();
+            resource.AcuIds = new List<int>();
             AddRow(resource);
             LayoutRows();
             OnChange?.Invoke(this, EventArgs.Empty);

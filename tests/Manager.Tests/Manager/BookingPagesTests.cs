@@ -207,7 +207,7 @@ namespace Manager.Tests.BookingManager
                     Assert.False(page.IsValid());
                     Get<Button>(picker, "okButton").PerformClick();
                     Assert.False(picker.Visible);
-                    Assert.Equal(new[] { 101 }, row.GetResource().RuleDays);
+                    Assert.Equal(new[] { 101 }, row.GetResource().AcuIds);
                     Assert.Equal("101", Get<Label>(row, "acuLabel").Text);
                     Assert.True(page.IsValid());
 
@@ -215,7 +215,7 @@ namespace Manager.Tests.BookingManager
                     Assert.True(acus.GetItemChecked(1));
                     acus.SetItemChecked(0, true);
                     Get<Button>(picker, "cancelButton").PerformClick();
-                    Assert.Equal(new[] { 101 }, row.GetResource().RuleDays);
+                    Assert.Equal(new[] { 101 }, row.GetResource().AcuIds);
                     Assert.True(page.IsValid());
 
                     Get<Button>(row, "removeButton").PerformClick();

@@ -141,7 +141,7 @@ namespace Manager.Tests.BookingManager
                     Assert.Equal(new[] { "http://127.0.0.1:1/feed.ics" }, service.IcalUrls);
                     BookingRule rule = service.BookingRules.Single();
                     Assert.Equal("Room 1", rule.RuleName);
-                    Assert.Equal(new[] { 101, 102 }, rule.RuleDays);
+                    Assert.Equal(new[] { 101, 102 }, rule.AcuIds);
                     Assert.Equal(BookingSettings.TemplateKind2.Override, service.BookerIdentifierMode);
                     Assert.Equal(2, service.DepartmentId);
                     Assert.Equal(2, service.FallbackAccessLevel);

@@ -419,7 +419,7 @@ namespace App.Booking
                 foreach (BookingRule l_entry in m_settings.BookingRules)
                 {
                     string l_Cid = l_entry.RuleName;
-                    List<Int32> l_AreaIds = m_UserService.GetAreaIdsForAcus(l_entry.RuleDays);
+                    List<Int32> l_AreaIds = m_UserService.GetAreaIdsForAcus(l_entry.AcuIds);
                     // A rule that resolves to no area makes the whole check fail, but the other
                     // rules are still checked and stored.
                     if (l_AreaIds.Count > 0)

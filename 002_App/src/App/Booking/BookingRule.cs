@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace App.Booking {
     /// <summary>
-    /// A named rule with an ordered list of day numbers.
+    /// A named rule with an ordered list of ACU ids.
     /// </summary>
     public class BookingRule {
         public string RuleName {
@@ -15,14 +15,14 @@ namespace App.Booking {
             set => ruleValue = value;
         }
 
-        public List<int> RuleDays {
-            get => ruleDays;
-            set => ruleDays = value;
+        public List<int> AcuIds {
+            get => acuIds;
+            set => acuIds = value;
         }
 
         /// <summary>
         /// This hides object.Equals instead of overriding it. Hash-based collections and
-        /// object.Equals calls do not use it. RuleValue is ignored, and days are compared in order,
+        /// object.Equals calls do not use it. RuleValue is ignored, and ACU ids are compared in order,
         /// so [1,2] differs from [2,1].
         /// </summary>
         public new bool Equals(object obj) {
@@ -30,14 +30,14 @@ namespace App.Booking {
             if (other == null || RuleName != other.RuleName) {
                 return false;
             }
-            if (other.RuleDays == null && RuleDays == null) {
+            if (other.AcuIds == null && AcuIds == null) {
                 return true;
             }
-            if (other.RuleDays == null && RuleDays != null || other.RuleDays != null && RuleDays == null || other.RuleDays.Count != RuleDays.Count) {
+            if (other.AcuIds == null && AcuIds != null || other.AcuIds != null && AcuIds == null || other.AcuIds.Count != AcuIds.Count) {
                 return false;
             }
-            for (int i = 0; i < other.RuleDays.Count; i++) {
-                if (other.RuleDays[i] != RuleDays[i]) {
+            for (int i = 0; i < other.AcuIds.Count; i++) {
+                if (other.AcuIds[i] != AcuIds[i]) {
                     return false;
                 }
             }
@@ -48,6 +48,6 @@ namespace App.Booking {
 
         private string ruleValue;
 
-        private List<int> ruleDays;
+        private List<int> acuIds;
     }
 }

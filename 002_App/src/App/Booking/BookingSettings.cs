@@ -268,8 +268,8 @@ namespace App.Booking {
         #region Properties (Booking dept / no visitor match handling)
 
         /// <summary>
-        /// Rules are stored as numbered name/days key pairs. A rule exists only while its name key
-        /// exists; the days key is optional.
+        /// Rules are stored as numbered name/ACU-ids key pairs. A rule exists only while its name key
+        /// exists; the ACU-ids key is optional.
         /// </summary>
         public List<BookingRule> BookingRules {
             get {
@@ -697,17 +697,17 @@ namespace App.Booking {
             }
 
             try {
-                rule.RuleDays = new List<int>();
-                // Days are stored comma-separated. Parts that are not integers are dropped
+                rule.AcuIds = new List<int>();
+                // ACU ids are stored comma-separated. Parts that are not integers are dropped
                 // silently, so "1,x,3" becomes [1, 3].
                 string[] parts = GetValue(IndexedKey(Messages.bT(), index)).Split(new char[] { ',' });
                 foreach (var part in parts) {
                     if (int.TryParse(part, out int number)) {
-                        rule.RuleDays.Add(number);
+                        rule.AcuIds.Add(number);
                     }
                 }
             } catch {
-                rule.RuleDays = new List<int>();
+                rule.AcuIds = new List<int>();
             }
 
             return rule;
@@ -746,8 +746,8 @@ namespace App.Booking {
             if (rule != null) {
                 SetValue(IndexedKey(Messages.bs(), index), rule.RuleName);
                 // The separator comes from Messages.N(), while ReadRule splits on ','. The two
-                // must match for days to round-trip.
-                SetValue(IndexedKey(Messages.bT(), index), string.Join(Messages.N(), rule.RuleDays));
+                // must match for ACU ids to round-trip.
+                SetValue(IndexedKey(Messages.bT(), index), string.Join(Messages.N(), rule.AcuIds));
             }
         }
 

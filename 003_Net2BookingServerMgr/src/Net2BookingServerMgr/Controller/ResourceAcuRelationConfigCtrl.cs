@@ -117,7 +117,7 @@ namespace Net2BookingServerMgr.Controller
                             BookingResource newResource = new BookingResource();                            
                             newResource.RuleName = id;
                             newResource.RuleValue = name;
-                            newResource.RuleDays = new List<int>();
+                            newResource.AcuIds = new List<int>();
 
                             lst.Add(newResource);
 
@@ -126,9 +126,9 @@ namespace Net2BookingServerMgr.Controller
                                 BookingResource orgResource = 
                                     m_orgBookingResources[id];
 
-                                if (orgResource.RuleDays != null)
+                                if (orgResource.AcuIds != null)
                                 { 
-                                    newResource.RuleDays.AddRange(orgResource.RuleDays);
+                                    newResource.AcuIds.AddRange(orgResource.AcuIds);
                                 }
                             }
                         }
@@ -166,7 +166,7 @@ namespace Net2BookingServerMgr.Controller
 
             foreach (BookingResource resource in lst)
             {
-                if ((resource.RuleDays.Count == 0))
+                if ((resource.AcuIds.Count == 0))
                 {
                     return false;
                 }
