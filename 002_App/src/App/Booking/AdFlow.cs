@@ -101,7 +101,7 @@ namespace App.Booking
         /// Writes the sync tag into the custom field whose name matches. An unknown name throws.
         /// Field13 is not in the list.
         /// </summary>
-        public void SetUserCode(Net2UserInfo user, string fieldName)
+        public void SetSyncTag(Net2UserInfo user, string fieldName)
         {
             if (fieldName == Messages.C())
             {
@@ -305,7 +305,7 @@ namespace App.Booking
             return false;
         }
 
-        public bool IsUserIdUsed(int userId)
+        public bool DeleteUser(int userId)
         {
             return server.n(userId);
         }
@@ -922,7 +922,7 @@ namespace App.Booking
 						// picks the field that gets the sync tag, so LoadBookingUsers finds this
 						// user on the next run.
 						userService.StoreUserCode(user, booker.Email);
-						userService.SetUserCode(user, settings.MarkerField);
+						userService.SetSyncTag(user, settings.MarkerField);
 						if (appointment.IsValidRange)
 						{
 							user.ActivationDate = DateRange.StartOfDay(appointment.StartTime);
@@ -1081,16 +1081,16 @@ namespace App.Booking
 					}
 				}
 
-                int departmentIftype = settings.DepartmentId;
+                int requiredDepartmentId = settings.DepartmentId;
 				foreach (var key in userList.Keys)
                 {
                     var user = userList[key];
 					bool isDirty = false;
 					bool hasBeenDeleted = false;
-					if (user.DepartmentId != departmentIftype)
+					if (user.DepartmentId != requiredDepartmentId)
 					{
-						logger.DebugFormat(Messages.aq(), key,departmentIftype);
-						user.DepartmentId = departmentIftype;
+						logger.DebugFormat(Messages.aq(), key,requiredDepartmentId);
+						user.DepartmentId = requiredDepartmentId;
 						isDirty = true;
 					}
 					// Users without bookings lose their booking data
@@ -1117,7 +1117,7 @@ namespace App.Booking
 									logger.Debug(Messages.ar() + key + Messages.K());									
 									// The user is deleted here; a delete that fails is reported,
 									// and a deleted user is not saved again.
-									if (!userService.IsUserIdUsed(user.UserId))
+									if (!userService.DeleteUser(user.UserId))
 									{
 										ReportError(Messages.aS() + key + Messages.aJ() + userService.GetSiteCode, Messages.ah());
 									}
