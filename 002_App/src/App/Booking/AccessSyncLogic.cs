@@ -331,31 +331,31 @@ namespace App.Booking
             DateTime l_now = DateTime.Now;
             // Users with no active booking are put on this level; it is read from
             // FallbackAccessLevel.
-            Int32 l_ActiveLevelId = m_settings.FallbackAccessLevel;
+            Int32 l_FallbackLevelId = m_settings.FallbackAccessLevel;
             foreach (Net2UserInfo l_NetUser in l_Users.Values)
             {
-                String l_Cardnumber = m_UserService.GetUserCode(l_NetUser);
+                String l_UserCode = m_UserService.GetUserCode(l_NetUser);
                 List<string> l_Bookings = GetActiveBookingsFromMemo(l_NetUser.Field13_Memo, l_now);
                 // With no active booking the user is saved only when their level differs, so an
                 // unchanged user costs no write.
                 if (l_Bookings.Count <= 0)
                 {
-                    if (l_NetUser.AccessLevelId != l_ActiveLevelId)
+                    if (l_NetUser.AccessLevelId != l_FallbackLevelId)
                     {
-                        l_NetUser.AccessLevelId = l_ActiveLevelId;
-                        s_Log.DebugFormat(Messages.BS(), l_ActiveLevelId, l_Cardnumber);
+                        l_NetUser.AccessLevelId = l_FallbackLevelId;
+                        s_Log.DebugFormat(Messages.BS(), l_FallbackLevelId, l_UserCode);
                         if (!m_UserService.SaveUser(l_NetUser))
                         {
-                            HandleError(Messages.Bs() + l_Cardnumber, Messages.ah());
+                            HandleError(Messages.Bs() + l_UserCode, Messages.ah());
                         }
                     }
                     continue;
                 }
-                s_Log.DebugFormat(Messages.BT(), l_Cardnumber, string.Join(Messages.Bt(), l_Bookings));
+                s_Log.DebugFormat(Messages.BT(), l_UserCode, string.Join(Messages.Bt(), l_Bookings));
                 try
                 {
                     List<int> l_NewAreaIds = GetNewAccessAreasFromBookings(l_Bookings);
-                    s_Log.DebugFormat(Messages.BU(), l_Cardnumber, string.Join(Messages.Bt(), l_NewAreaIds));
+                    s_Log.DebugFormat(Messages.BU(), l_UserCode, string.Join(Messages.Bt(), l_NewAreaIds));
                     Boolean l_UpdateNecessary = false;
                     // A user whose level does not match is always rewritten; otherwise the stored
                     // areas are compared with the new ones.
@@ -369,16 +369,16 @@ namespace App.Booking
                     }
                     if (l_UpdateNecessary)
                     {
-                        s_Log.DebugFormat(Messages.Bu(), l_Cardnumber);
+                        s_Log.DebugFormat(Messages.Bu(), l_UserCode);
                         if (!m_UserService.SetReaderAreas(l_NetUser.UserId, l_NewAreaIds))
                         {
-                            HandleError(Messages.BV() + l_Cardnumber, Messages.ah());
+                            HandleError(Messages.BV() + l_UserCode, Messages.ah());
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    HandleError(string.Format(Messages.Bv(), l_Cardnumber, ex.Message), Messages.Bq());
+                    HandleError(string.Format(Messages.Bv(), l_UserCode, ex.Message), Messages.Bq());
                 }
             }
         }
@@ -390,13 +390,13 @@ namespace App.Booking
         private List<string> GetActiveBookingsFromMemo(string p_BookingString, DateTime p_Now)
         {
             List<string> l_Result = new List<string>(); ;
-            foreach (var tupel in AccessScheduleParser.ParseSchedules(p_BookingString))
+            foreach (var l_Booking in AccessScheduleParser.ParseSchedules(p_BookingString))
             {
                 // The margins come from GraceMinutesBefore and GraceMinutesAfter.
-                DateRange entr = tupel.WithMargins(m_settings.GraceMinutesBefore, m_settings.GraceMinutesAfter);
-                if (entr.StartTime <= p_Now && entr.EndTime > p_Now)
+                DateRange l_Range = l_Booking.WithMargins(m_settings.GraceMinutesBefore, m_settings.GraceMinutesAfter);
+                if (l_Range.StartTime <= p_Now && l_Range.EndTime > p_Now)
                 {
-                    l_Result.Add(tupel.ItemName);
+                    l_Result.Add(l_Booking.ItemName);
                 }
             }
             return l_Result;
