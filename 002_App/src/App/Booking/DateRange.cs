@@ -52,7 +52,7 @@ namespace App.Booking {
         /// <summary>
         /// 23:59:59 on the given day. Fractions of the final second are excluded.
         /// </summary>
-        public static DateTime EndOfDay(DateTime day) => new DateTime(day.Year, day.Month, day.Day, 0x17, 0x3B, 0x3B);
+        public static DateTime EndOfDay(DateTime day) => new DateTime(day.Year, day.Month, day.Day, 23, 59, 59);
 
         public static DateTime StartOfDay(DateTime day) => new DateTime(day.Year, day.Month, day.Day, 0, 0, 0);
 

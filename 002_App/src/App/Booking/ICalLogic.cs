@@ -438,18 +438,18 @@ namespace App.Booking
         /// <summary>
         /// uses Azure backend rather than iCal URls
         /// </summary>
-        /// <param name="URLs">mail addresses for which we want to fetch the azure calender</param>
+        /// <param name="p_Mailboxes">mail addresses for which we want to fetch the azure calender</param>
         /// <param name="p_IncludeAllAttendees">whether bookings are created for all attendees instead of the organizer</param>
         /// <param name="p_Domain">login domain</param>
         /// <param name="p_ClientId">AD client ID</param>
         /// <param name="p_ClientSecret">AD client secret</param>
         /// <param name="p_DaysBack">Fetch events starting at most this many days in the past</param>
-        public AzureCalendarSource(List<string> URLs, Boolean p_IncludeAllAttendees, string p_Domain, string p_ClientId, string p_ClientSecret, Int32 p_DaysBack)
+        public AzureCalendarSource(List<string> p_Mailboxes, Boolean p_IncludeAllAttendees, string p_Domain, string p_ClientId, string p_ClientSecret, Int32 p_DaysBack)
         {
             m_Mailboxes = new List<string>();
-            if (URLs != null)
+            if (p_Mailboxes != null)
             {
-                foreach (string l_mail in URLs)
+                foreach (string l_mail in p_Mailboxes)
                 {
                     m_Mailboxes.Add(l_mail);
                 }
