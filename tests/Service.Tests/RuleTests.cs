@@ -20,7 +20,7 @@ public class RuleTests
     /// Each booking of the index as "uid item booker".
     /// </summary>
     private static string[] Bookings(BookingIndex index) =>
-        index.AllEntries().Select(x => x.ItemName + " " + ((BookingItem)x).ItemName + " " + x.ItemRange.Email).OrderBy(x => x).ToArray();
+        index.AllEntries().Select(x => x.EntryName + " " + x.ItemName + " " + x.Resource.Email).OrderBy(x => x).ToArray();
 
     private static BookingIndex Fetch(Sandbox box, Func<List<string>, IProvider> source, string feed)
     {
@@ -74,7 +74,7 @@ public class RuleTests
             Ics.Event("endsAtStart", soon, soon, Location("CNRoom B", "ann@x.com"))));
 
         Assert.Equal(new[] { "ok Room A ann@x.com" }, Bookings(index));
-        Assert.Equal(soon.AddMinutes(45), ((BookingItem)index.AllEntries()[0]).ItemRange.EndTime);
+        Assert.Equal(soon.AddMinutes(45), index.AllEntries()[0].ItemRange.EndTime);
     }
 
     [Fact]

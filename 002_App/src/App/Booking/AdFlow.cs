@@ -797,10 +797,9 @@ namespace App.Booking
             var list2 = new List<string>();
             foreach (var item in list)
             {
-                BookingItem bookingItem = (BookingItem)item;
                 // This must produce the same text as ParseSchedule reads and CompareSchedules
                 // matches against. For example, "Room A|start|end".
-                string[] parts = new string[] { bookingItem.ItemName, bookingItem.ItemRange.StartText, bookingItem.ItemRange.EndText };
+                string[] parts = new string[] { item.ItemName, item.ItemRange.StartText, item.ItemRange.EndText };
                 list2.Add(string.Join(fieldSeparator.ToString(), parts));
             }
             return list2;

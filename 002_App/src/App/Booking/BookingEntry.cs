@@ -2,8 +2,7 @@ using System.Collections.Generic;
 
 namespace App.Booking {
     /// <summary>
-    /// Hides the base ItemName and ItemRange with its own entry name and resource. The base values
-    /// can only be reached by casting to BookingItem.
+    /// A booked item with its own entry name, the booker (Resource) and a tag.
     /// </summary>
     public class BookingEntry : BookingItem {
         public BookingEntry(string entryName, BookingResource resource, string itemName, DateRange range, string tag) : base(itemName, range) {
@@ -13,16 +12,15 @@ namespace App.Booking {
         }
 
         /// <summary>
-        /// Copy constructor. Through these hiding members, other.ItemName is the entry name and
-        /// other.ItemRange is the resource, so all five fields carry over. The range object itself
-        /// is shared, not cloned.
+        /// Copy constructor: all five fields carry over. The range object itself is shared, not
+        /// cloned.
         /// </summary>
-        public BookingEntry(BookingEntry other) : this(other.ItemName, other.ItemRange, ((BookingItem)other).ItemName, ((BookingItem)other).ItemRange, other.EntryTag) {
+        public BookingEntry(BookingEntry other) : this(other.EntryName, other.Resource, other.ItemName, other.ItemRange, other.EntryTag) {
         }
 
-        public new string ItemName => entryName;
+        public string EntryName => entryName;
 
-        public new BookingResource ItemRange => entryResource;
+        public BookingResource Resource => entryResource;
 
         public string EntryTag => entryTag;
 

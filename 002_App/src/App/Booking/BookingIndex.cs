@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace App.Booking {
     /// <summary>
-    /// Indexes bookings by booker e-mail and by entry name. Lookup methods return copies, so
+    /// Indexes bookings by booker e-mail and by item name. Lookup methods return copies, so
     /// callers cannot change the index.
     /// </summary>
     public class BookingIndex {
@@ -29,8 +29,8 @@ namespace App.Booking {
                 }
             }
 
-            // Copies are sorted by entry name, since the entry type hides ItemName.
-            result.Sort((BookingEntry x, BookingEntry y) => x.ItemName.CompareTo(y.ItemName));
+            // Copies are sorted by entry name.
+            result.Sort((BookingEntry x, BookingEntry y) => x.EntryName.CompareTo(y.EntryName));
             return result;
         }
 
@@ -60,13 +60,11 @@ namespace App.Booking {
             List<BookingEntry> entries = entriesByResource[key];
             if (entries != null) {
                 foreach (BookingEntry entry in entries) {
-                    // The cast reaches the booked time range. Without it, ItemRange would resolve
-                    // to the entry's resource.
-                    if (((BookingItem)entry).ItemRange.StartTime < range.StartTime) {
-                        range.StartTime = ((BookingItem)entry).ItemRange.StartTime;
+                    if (entry.ItemRange.StartTime < range.StartTime) {
+                        range.StartTime = entry.ItemRange.StartTime;
                     }
-                    if (((BookingItem)entry).ItemRange.EndTime > range.EndTime) {
-                        range.EndTime = ((BookingItem)entry).ItemRange.EndTime;
+                    if (entry.ItemRange.EndTime > range.EndTime) {
+                        range.EndTime = entry.ItemRange.EndTime;
                     }
                 }
             }
@@ -95,15 +93,15 @@ namespace App.Booking {
             List<BookingEntry> byResource;
             // Entries are grouped by the booker's e-mail, so bookers that share an e-mail share
             // a bucket, and a null e-mail makes the dictionary throw.
-            if (entriesByResource.ContainsKey(entry.ItemRange.Email)) {
-                byResource = entriesByResource[entry.ItemRange.Email];
+            if (entriesByResource.ContainsKey(entry.Resource.Email)) {
+                byResource = entriesByResource[entry.Resource.Email];
             } else {
                 byResource = new List<BookingEntry>();
-                entriesByResource.Add(entry.ItemRange.Email, byResource);
+                entriesByResource.Add(entry.Resource.Email, byResource);
             }
             byResource.Add(entry);
 
-            string name = ((BookingItem)entry).ItemName;
+            string name = entry.ItemName;
             List<BookingEntry> byName;
             if (entriesByName.ContainsKey(name)) {
                 byName = entriesByName[name];
@@ -115,8 +113,8 @@ namespace App.Booking {
 
             // The first booker seen for an e-mail is kept. Later bookers with the same e-mail do
             // not replace it.
-            if (!resources.ContainsKey(entry.ItemRange.Email)) {
-                resources.Add(entry.ItemRange.Email, entry.ItemRange);
+            if (!resources.ContainsKey(entry.Resource.Email)) {
+                resources.Add(entry.Resource.Email, entry.Resource);
             }
         }
 
