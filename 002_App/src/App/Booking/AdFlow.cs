@@ -587,15 +587,15 @@ namespace App.Booking
                 mailContent.SetText(BuildTextBody(user, bookings));
                 mailContent.SetHtml(BuildHtmlBody(user, bookings, path != null));
 
-                string subject = string.Format(Messages.t(), string.Join(Messages.U(), new string[] { user.FirstName, user.Surname }), to);
+                string recipient = string.Format(Messages.t(), string.Join(Messages.U(), new string[] { user.FirstName, user.Surname }), to);
                 // With no image path, no attachment list is passed.
                 if (string.IsNullOrEmpty(path))
                 {
-                    return a.Mailer.Send(subject, sender, subjectText, mailContent, (List<string>)null, false);
+                    return a.Mailer.Send(recipient, sender, subjectText, mailContent, (List<string>)null, false);
                 }
                 else
                 {
-                    return a.Mailer.Send(subject, sender, subjectText, mailContent, path, true);
+                    return a.Mailer.Send(recipient, sender, subjectText, mailContent, path, true);
                 }
             }
             finally

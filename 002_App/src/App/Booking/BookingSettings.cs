@@ -353,10 +353,10 @@ namespace App.Booking {
         }
 
         /// <summary>
-        /// Selects a fixed message text by template kind. Both None and any unknown stored number
+        /// Selects a fixed message text by identifier mode. Both None and any unknown stored number
         /// fall through to the default text.
         /// </summary>
-        public string TemplateText {
+        public string BookerIdentifierModeText {
             get {
                 switch (BookerIdentifierMode) {
                     case TemplateKind2.Override: return Messages.bd();
