@@ -149,7 +149,7 @@ namespace App.Booking
                         }
                         // Only the map keys are passed as mailboxes; the values are only logged
                         // above.
-                        m_Provider = new AzureCalendarSource(System.Linq.Enumerable.ToList(m_settings.TranslationMap.Keys),
+                        m_Provider = new AzureCalendarSource(m_settings.TranslationMap.Keys.ToList(),
                                         m_settings.IncludeAllAttendees,
                                         m_settings.EntraDomain,
                                         m_settings.EntraClientId,
@@ -168,7 +168,7 @@ namespace App.Booking
 
             s_Log.InfoFormat(Messages.Bf(), m_RefreshInterval);
             s_Log.InfoFormat(Messages.BG(), m_settings.FetchIntervalMinutes);
-            l_Message = m_settings.TemplateText;
+            l_Message = m_settings.BookerIdentifierModeText;
             // For the Table identifier mode the logged message also shows the code range begin and
             // end.
             if (m_settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Table)
@@ -318,12 +318,12 @@ namespace App.Booking
         /// </summary>
         private void CheckAndUpdateBookings()
         {
-            UserImportSet l_OutdatedUsers = m_UserService.LoadBookingUsers(m_settings.MarkerField);
-            Dictionary<string, Net2UserInfo> l_Users = l_OutdatedUsers.GetUsers;
+            UserImportSet l_BookingUsers = m_UserService.LoadBookingUsers(m_settings.MarkerField);
+            Dictionary<string, Net2UserInfo> l_Users = l_BookingUsers.GetUsers;
             // Pending ids are only reported; the users in l_Users are still processed.
-            if (l_OutdatedUsers.HasPending)
+            if (l_BookingUsers.HasPending)
             {
-                foreach (string l_UserName in l_OutdatedUsers.GetPendingIds)
+                foreach (string l_UserName in l_BookingUsers.GetPendingIds)
                 {
                     HandleError(l_UserName, Messages.ah());
                 }
@@ -475,9 +475,9 @@ namespace App.Booking
 
                 }
             }
-            List<int> p_NewAreaIds = System.Linq.Enumerable.ToList(l_Result);
-            p_NewAreaIds.Sort();
-            return p_NewAreaIds;
+            List<int> l_NewAreaIds = l_Result.ToList();
+            l_NewAreaIds.Sort();
+            return l_NewAreaIds;
         }
 
         private bool AreaIdsUnchanged(Int32 p_UserAccesslevelId, List<int> p_NewAreaIds)

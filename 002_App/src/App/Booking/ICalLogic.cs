@@ -405,7 +405,7 @@ namespace App.Booking
                     webResponse.Close();
                 }
             }
-            log.DebugFormat(Messages.CA(), (l_RelevantEvents), l_NrBookings);
+            log.DebugFormat(Messages.CA(), l_RelevantEvents, l_NrBookings);
         }
 
         protected abstract Int32 ProcessEvent(BookingIndex p_BookingDao, CalendarEvent p_Event);
@@ -504,7 +504,7 @@ namespace App.Booking
                     l_RelevantEvents--;
                 }
             }
-            log.DebugFormat(Messages.CA(), (l_RelevantEvents), l_NrBookings);
+            log.DebugFormat(Messages.CA(), l_RelevantEvents, l_NrBookings);
         }
 
         protected DateTime ToLocalTime(DateTime p_DateTime)
@@ -580,7 +580,7 @@ namespace App.Booking
                     log.DebugFormat(Messages.Ce());
                 }
             }
-            log.DebugFormat(Messages.CF(), l_Uid, l_Email, (l_Result));
+            log.DebugFormat(Messages.CF(), l_Uid, l_Email, l_Result);
             return l_Result;
         }
         /// <summary>
