@@ -9,7 +9,7 @@ namespace App.Booking
         public static string a() => "a";
         public static string B() => "B";
         public static string b() => "b";
-        // Net2 user field names (UserService.SetUserCode, the marker field)
+        // Net2 user field names (UserService.SetSyncTag, the marker field)
         public static string C() => "Field1_100";
         public static string c() => "Field2_100";
         // also the default marker field

@@ -143,9 +143,9 @@ namespace App.Booking
                         s_Log.InfoFormat(Messages.Bc(), m_settings.IncludeAllAttendees);
                         s_Log.InfoFormat(Messages.BD(), m_settings.EntraMaxDaysBack);
                         s_Log.Info(Messages.Bd());
-                        foreach (KeyValuePair<string, string> l_AzureUrl in m_settings.TranslationMap)
+                        foreach (KeyValuePair<string, string> l_Room in m_settings.TranslationMap)
                         {
-                            s_Log.InfoFormat(Messages.BE(), l_AzureUrl.Key, l_AzureUrl.Value);
+                            s_Log.InfoFormat(Messages.BE(), l_Room.Key, l_Room.Value);
                         }
                         // Only the map keys are passed as mailboxes; the values are only logged
                         // above.
