@@ -281,7 +281,7 @@ namespace App.Booking
         /// </summary>
         private void ScheduleTimer()
         {
-            // With no booking system (None) nothing is scheduled, so the service runs without doing any sync.
+            // With no booking system (None) nothing is scheduled, so the service does no sync.
             if (m_Run && (BookingSettings.OutputLevel2.None != m_settings.BookingSystem))
             {
                 // The interval is in seconds and the scheduler takes milliseconds; 60 gives 60000.

@@ -79,7 +79,7 @@ namespace App.Booking
             }
             else
             {
-                // Splits the common name at the first space only: "Ann Lee" gives first name "Ann" and
+                // Splits the common name at the first space: "Ann Lee" gives first name "Ann" and
                 // surname "Lee"; a name without a space is used as the surname only.
                 String[] n = l_CName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
