@@ -42,14 +42,14 @@ namespace App.Booking
                 log.DebugFormat(Messages.CJ(), l_Uid);
                 return l_Result;
             }
-            BookingResource l_CardDao = CreateResourceFromOrganizer(p_Event);
-            if (l_CardDao == null)
+            BookingResource l_Booker = CreateResourceFromOrganizer(p_Event);
+            if (l_Booker == null)
             {
                 return l_Result;
             }
             DateRange l_Booking = new DateRange(l_BookingStart, l_BookingEnd);
             // One entry per event, so the result is always 0 or 1.
-            BookingEntry l_Record = p_BookingDao.AddEntry(l_Uid, l_CardDao, p_Event.Location, l_Booking, p_Event.Description);
+            BookingEntry l_Record = p_BookingDao.AddEntry(l_Uid, l_Booker, p_Event.Location, l_Booking, p_Event.Description);
             log.Debug(l_Record.ToString());
             l_Result++;
             return l_Result;
@@ -191,9 +191,9 @@ namespace App.Booking
                 log.DebugFormat(Messages.CM(), p_Event.Uid);
                 return null;
             }
-            BookingResource l_CardDao = new BookingResource();
-            l_CardDao.Email = l_Email;
-            l_CardDao.Surname = l_Email;
+            BookingResource l_Booker = new BookingResource();
+            l_Booker.Email = l_Email;
+            l_Booker.Surname = l_Email;
             // The first part must have exactly eight lines, and its first line must start with the
             // prefix; the rest of that line becomes the location name.
             String[] l_PosInfo = l_Parts[0].Trim().Split(new char[] { '\n' });
@@ -210,7 +210,7 @@ namespace App.Booking
             }
             LocationInfo l_Result = new LocationInfo();
             l_Result.SetLocationName(l_ACS.Substring(Messages.CN().Length));
-            l_Result.SetPerson(l_CardDao);
+            l_Result.SetPerson(l_Booker);
             return l_Result;
         }
 
@@ -272,8 +272,8 @@ namespace App.Booking
                 log.DebugFormat(Messages.CJ(), l_Uid);
                 return l_Result;
             }
-            BookingResource l_CardDao = CreateResourceFromAttendee(p_Event);
-            if (l_CardDao == null)
+            BookingResource l_Booker = CreateResourceFromAttendee(p_Event);
+            if (l_Booker == null)
             {
                 return l_Result;
             }
@@ -282,7 +282,7 @@ namespace App.Booking
             foreach (string l_Resource in p_Event.Resources)
             {
                 DateRange l_Booking = new DateRange(l_BookingStart, l_BookingEnd);
-                BookingEntry l_Record = p_BookingDao.AddEntry(l_Uid, l_CardDao, l_Resource, l_Booking, p_Event.Description);
+                BookingEntry l_Record = p_BookingDao.AddEntry(l_Uid, l_Booker, l_Resource, l_Booking, p_Event.Description);
                 log.Debug(l_Record.ToString());
                 l_Result++;
             }
@@ -552,11 +552,11 @@ namespace App.Booking
             {
                 foreach (var l_Attendee in l_Event.attendees)
                 {
-                    BookingResource l_CardDao = CreateResource(l_Uid, l_Email, l_Attendee.emailAddress, l_Attendee.type);
-                    if (l_CardDao != null)
+                    BookingResource l_Booker = CreateResource(l_Uid, l_Email, l_Attendee.emailAddress, l_Attendee.type);
+                    if (l_Booker != null)
                     {
                         DateRange l_Booking = new DateRange(l_BookingStart, l_BookingEnd);
-                        p_BookingDao.AddEntry(l_Uid, l_CardDao, l_Email, l_Booking, l_Event.subject);
+                        p_BookingDao.AddEntry(l_Uid, l_Booker, l_Email, l_Booking, l_Event.subject);
                         l_Result++;
                     }
                 }
@@ -568,11 +568,11 @@ namespace App.Booking
                     log.DebugFormat(Messages.CE(), l_Uid, l_Email);
                     return l_Result;
                 }
-                BookingResource l_CardDao = CreateResource(l_Uid, l_Email, l_Event.organizer.emailAddress);
-                if (l_CardDao != null)
+                BookingResource l_Booker = CreateResource(l_Uid, l_Email, l_Event.organizer.emailAddress);
+                if (l_Booker != null)
                 {
                     DateRange l_Booking = new DateRange(l_BookingStart, l_BookingEnd);
-                    p_BookingDao.AddEntry(l_Uid, l_CardDao, l_Email, l_Booking, l_Event.subject);
+                    p_BookingDao.AddEntry(l_Uid, l_Booker, l_Email, l_Booking, l_Event.subject);
                     l_Result++;
                 }
                 else
