@@ -38,12 +38,12 @@ sealed class Sandbox : IDisposable
         }
         Settings = new BookingSettings
         {
-            OutputLevel = BookingSettings.OutputLevel2.Normal,
-            IndexedStrings = new List<string> { Feeds.Url("feed.ics") },
+            BookingSystem = BookingSettings.OutputLevel2.Normal,
+            IcalUrls = new List<string> { Feeds.Url("feed.ics") },
             LoopIntervalSeconds = 1,
             BookingRules = new List<BookingRule> { Rule("Room A", 101), Rule("Room B", 102, 103) },
-            RemoveAfterDays = 2,      // department
-            GraceMinutesBefore = 1,   // fallback access level
+            DepartmentId = 2,         // department
+            FallbackAccessLevel = 1,  // fallback access level
             NotificationsEnabled = false,
             SmtpHost = "127.0.0.1",
             SmtpPort = Smtp.Port,
@@ -57,7 +57,7 @@ sealed class Sandbox : IDisposable
 
     public (string, string)[] Variables => new[] { ("NET2BOOKING_SETTINGS_DIR", Dir), ("NET2_STORE", StorePath), ("GRAPH_DATA_DIR", GraphDir) };
 
-    public static BookingRule Rule(string name, params int[] acus) => new BookingRule { RuleName = name, RuleDays = acus.ToList() };
+    public static BookingRule Rule(string name, params int[] acus) => new BookingRule { RuleName = name, AcuIds = acus.ToList() };
 
     /// <summary>
     /// The users of the store; read again while the service is writing it.

@@ -19,7 +19,7 @@ namespace BookingForms
 
     /// <summary>
     /// Call after LoadAcus. Ticks are set only on items already in the list, and items whose
-    /// id is not in resource.RuleDays are unticked.
+    /// id is not in resource.AcuIds are unticked.
     /// </summary>
     public void BindConfig(global::BookingOptions.AcuSelectionPanel config)
     {
@@ -29,7 +29,7 @@ namespace BookingForms
       for (int i = 0; i < acuList.Items.Count; i++)
       {
         global::A.AccessLevel item = (global::A.AccessLevel)acuList.Items[i];
-        acuList.SetItemChecked(i, resource.RuleDays.IndexOf(item.GetId()) >= 0);
+        acuList.SetItemChecked(i, resource.AcuIds.IndexOf(item.GetId()) >= 0);
       }
     }
 
@@ -57,22 +57,22 @@ namespace BookingForms
     }
 
     /// <summary>
-    /// Rebuilds resource.RuleDays in place on the object from GetResource; Cancel leaves it untouched.
+    /// Rebuilds resource.AcuIds in place on the object from GetResource; Cancel leaves it untouched.
     /// </summary>
     private void OkButtonClick(object sender, global::System.EventArgs e)
     {
       global::App.Booking.BookingRule resource = selectionPanel.GetResource();
-      resource.RuleDays.Clear();
+      resource.AcuIds.Clear();
       for (int i = 0; i < acuList.Items.Count; i++)
       {
         global::A.AccessLevel item = (global::A.AccessLevel)acuList.Items[i];
         if (acuList.GetItemChecked(i))
         {
-          resource.RuleDays.Add(item.GetId());
+          resource.AcuIds.Add(item.GetId());
         }
       }
       // Sorted so the stored order does not depend on the order of the list.
-      resource.RuleDays.Sort();
+      resource.AcuIds.Sort();
       this.Hide();
       // Listeners tell OK from Cancel by the sender: the bound panel here, null on Cancel.
       Completed?.Invoke(selectionPanel, global::System.EventArgs.Empty);

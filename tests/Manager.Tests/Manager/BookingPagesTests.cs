@@ -109,7 +109,7 @@ namespace Manager.Tests.BookingManager
                         Assert.True(page.IsChanged());
                         dialog.Press("saveButton");
                     });
-                    Assert.Equal(new[] { "http://127.0.0.1:1/c.ics" }, new BookingSettings().IndexedStrings);
+                    Assert.Equal(new[] { "http://127.0.0.1:1/c.ics" }, new BookingSettings().IcalUrls);
                 });
             }
         }
@@ -150,7 +150,7 @@ namespace Manager.Tests.BookingManager
                         dialog.Press("saveButton");
                     });
                     BookingSettings saved = new BookingSettings();
-                    Assert.Equal(BookingSettings.OutputLevel2.Detailed, saved.OutputLevel);
+                    Assert.Equal(BookingSettings.OutputLevel2.Detailed, saved.BookingSystem);
                     Assert.Equal("0a1b2c3d-0000-1111-2222-333344445555", saved.EntraClientId);
                     Assert.Equal("secret", saved.EntraClientSecret);
                     Assert.True(saved.IncludeAllAttendees);
@@ -207,7 +207,7 @@ namespace Manager.Tests.BookingManager
                     Assert.False(page.IsValid());
                     Get<Button>(picker, "okButton").PerformClick();
                     Assert.False(picker.Visible);
-                    Assert.Equal(new[] { 101 }, row.GetResource().RuleDays);
+                    Assert.Equal(new[] { 101 }, row.GetResource().AcuIds);
                     Assert.Equal("101", Get<Label>(row, "acuLabel").Text);
                     Assert.True(page.IsValid());
 
@@ -215,7 +215,7 @@ namespace Manager.Tests.BookingManager
                     Assert.True(acus.GetItemChecked(1));
                     acus.SetItemChecked(0, true);
                     Get<Button>(picker, "cancelButton").PerformClick();
-                    Assert.Equal(new[] { 101 }, row.GetResource().RuleDays);
+                    Assert.Equal(new[] { 101 }, row.GetResource().AcuIds);
                     Assert.True(page.IsValid());
 
                     Get<Button>(row, "removeButton").PerformClick();
@@ -249,11 +249,11 @@ namespace Manager.Tests.BookingManager
                         dialog.Press("saveButton");
                     });
                     BookingSettings saved = new BookingSettings();
-                    Assert.Equal(BookingSettings.TemplateKind2.Table, saved.TemplateKind);
-                    Assert.Equal(1000, saved.CodeRangeEnd);
-                    Assert.Equal(1200, saved.LargeLimitSetting);
-                    Assert.Equal(2, saved.RemoveAfterDays);
-                    Assert.False(saved.R());
+                    Assert.Equal(BookingSettings.TemplateKind2.Table, saved.BookerIdentifierMode);
+                    Assert.Equal(1000, saved.CodeRangeBegin);
+                    Assert.Equal(1200, saved.CodeRangeEnd);
+                    Assert.Equal(2, saved.DepartmentId);
+                    Assert.False(saved.IsValidSetup());
                 });
             }
         }

@@ -135,20 +135,20 @@ namespace Manager.Tests.BookingManager
                         dialog.Press("saveButton");
                     }));
                     BookingSettings service = new BookingSettings();
-                    Assert.True(service.R());
-                    Assert.Equal(BookingSettings.OutputLevel2.Diagnostic, service.OutputLevel);
-                    Assert.Equal(90, service.FetchWindowMinutes);
-                    Assert.Equal(new[] { "http://127.0.0.1:1/feed.ics" }, service.IndexedStrings);
+                    Assert.True(service.IsValidSetup());
+                    Assert.Equal(BookingSettings.OutputLevel2.Diagnostic, service.BookingSystem);
+                    Assert.Equal(90, service.BookingDurationMinutes);
+                    Assert.Equal(new[] { "http://127.0.0.1:1/feed.ics" }, service.IcalUrls);
                     BookingRule rule = service.BookingRules.Single();
                     Assert.Equal("Room 1", rule.RuleName);
-                    Assert.Equal(new[] { 101, 102 }, rule.RuleDays);
-                    Assert.Equal(BookingSettings.TemplateKind2.Override, service.TemplateKind);
-                    Assert.Equal(2, service.RemoveAfterDays);
-                    Assert.Equal(2, service.GraceMinutesBefore);
-                    Assert.Equal("Field11_50", service.ResourceName);
-                    Assert.Equal(3, service.EntraMaxDaysBack);
-                    Assert.Equal(15, service.GraceMinutesAfter);
-                    Assert.Equal(30, service.EntraNotifyDays);
+                    Assert.Equal(new[] { 101, 102 }, rule.AcuIds);
+                    Assert.Equal(BookingSettings.TemplateKind2.Override, service.BookerIdentifierMode);
+                    Assert.Equal(2, service.DepartmentId);
+                    Assert.Equal(2, service.FallbackAccessLevel);
+                    Assert.Equal("Field11_50", service.MarkerField);
+                    Assert.Equal(3, service.RemoveAfterDays);
+                    Assert.Equal(15, service.GraceMinutesBefore);
+                    Assert.Equal(30, service.GraceMinutesAfter);
                     Assert.Equal(5, service.FetchIntervalMinutes);
                     Assert.False(service.NotificationsEnabled);
                     Assert.Equal("Bookings <bookings@example.com>", service.NotificationSender);
@@ -156,7 +156,7 @@ namespace Manager.Tests.BookingManager
 
                     // Opened again and saved at once, the unused Entra page does not spoil the setup.
                     BookingDialog.Drive(dialog => dialog.Press("saveButton"));
-                    Assert.True(new BookingSettings().R());
+                    Assert.True(new BookingSettings().IsValidSetup());
                 });
             }
         }

@@ -5,6 +5,7 @@ namespace App.Booking
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Threading;
     using AzureADXS.Logic;
     using ca;
     using log4net;
@@ -51,9 +52,9 @@ namespace App.Booking
             // Any failed check below throws, so the service never starts with a half-built
             // provider or sync processor.
             s_Log.Debug(Messages.at());
-            if (!m_settings.R())
+            if (!m_settings.IsValidSetup())
             {
-                global::a.@as.A(Messages.aU());
+                global::a.Mailer.NotifyOperator(Messages.aU());
                 throw new Exception(Messages.au());
             }
 
@@ -61,7 +62,7 @@ namespace App.Booking
 
             if (!m_net2XS.F())
             {
-                global::a.@as.A(Messages.aV());
+                global::a.Mailer.NotifyOperator(Messages.aV());
                 throw new Exception(Messages.av());
             }
             m_UserService = new UserService(m_net2XS);
@@ -71,7 +72,7 @@ namespace App.Booking
             m_NextFetch = DateTime.Now;
 
             // read settings which are enough to allow the service running
-            if (!m_settings.G())
+            if (!m_settings.WasRead())
             {
                 throw new Exception(Messages.aW());
             }
@@ -79,17 +80,17 @@ namespace App.Booking
 
             string l_Message;
             // check sync mode
-            switch (m_settings.OutputLevel)
+            switch (m_settings.BookingSystem)
             {
                 case BookingSettings.OutputLevel2.None:
                     s_Log.Warn(Messages.aX());
                     break;
                 case BookingSettings.OutputLevel2.Minimal:
                     s_Log.Info(Messages.ax());
-                    if (m_settings.IndexedStrings.Count > 0)
+                    if (m_settings.IcalUrls.Count > 0)
                     {
-                        m_Provider = new ResourceEventSource(m_settings.IndexedStrings);
-                        foreach (string l_Url in m_settings.IndexedStrings)
+                        m_Provider = new ResourceEventSource(m_settings.IcalUrls);
+                        foreach (string l_Url in m_settings.IcalUrls)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -101,10 +102,10 @@ namespace App.Booking
                     break;
                 case BookingSettings.OutputLevel2.Normal:
                     s_Log.Info(Messages.aZ());
-                    if (m_settings.IndexedStrings.Count > 0)
+                    if (m_settings.IcalUrls.Count > 0)
                     {
-                        m_Provider = new LocationEventSource(m_settings.IndexedStrings);
-                        foreach (string l_Url in m_settings.IndexedStrings)
+                        m_Provider = new LocationEventSource(m_settings.IcalUrls);
+                        foreach (string l_Url in m_settings.IcalUrls)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -116,12 +117,12 @@ namespace App.Booking
                     break;
                 case BookingSettings.OutputLevel2.Diagnostic:
                     s_Log.Info(Messages.az());
-                    if (m_settings.IndexedStrings.Count > 0)
+                    if (m_settings.IcalUrls.Count > 0)
                     {
-                        // Only this source gets the fetch window, which it uses as the default
+                        // Only this source gets the booking duration, which it uses as the default
                         // meeting length for events without an end.
-                        m_Provider = new LocationFieldSource(m_settings.IndexedStrings, m_settings.FetchWindowMinutes);
-                        foreach (string l_Url in m_settings.IndexedStrings)
+                        m_Provider = new LocationFieldSource(m_settings.IcalUrls, m_settings.BookingDurationMinutes);
+                        foreach (string l_Url in m_settings.IcalUrls)
                         {
                             s_Log.InfoFormat(Messages.aY(), l_Url);
                         }
@@ -130,7 +131,7 @@ namespace App.Booking
                     {
                         s_Log.Warn(Messages.ay());
                     }
-                    s_Log.InfoFormat(Messages.BA(), m_settings.FetchWindowMinutes);
+                    s_Log.InfoFormat(Messages.BA(), m_settings.BookingDurationMinutes);
                     break;
                 case BookingSettings.OutputLevel2.Detailed:
                     s_Log.Info(Messages.Ba());
@@ -140,20 +141,20 @@ namespace App.Booking
                         s_Log.InfoFormat(Messages.Bb(), m_settings.EntraClientId);
                         s_Log.Info(Messages.BC());
                         s_Log.InfoFormat(Messages.Bc(), m_settings.IncludeAllAttendees);
-                        s_Log.InfoFormat(Messages.BD(), m_settings.CodeRangeStart);
+                        s_Log.InfoFormat(Messages.BD(), m_settings.EntraMaxDaysBack);
                         s_Log.Info(Messages.Bd());
-                        foreach (KeyValuePair<string, string> l_AzureUrl in m_settings.TranslationMap)
+                        foreach (KeyValuePair<string, string> l_Room in m_settings.TranslationMap)
                         {
-                            s_Log.InfoFormat(Messages.BE(), l_AzureUrl.Key, l_AzureUrl.Value);
+                            s_Log.InfoFormat(Messages.BE(), l_Room.Key, l_Room.Value);
                         }
                         // Only the map keys are passed as mailboxes; the values are only logged
                         // above.
-                        m_Provider = new AzureCalendarSource(System.Linq.Enumerable.ToList(m_settings.TranslationMap.Keys),
+                        m_Provider = new AzureCalendarSource(m_settings.TranslationMap.Keys.ToList(),
                                         m_settings.IncludeAllAttendees,
                                         m_settings.EntraDomain,
                                         m_settings.EntraClientId,
                                         m_settings.EntraClientSecret,
-                                        m_settings.CodeRangeStart);
+                                        m_settings.EntraMaxDaysBack);
                     }
                     else
                     {
@@ -161,32 +162,32 @@ namespace App.Booking
                     }
                     break;
                 default:
-                    s_Log.WarnFormat(Messages.BF(), m_settings.OutputLevel);
+                    s_Log.WarnFormat(Messages.BF(), m_settings.BookingSystem);
                     break;
             }
 
             s_Log.InfoFormat(Messages.Bf(), m_RefreshInterval);
             s_Log.InfoFormat(Messages.BG(), m_settings.FetchIntervalMinutes);
-            l_Message = m_settings.TemplateText;
-            // For the Kk template kind the logged message also shows the code range end and the
-            // large limit setting.
-            if (m_settings.TemplateKind == BookingSettings.TemplateKind2.Table)
+            l_Message = m_settings.BookerIdentifierModeText;
+            // For the Table identifier mode the logged message also shows the code range begin and
+            // end.
+            if (m_settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Table)
             {
-                l_Message += string.Format(Messages.Bg(), m_settings.CodeRangeEnd, m_settings.LargeLimitSetting);
+                l_Message += string.Format(Messages.Bg(), m_settings.CodeRangeBegin, m_settings.CodeRangeEnd);
             }
             s_Log.InfoFormat(Messages.BH(), l_Message);
-            s_Log.InfoFormat(Messages.Bh(), m_settings.RemoveAfterDays);
-            s_Log.InfoFormat(Messages.BI(), m_settings.ResourceName);
-            s_Log.InfoFormat(Messages.Bi(), m_settings.GraceMinutesBefore);
-            s_Log.InfoFormat(Messages.BJ(), m_settings.EntraMaxDaysBack);
-            s_Log.InfoFormat(Messages.Bj(), m_settings.GraceMinutesAfter);
-            s_Log.InfoFormat(Messages.BK(), m_settings.EntraNotifyDays);
+            s_Log.InfoFormat(Messages.Bh(), m_settings.DepartmentId);
+            s_Log.InfoFormat(Messages.BI(), m_settings.MarkerField);
+            s_Log.InfoFormat(Messages.Bi(), m_settings.FallbackAccessLevel);
+            s_Log.InfoFormat(Messages.BJ(), m_settings.RemoveAfterDays);
+            s_Log.InfoFormat(Messages.Bj(), m_settings.GraceMinutesBefore);
+            s_Log.InfoFormat(Messages.BK(), m_settings.GraceMinutesAfter);
             if (m_settings.NotificationsEnabled)
             {
                 s_Log.InfoFormat(Messages.Bk(), m_settings.NotificationSender);
                 s_Log.InfoFormat(Messages.BL(), m_settings.NotificationSubject);
-                s_Log.InfoFormat(Messages.Bl(), m_settings.NotificationText);
-                s_Log.InfoFormat(Messages.BM(), m_settings.NotificationHtml);
+                s_Log.InfoFormat(Messages.Bl(), m_settings.NotificationTextTemplate);
+                s_Log.InfoFormat(Messages.BM(), m_settings.NotificationHtmlTemplate);
                 if (!string.IsNullOrEmpty(m_settings.TestEmailAddress))
                 {
                     s_Log.WarnFormat(Messages.Bm(), m_settings.TestEmailAddress);
@@ -229,7 +230,7 @@ namespace App.Booking
             try
             {
                 // Errors on stop are only logged so that stopping the service does not throw.
-                m_scheduler?.A();
+                m_scheduler?.Stop();
             }
             catch (Exception l_ex)
             {
@@ -249,7 +250,7 @@ namespace App.Booking
             {
                 // The message log is reset at the start of each tick and drained in finally, so
                 // entries from one tick are only written out in that tick.
-                m_MessageLog.A();
+                m_MessageLog.BeginCycle();
 
                 FetchBookingsIfDue();
                 // Runs on every tick even when no fetch is due, so users drop back to the default
@@ -264,12 +265,12 @@ namespace App.Booking
             {
                 if (s_Log.IsDebugEnabled)
                 {
-                    foreach (var l_LogEntry in m_MessageLog.B())
+                    foreach (var l_LogEntry in m_MessageLog.Entries())
                     {
                         s_Log.DebugFormat(Messages.@as(), l_LogEntry);
                     }
                 }
-                m_MessageLog.a();
+                m_MessageLog.EndCycle();
                 // The timer is rescheduled in finally so that one failing tick does not stop the
                 // loop.
                 ScheduleTimer();
@@ -280,11 +281,11 @@ namespace App.Booking
         /// </summary>
         private void ScheduleTimer()
         {
-            // In KH mode nothing is scheduled, so the service runs without doing any sync.
-            if (m_Run && (BookingSettings.OutputLevel2.None != m_settings.OutputLevel))
+            // With no booking system (None) nothing is scheduled, so the service does no sync.
+            if (m_Run && (BookingSettings.OutputLevel2.None != m_settings.BookingSystem))
             {
                 // The interval is in seconds and the scheduler takes milliseconds; 60 gives 60000.
-                m_scheduler.a(m_RefreshInterval * 1000d, new TimerService.A(OnTimerElapsed), null);
+                m_scheduler.Schedule(m_RefreshInterval * 1000d, new TimerCallback(OnTimerElapsed), null);
             }
         }
         private void FetchBookings()
@@ -317,44 +318,44 @@ namespace App.Booking
         /// </summary>
         private void CheckAndUpdateBookings()
         {
-            UserImportSet l_OutdatedUsers = m_UserService.LoadBookingUsers(m_settings.ResourceName);
-            Dictionary<string, Net2UserInfo> l_Users = l_OutdatedUsers.GetUsers;
+            UserImportSet l_BookingUsers = m_UserService.LoadBookingUsers(m_settings.MarkerField);
+            Dictionary<string, Net2UserInfo> l_Users = l_BookingUsers.GetUsers;
             // Pending ids are only reported; the users in l_Users are still processed.
-            if (l_OutdatedUsers.HasPending)
+            if (l_BookingUsers.HasPending)
             {
-                foreach (string l_UserName in l_OutdatedUsers.GetPendingIds)
+                foreach (string l_UserName in l_BookingUsers.GetPendingIds)
                 {
                     HandleError(l_UserName, Messages.ah());
                 }
             }
             DateTime l_now = DateTime.Now;
             // Users with no active booking are put on this level; it is read from
-            // GraceMinutesBefore.
-            Int32 l_ActiveLevelId = m_settings.GraceMinutesBefore;
+            // FallbackAccessLevel.
+            Int32 l_FallbackLevelId = m_settings.FallbackAccessLevel;
             foreach (Net2UserInfo l_NetUser in l_Users.Values)
             {
-                String l_Cardnumber = m_UserService.GetUserCode(l_NetUser);
+                String l_UserCode = m_UserService.GetUserCode(l_NetUser);
                 List<string> l_Bookings = GetActiveBookingsFromMemo(l_NetUser.Field13_Memo, l_now);
                 // With no active booking the user is saved only when their level differs, so an
                 // unchanged user costs no write.
                 if (l_Bookings.Count <= 0)
                 {
-                    if (l_NetUser.AccessLevelId != l_ActiveLevelId)
+                    if (l_NetUser.AccessLevelId != l_FallbackLevelId)
                     {
-                        l_NetUser.AccessLevelId = l_ActiveLevelId;
-                        s_Log.DebugFormat(Messages.BS(), l_ActiveLevelId, l_Cardnumber);
+                        l_NetUser.AccessLevelId = l_FallbackLevelId;
+                        s_Log.DebugFormat(Messages.BS(), l_FallbackLevelId, l_UserCode);
                         if (!m_UserService.SaveUser(l_NetUser))
                         {
-                            HandleError(Messages.Bs() + l_Cardnumber, Messages.ah());
+                            HandleError(Messages.Bs() + l_UserCode, Messages.ah());
                         }
                     }
                     continue;
                 }
-                s_Log.DebugFormat(Messages.BT(), l_Cardnumber, string.Join(Messages.Bt(), l_Bookings));
+                s_Log.DebugFormat(Messages.BT(), l_UserCode, string.Join(Messages.Bt(), l_Bookings));
                 try
                 {
                     List<int> l_NewAreaIds = GetNewAccessAreasFromBookings(l_Bookings);
-                    s_Log.DebugFormat(Messages.BU(), l_Cardnumber, string.Join(Messages.Bt(), l_NewAreaIds));
+                    s_Log.DebugFormat(Messages.BU(), l_UserCode, string.Join(Messages.Bt(), l_NewAreaIds));
                     Boolean l_UpdateNecessary = false;
                     // A user whose level does not match is always rewritten; otherwise the stored
                     // areas are compared with the new ones.
@@ -368,16 +369,16 @@ namespace App.Booking
                     }
                     if (l_UpdateNecessary)
                     {
-                        s_Log.DebugFormat(Messages.Bu(), l_Cardnumber);
+                        s_Log.DebugFormat(Messages.Bu(), l_UserCode);
                         if (!m_UserService.SetReaderAreas(l_NetUser.UserId, l_NewAreaIds))
                         {
-                            HandleError(Messages.BV() + l_Cardnumber, Messages.ah());
+                            HandleError(Messages.BV() + l_UserCode, Messages.ah());
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    HandleError(string.Format(Messages.Bv(), l_Cardnumber, ex.Message), Messages.Bq());
+                    HandleError(string.Format(Messages.Bv(), l_UserCode, ex.Message), Messages.Bq());
                 }
             }
         }
@@ -389,13 +390,13 @@ namespace App.Booking
         private List<string> GetActiveBookingsFromMemo(string p_BookingString, DateTime p_Now)
         {
             List<string> l_Result = new List<string>(); ;
-            foreach (var tupel in AccessScheduleParser.ParseSchedules(p_BookingString))
+            foreach (var l_Booking in AccessScheduleParser.ParseSchedules(p_BookingString))
             {
-                // The margins come from GraceMinutesAfter and EntraNotifyDays.
-                DateRange entr = tupel.WithMargins(m_settings.GraceMinutesAfter, m_settings.EntraNotifyDays);
-                if (entr.StartTime <= p_Now && entr.EndTime > p_Now)
+                // The margins come from GraceMinutesBefore and GraceMinutesAfter.
+                DateRange l_Range = l_Booking.WithMargins(m_settings.GraceMinutesBefore, m_settings.GraceMinutesAfter);
+                if (l_Range.StartTime <= p_Now && l_Range.EndTime > p_Now)
                 {
-                    l_Result.Add(tupel.ItemName);
+                    l_Result.Add(l_Booking.ItemName);
                 }
             }
             return l_Result;
@@ -418,7 +419,7 @@ namespace App.Booking
                 foreach (BookingRule l_entry in m_settings.BookingRules)
                 {
                     string l_Cid = l_entry.RuleName;
-                    List<Int32> l_AreaIds = m_UserService.GetAreaIdsForAcus(l_entry.RuleDays);
+                    List<Int32> l_AreaIds = m_UserService.GetAreaIdsForAcus(l_entry.AcuIds);
                     // A rule that resolves to no area makes the whole check fail, but the other
                     // rules are still checked and stored.
                     if (l_AreaIds.Count > 0)
@@ -474,9 +475,9 @@ namespace App.Booking
 
                 }
             }
-            List<int> p_NewAreaIds = System.Linq.Enumerable.ToList(l_Result);
-            p_NewAreaIds.Sort();
-            return p_NewAreaIds;
+            List<int> l_NewAreaIds = l_Result.ToList();
+            l_NewAreaIds.Sort();
+            return l_NewAreaIds;
         }
 
         private bool AreaIdsUnchanged(Int32 p_UserAccesslevelId, List<int> p_NewAreaIds)
@@ -494,9 +495,9 @@ namespace App.Booking
             s_Log.Error(p_Message);
             // When the message log does not take the entry, the message is also passed to the
             // global handler.
-            if (!m_MessageLog.A(p_Message, p_Note))
+            if (!m_MessageLog.LogRepeated(p_Message, p_Note))
             {
-                global::a.@as.A(p_Message);
+                global::a.Mailer.NotifyOperator(p_Message);
             }
 
         }
@@ -504,11 +505,11 @@ namespace App.Booking
         {
             String l_Msg = p_ex.Message;
             s_Log.Error(l_Msg);
-            if (!m_MessageLog.A(l_Msg, p_Note))
+            if (!m_MessageLog.LogRepeated(l_Msg, p_Note))
             {
                 // The full exception, with its stack trace, is logged only in that case.
                 s_Log.Error(p_ex);
-                global::a.@as.A(l_Msg);
+                global::a.Mailer.NotifyOperator(l_Msg);
             }
         }
 

@@ -82,20 +82,20 @@ namespace App.Booking {
 
         // Defaults
 
-        private const OutputLevel2 DefaultOutputLevel = OutputLevel2.None;
+        private const OutputLevel2 DefaultBookingSystem = OutputLevel2.None;
 
         private const int DefaultLoopIntervalSeconds = 20;
         private const int DefaultFetchIntervalMinutes = 10;
         private const bool DefaultIncludeAllAttendees = false;
 
-        private const int DefaultFetchWindowMinutes = 60;
-        private const int DefaultRemoveAfterDays = 0;
+        private const int DefaultBookingDurationMinutes = 60;
+        private const int DefaultDepartmentId = 0;
 
-        private const TemplateKind2 DefaultTemplateKind = TemplateKind2.Override;
+        private const TemplateKind2 DefaultBookerIdentifierMode = TemplateKind2.Override;
         private const string DefaultMarkerField = "Field10_50";
 
-        private const int DefaultGraceMinutesBefore = 0;
-        private const int DefaultEntraMaxDaysBack = 7;
+        private const int DefaultFallbackAccessLevel = 0;
+        private const int DefaultRemoveAfterDays = 7;
         private const bool DefaultNotificationsEnabled = true;
 
         /// <summary>
@@ -106,8 +106,8 @@ namespace App.Booking {
         private const string DefaultTextTemplate = "notification_template.txt";
         private const string DefaultHtmlTemplate = "notification_template.html";
 
+        private const int DefaultGraceMinutesBefore = 0;
         private const int DefaultGraceMinutesAfter = 0;
-        private const int DefaultEntraNotifyDays = 0;
 
         private const string DefaultEntraDomain = "domain.onmicrosoft.com";
         /// <summary>
@@ -116,22 +116,21 @@ namespace App.Booking {
         private const string DefaultEntraClientId = "12345678-9abc-def0-1234-56789abcdef0";
         private const string DefaultEntraClientSecret = "";
         private const bool DefaultCodeUseWiegand26 = false;
-        private const int DefaultCodeRangeStart = 3;
+        private const int DefaultEntraMaxDaysBack = 3;
 
         private const bool DefaultTestMode = false;
         /// <summary>
-        /// The default end of the code range is below the default start of 3, so an unconfigured
-        /// range is empty.
+        /// An unconfigured code range runs from 1 up to <see cref="LargeLimit"/>.
         /// </summary>
-        private const int DefaultCodeRangeEnd = 1;
-        private const int DefaultLargeLimitSetting = 99999999;
+        private const int DefaultCodeRangeBegin = 1;
+        private const int DefaultCodeRangeEnd = LargeLimit;
         private const string DefaultTestEmailAddress = "";
 
         #endregion
 
 
 
-        #region BS overrides
+        #region SettingsStore overrides
 
         public override string SettingsFileName => Messages.a();
 
@@ -151,21 +150,21 @@ namespace App.Booking {
             Diagnostic = 4,
         }
 
-        public OutputLevel2 OutputLevel {
+        public OutputLevel2 BookingSystem {
             get {
                 try {
                     // Any missing or non-numeric value falls back to the default. The cast does
                     // not range-check, so a stored number outside 0..4 comes back as an unnamed
                     // OutputLevel2 value.
-                    return (OutputLevel2)int.Parse(j(Messages.BZ()));
+                    return (OutputLevel2)int.Parse(GetValue(Messages.BZ()));
                 } catch {
-                    return DefaultOutputLevel;
+                    return DefaultBookingSystem;
                 }
             }
             set {
                 // Stored as the numeric enum value, not its name, so the getter can parse it with
                 // int.Parse.
-                A(Messages.BZ(), ((int)value).ToString());
+                SetValue(Messages.BZ(), ((int)value).ToString());
             }
         }
 
@@ -178,16 +177,16 @@ namespace App.Booking {
         /// Entries are stored under numbered keys 0, 1, 2, and so on. Reading stops at the first
         /// missing index, so a gap hides every entry after it.
         /// </summary>
-        public List<string> IndexedStrings {
+        public List<string> IcalUrls {
             get {
                 List<string> values = new List<string>();
 
                 int index = 0;
                 while (true) {
                     try {
-                        // The loop relies on j throwing for an absent key. That exception is the
+                        // The loop relies on GetValue throwing for an absent key. That exception is the
                         // only way it ends.
-                        string entry = j(string.Format(Messages.Bz(), Messages.bA(), index));
+                        string entry = GetValue(string.Format(Messages.Bz(), Messages.bA(), index));
                         values.Add(entry);
                         index++;
                     } catch {
@@ -203,9 +202,9 @@ namespace App.Booking {
                     try {
                         string key = string.Format(Messages.Bz(), Messages.bA(), index);
                         // The key is read first so that a missing key throws and ends the loop.
-                        // Without this check K could keep deleting indexes that do not exist.
-                        j(key);
-                        K(key);
+                        // Without this check RemoveValue could keep deleting indexes that do not exist.
+                        GetValue(key);
+                        RemoveValue(key);
                         index++;
                     } catch {
                         break;
@@ -216,7 +215,7 @@ namespace App.Booking {
                 if (value != null) {
                     index = 0;
                     foreach (string entry in value) {
-                        A(string.Format(Messages.Bz(), Messages.bA(), index), entry);
+                        SetValue(string.Format(Messages.Bz(), Messages.bA(), index), entry);
                         index++;
                     }
                 }
@@ -226,39 +225,39 @@ namespace App.Booking {
         public int LoopIntervalSeconds {
             get {
                 try {
-                    return int.Parse(j(Messages.ba()));
+                    return int.Parse(GetValue(Messages.ba()));
                 } catch {
                     return DefaultLoopIntervalSeconds;
                 }
             }
             set {
-                A(Messages.ba(), value.ToString());
+                SetValue(Messages.ba(), value.ToString());
             }
         }
 
         public int FetchIntervalMinutes {
             get {
                 try {
-                    return int.Parse(j(Messages.bB()));
+                    return int.Parse(GetValue(Messages.bB()));
                 } catch {
                     return DefaultFetchIntervalMinutes;
                 }
             }
             set {
-                A(Messages.bB(), value.ToString());
+                SetValue(Messages.bB(), value.ToString());
             }
         }
 
         public bool IncludeAllAttendees {
             get {
                 try {
-                    return bool.Parse(j(Messages.bb()));
+                    return bool.Parse(GetValue(Messages.bb()));
                 } catch {
                     return DefaultIncludeAllAttendees;
                 }
             }
             set {
-                A(Messages.bb(), value.ToString());
+                SetValue(Messages.bb(), value.ToString());
             }
         }
 
@@ -269,8 +268,8 @@ namespace App.Booking {
         #region Properties (Booking dept / no visitor match handling)
 
         /// <summary>
-        /// Rules are stored as numbered name/days key pairs. A rule exists only while its name key
-        /// exists; the days key is optional.
+        /// Rules are stored as numbered name/ACU-ids key pairs. A rule exists only while its name key
+        /// exists; the ACU-ids key is optional.
         /// </summary>
         public List<BookingRule> BookingRules {
             get {
@@ -308,29 +307,29 @@ namespace App.Booking {
             }
         }
 
-        public int RemoveAfterDays {
+        public int DepartmentId {
             get {
                 try {
-                    return int.Parse(j(Messages.bC()));
+                    return int.Parse(GetValue(Messages.bC()));
                 } catch {
-                    return DefaultRemoveAfterDays;
+                    return DefaultDepartmentId;
                 }
             }
             set {
-                A(Messages.bC(), value.ToString());
+                SetValue(Messages.bC(), value.ToString());
             }
         }
 
-        public string ResourceName {
+        public string MarkerField {
             get {
                 try {
-                    return j(Messages.bc());
+                    return GetValue(Messages.bc());
                 } catch {
                     return Messages.D();
                 }
             }
             set {
-                A(Messages.bc(), value);
+                SetValue(Messages.bc(), value);
             }
         }
 
@@ -340,26 +339,26 @@ namespace App.Booking {
             Table = 2,
         }
 
-        public TemplateKind2 TemplateKind {
+        public TemplateKind2 BookerIdentifierMode {
             get {
                 try {
-                    return (TemplateKind2)int.Parse(j(Messages.bD()));
+                    return (TemplateKind2)int.Parse(GetValue(Messages.bD()));
                 } catch {
-                    return DefaultTemplateKind;
+                    return DefaultBookerIdentifierMode;
                 }
             }
             set {
-                A(Messages.bD(), ((int)value).ToString());
+                SetValue(Messages.bD(), ((int)value).ToString());
             }
         }
 
         /// <summary>
-        /// Selects a fixed message text by template kind. Both None and any unknown stored number
+        /// Selects a fixed message text by identifier mode. Both None and any unknown stored number
         /// fall through to the default text.
         /// </summary>
-        public string TemplateText {
+        public string BookerIdentifierModeText {
             get {
-                switch (TemplateKind) {
+                switch (BookerIdentifierMode) {
                     case TemplateKind2.Override: return Messages.bd();
                     case TemplateKind2.Table: return Messages.bE();
                     default: return Messages.be();
@@ -367,42 +366,42 @@ namespace App.Booking {
             }
         }
 
-        public int GraceMinutesBefore {
+        public int FallbackAccessLevel {
             get {
                 try {
-                    return int.Parse(j(Messages.bF()));
+                    return int.Parse(GetValue(Messages.bF()));
                 } catch {
-                    return DefaultGraceMinutesBefore;
+                    return DefaultFallbackAccessLevel;
                 }
             }
             set {
-                A(Messages.bF(), value.ToString());
+                SetValue(Messages.bF(), value.ToString());
             }
         }
 
-        public int EntraMaxDaysBack {
+        public int RemoveAfterDays {
             get {
                 try {
-                    return int.Parse(j(Messages.bf()));
+                    return int.Parse(GetValue(Messages.bf()));
                 } catch {
-                    return DefaultEntraMaxDaysBack;
+                    return DefaultRemoveAfterDays;
                 }
             }
             set {
-                A(Messages.bf(), value.ToString());
+                SetValue(Messages.bf(), value.ToString());
             }
         }
 
         public bool NotificationsEnabled {
             get {
                 try {
-                    return bool.Parse(j(Messages.bG()));
+                    return bool.Parse(GetValue(Messages.bG()));
                 } catch {
                     return DefaultNotificationsEnabled;
                 }
             }
             set {
-                A(Messages.bG(), value.ToString());
+                SetValue(Messages.bG(), value.ToString());
             }
         }
 
@@ -415,80 +414,80 @@ namespace App.Booking {
         public string NotificationSender {
             get {
                 try {
-                    return j(Messages.bg());
+                    return GetValue(Messages.bg());
                 } catch {
                     return Messages.bH();
                 }
             }
             set {
-                A(Messages.bg(), value);
+                SetValue(Messages.bg(), value);
             }
         }
 
         public string NotificationSubject {
             get {
                 try {
-                    return j(Messages.bh());
+                    return GetValue(Messages.bh());
                 } catch {
                     return Messages.bI();
                 }
             }
             set {
-                A(Messages.bh(), value);
+                SetValue(Messages.bh(), value);
             }
         }
 
-        public string NotificationText {
+        public string NotificationTextTemplate {
             get {
                 try {
                     // A bare file name is taken to mean a file next to the executing assembly. See
                     // ResolvePath.
-                    return ResolvePath(j(Messages.bi()));
+                    return ResolvePath(GetValue(Messages.bi()));
                 } catch {
                     return ResolvePath(Messages.bJ());
                 }
             }
             set {
-                A(Messages.bi(), value);
+                SetValue(Messages.bi(), value);
             }
         }
 
-        public string NotificationHtml {
+        public string NotificationHtmlTemplate {
             get {
                 try {
-                    return ResolvePath(j(Messages.bj()));
+                    return ResolvePath(GetValue(Messages.bj()));
                 } catch {
                     return ResolvePath(Messages.bK());
                 }
             }
             set {
-                A(Messages.bj(), value);
+                SetValue(Messages.bj(), value);
+            }
+        }
+
+        public int GraceMinutesBefore {
+            get {
+                try {
+                    return int.Parse(GetValue(Messages.bk()));
+                } catch {
+                    return DefaultGraceMinutesBefore;
+                }
+            }
+            set {
+                SetValue(Messages.bk(), value.ToString());
             }
         }
 
         public int GraceMinutesAfter {
             get {
                 try {
-                    return int.Parse(j(Messages.bk()));
+                    return int.Parse(GetValue(Messages.bL()));
                 } catch {
                     return DefaultGraceMinutesAfter;
                 }
             }
             set {
-                A(Messages.bk(), value.ToString());
-            }
-        }
-
-        public int EntraNotifyDays {
-            get {
-                try {
-                    return int.Parse(j(Messages.bL()));
-                } catch {
-                    return DefaultEntraNotifyDays;
-                }
-            }
-            set {
-                A(Messages.bL(), value.ToString());
+                SetValue(Messages.bL(), value.ToString());
             }
         }
 
@@ -501,26 +500,26 @@ namespace App.Booking {
         public string EntraDomain {
             get {
                 try {
-                    return j(Messages.bl());
+                    return GetValue(Messages.bl());
                 } catch {
                     return Messages.bM();
                 }
             }
             set {
-                A(Messages.bl(), value);
+                SetValue(Messages.bl(), value);
             }
         }
 
         public string EntraClientId {
             get {
                 try {
-                    return j(Messages.bm());
+                    return GetValue(Messages.bm());
                 } catch {
                     return Messages.bN();
                 }
             }
             set {
-                A(Messages.bm(), value);
+                SetValue(Messages.bm(), value);
             }
         }
 
@@ -529,41 +528,41 @@ namespace App.Booking {
                 try {
                     // Stored encrypted. If the stored value is missing or cannot be decrypted, the
                     // fallback text is returned instead of an error.
-                    return global::A.l.a(j(Messages.bn()));
+                    return global::A.l.Decrypt(GetValue(Messages.bn()));
                 } catch {
                     return Messages.aA();
                 }
             }
             set {
-                // The plain secret is never stored; only the output of global::A.l.A is written.
-                string encrypted = global::A.l.A(value, true);
-                A(Messages.bn(), encrypted);
+                // The plain secret is never stored; only the output of global::A.l.Encrypt is written.
+                string encrypted = global::A.l.Encrypt(value, true);
+                SetValue(Messages.bn(), encrypted);
             }
         }
 
         public bool CodeUseWiegand26 {
             get {
                 try {
-                    return bool.Parse(j(Messages.bO()));
+                    return bool.Parse(GetValue(Messages.bO()));
                 } catch {
                     return DefaultCodeUseWiegand26;
                 }
             }
             set {
-                A(Messages.bO(), value.ToString());
+                SetValue(Messages.bO(), value.ToString());
             }
         }
 
-        public int CodeRangeStart {
+        public int EntraMaxDaysBack {
             get {
                 try {
-                    return int.Parse(j(Messages.bo()));
+                    return int.Parse(GetValue(Messages.bo()));
                 } catch {
-                    return DefaultCodeRangeStart;
+                    return DefaultEntraMaxDaysBack;
                 }
             }
             set {
-                A(Messages.bo(), value.ToString());
+                SetValue(Messages.bo(), value.ToString());
             }
         }
 
@@ -592,13 +591,13 @@ namespace App.Booking {
             set {
                 // Both key prefixes are cleared before writing, so an empty or null map leaves no
                 // translations stored.
-                k(Messages.bP());
-                k(Messages.bp());
+                RemoveIndexedValues(Messages.bP());
+                RemoveIndexedValues(Messages.bp());
                 if (value != null && value.Count > 0) {
                     int index = 0;
                     foreach (KeyValuePair<string, string> pair in value) {
-                        A(IndexedKey(Messages.bP(), index), pair.Key);
-                        A(IndexedKey(Messages.bp(), index), pair.Value);
+                        SetValue(IndexedKey(Messages.bP(), index), pair.Key);
+                        SetValue(IndexedKey(Messages.bp(), index), pair.Value);
                         index++;
                     }
                 }
@@ -614,39 +613,39 @@ namespace App.Booking {
         public bool TestMode {
             get {
                 try {
-                    return bool.Parse(j(Messages.bQ()));
+                    return bool.Parse(GetValue(Messages.bQ()));
                 } catch {
                     return DefaultTestMode;
                 }
             }
             set {
-                A(Messages.bQ(), value.ToString());
+                SetValue(Messages.bQ(), value.ToString());
+            }
+        }
+
+        public int CodeRangeBegin {
+            get {
+                try {
+                    return int.Parse(GetValue(Messages.bq()));
+                } catch {
+                    return DefaultCodeRangeBegin;
+                }
+            }
+            set {
+                SetValue(Messages.bq(), value.ToString());
             }
         }
 
         public int CodeRangeEnd {
             get {
                 try {
-                    return int.Parse(j(Messages.bq()));
+                    return int.Parse(GetValue(Messages.bR()));
                 } catch {
                     return DefaultCodeRangeEnd;
                 }
             }
             set {
-                A(Messages.bq(), value.ToString());
-            }
-        }
-
-        public int LargeLimitSetting {
-            get {
-                try {
-                    return int.Parse(j(Messages.bR()));
-                } catch {
-                    return DefaultLargeLimitSetting;
-                }
-            }
-            set {
-                A(Messages.bR(), value.ToString());
+                SetValue(Messages.bR(), value.ToString());
             }
         }
 
@@ -656,16 +655,16 @@ namespace App.Booking {
 
         #region Properties (Testing / Debugging)
 
-        public int FetchWindowMinutes {
+        public int BookingDurationMinutes {
             get {
                 try {
-                    return int.Parse(j(Messages.br()));
+                    return int.Parse(GetValue(Messages.br()));
                 } catch {
-                    return DefaultFetchWindowMinutes;
+                    return DefaultBookingDurationMinutes;
                 }
             }
             set {
-                A(Messages.br(), value.ToString());
+                SetValue(Messages.br(), value.ToString());
             }
         }
 
@@ -675,7 +674,7 @@ namespace App.Booking {
         public string TestEmailAddress {
             get {
                 try {
-                    return j(Messages.bS());
+                    return GetValue(Messages.bS());
                 } catch {
                     return Messages.aA();
                 }
@@ -692,23 +691,23 @@ namespace App.Booking {
             BookingRule rule = new BookingRule();
 
             try {
-                rule.RuleName = j(IndexedKey(Messages.bs(), index));
+                rule.RuleName = GetValue(IndexedKey(Messages.bs(), index));
             } catch {
                 return null;
             }
 
             try {
-                rule.RuleDays = new List<int>();
-                // Days are stored comma-separated. Parts that are not integers are dropped
+                rule.AcuIds = new List<int>();
+                // ACU ids are stored comma-separated. Parts that are not integers are dropped
                 // silently, so "1,x,3" becomes [1, 3].
-                string[] parts = j(IndexedKey(Messages.bT(), index)).Split(new char[] { ',' });
+                string[] parts = GetValue(IndexedKey(Messages.bT(), index)).Split(new char[] { ',' });
                 foreach (var part in parts) {
                     if (int.TryParse(part, out int number)) {
-                        rule.RuleDays.Add(number);
+                        rule.AcuIds.Add(number);
                     }
                 }
             } catch {
-                rule.RuleDays = new List<int>();
+                rule.AcuIds = new List<int>();
             }
 
             return rule;
@@ -717,14 +716,14 @@ namespace App.Booking {
         private Tuple<string, string> ReadTranslation(int index) {
             string name;
             try {
-                name = j(IndexedKey(Messages.bP(), index));
+                name = GetValue(IndexedKey(Messages.bP(), index));
             } catch {
                 return null;
             }
 
             string translated;
             try {
-                translated = j(IndexedKey(Messages.bp(), index));
+                translated = GetValue(IndexedKey(Messages.bp(), index));
             } catch {
                 return null;
             }
@@ -734,21 +733,21 @@ namespace App.Booking {
 
         private void RemoveRule(int index) {
             try {
-                K(IndexedKey(Messages.bs(), index));
+                RemoveValue(IndexedKey(Messages.bs(), index));
             } catch {
             }
             try {
-                K(IndexedKey(Messages.bT(), index));
+                RemoveValue(IndexedKey(Messages.bT(), index));
             } catch {
             }
         }
 
         private void WriteRule(BookingRule rule, int index) {
             if (rule != null) {
-                A(IndexedKey(Messages.bs(), index), rule.RuleName);
+                SetValue(IndexedKey(Messages.bs(), index), rule.RuleName);
                 // The separator comes from Messages.N(), while ReadRule splits on ','. The two
-                // must match for days to round-trip.
-                A(IndexedKey(Messages.bT(), index), string.Join(Messages.N(), rule.RuleDays));
+                // must match for ACU ids to round-trip.
+                SetValue(IndexedKey(Messages.bT(), index), string.Join(Messages.N(), rule.AcuIds));
             }
         }
 

@@ -42,14 +42,14 @@ namespace App.Booking
                 log.DebugFormat(Messages.CJ(), l_Uid);
                 return l_Result;
             }
-            BookingResource l_CardDao = CreateResourceFromOrganizer(p_Event);
-            if (l_CardDao == null)
+            BookingResource l_Booker = CreateResourceFromOrganizer(p_Event);
+            if (l_Booker == null)
             {
                 return l_Result;
             }
             DateRange l_Booking = new DateRange(l_BookingStart, l_BookingEnd);
             // One entry per event, so the result is always 0 or 1.
-            BookingEntry l_Record = p_BookingDao.AddEntry(l_Uid, l_CardDao, p_Event.Location, l_Booking, p_Event.Description);
+            BookingEntry l_Record = p_BookingDao.AddEntry(l_Uid, l_Booker, p_Event.Location, l_Booking, p_Event.Description);
             log.Debug(l_Record.ToString());
             l_Result++;
             return l_Result;
@@ -70,26 +70,26 @@ namespace App.Booking
                 return null;
             }
             BookingResource l_Result = new BookingResource();
-            // Group 1 of the organizer pattern becomes the resource note.
-            l_Result.ResourceNote = l_Match.Groups[1].Value;
+            // Group 1 of the organizer pattern becomes the e-mail.
+            l_Result.Email = l_Match.Groups[1].Value;
             String l_CName = p_Event.Organizer.CommonName;
             if (l_CName == null)
             {
-                l_Result.ResourceLabel = l_Result.ResourceNote;
+                l_Result.Surname = l_Result.Email;
             }
             else
             {
-                // Splits the common name at the first space only: "12 Ann Lee" gives code "12" and
-                // label "Ann Lee"; a name without a space is used as the label only.
+                // Splits the common name at the first space: "Ann Lee" gives first name "Ann" and
+                // surname "Lee"; a name without a space is used as the surname only.
                 String[] n = l_CName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel = n[0];
+                    l_Result.Surname = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode = n[0];
-                    l_Result.ResourceLabel = n[1];
+                    l_Result.FirstName = n[0];
+                    l_Result.Surname = n[1];
                 }
             }
             return l_Result;
@@ -191,9 +191,9 @@ namespace App.Booking
                 log.DebugFormat(Messages.CM(), p_Event.Uid);
                 return null;
             }
-            BookingResource l_CardDao = new BookingResource();
-            l_CardDao.ResourceNote = l_Email;
-            l_CardDao.ResourceLabel = l_Email;
+            BookingResource l_Booker = new BookingResource();
+            l_Booker.Email = l_Email;
+            l_Booker.Surname = l_Email;
             // The first part must have exactly eight lines, and its first line must start with the
             // prefix; the rest of that line becomes the location name.
             String[] l_PosInfo = l_Parts[0].Trim().Split(new char[] { '\n' });
@@ -210,7 +210,7 @@ namespace App.Booking
             }
             LocationInfo l_Result = new LocationInfo();
             l_Result.SetLocationName(l_ACS.Substring(Messages.CN().Length));
-            l_Result.SetPerson(l_CardDao);
+            l_Result.SetPerson(l_Booker);
             return l_Result;
         }
 
@@ -272,8 +272,8 @@ namespace App.Booking
                 log.DebugFormat(Messages.CJ(), l_Uid);
                 return l_Result;
             }
-            BookingResource l_CardDao = CreateResourceFromAttendee(p_Event);
-            if (l_CardDao == null)
+            BookingResource l_Booker = CreateResourceFromAttendee(p_Event);
+            if (l_Booker == null)
             {
                 return l_Result;
             }
@@ -282,7 +282,7 @@ namespace App.Booking
             foreach (string l_Resource in p_Event.Resources)
             {
                 DateRange l_Booking = new DateRange(l_BookingStart, l_BookingEnd);
-                BookingEntry l_Record = p_BookingDao.AddEntry(l_Uid, l_CardDao, l_Resource, l_Booking, p_Event.Description);
+                BookingEntry l_Record = p_BookingDao.AddEntry(l_Uid, l_Booker, l_Resource, l_Booking, p_Event.Description);
                 log.Debug(l_Record.ToString());
                 l_Result++;
             }
@@ -306,23 +306,23 @@ namespace App.Booking
                 return null;
             }
             BookingResource l_Result = new BookingResource();
-            l_Result.ResourceNote = l_Match.Groups[1].Value;
+            l_Result.Email = l_Match.Groups[1].Value;
             String l_CName = l_Attendee.CommonName;
             if (l_CName == null)
             {
-                l_Result.ResourceLabel = l_Result.ResourceNote;
+                l_Result.Surname = l_Result.Email;
             }
             else
             {
                 String[] n = l_CName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel = n[0];
+                    l_Result.Surname = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode = n[0];
-                    l_Result.ResourceLabel = n[1];
+                    l_Result.FirstName = n[0];
+                    l_Result.Surname = n[1];
                 }
             }
             return l_Result;
@@ -405,7 +405,7 @@ namespace App.Booking
                     webResponse.Close();
                 }
             }
-            log.DebugFormat(Messages.CA(), (l_RelevantEvents), l_NrBookings);
+            log.DebugFormat(Messages.CA(), l_RelevantEvents, l_NrBookings);
         }
 
         protected abstract Int32 ProcessEvent(BookingIndex p_BookingDao, CalendarEvent p_Event);
@@ -438,18 +438,18 @@ namespace App.Booking
         /// <summary>
         /// uses Azure backend rather than iCal URls
         /// </summary>
-        /// <param name="URLs">mail addresses for which we want to fetch the azure calender</param>
+        /// <param name="p_Mailboxes">mail addresses for which we want to fetch the azure calender</param>
         /// <param name="p_IncludeAllAttendees">whether bookings are created for all attendees instead of the organizer</param>
         /// <param name="p_Domain">login domain</param>
         /// <param name="p_ClientId">AD client ID</param>
         /// <param name="p_ClientSecret">AD client secret</param>
         /// <param name="p_DaysBack">Fetch events starting at most this many days in the past</param>
-        public AzureCalendarSource(List<string> URLs, Boolean p_IncludeAllAttendees, string p_Domain, string p_ClientId, string p_ClientSecret, Int32 p_DaysBack)
+        public AzureCalendarSource(List<string> p_Mailboxes, Boolean p_IncludeAllAttendees, string p_Domain, string p_ClientId, string p_ClientSecret, Int32 p_DaysBack)
         {
             m_Mailboxes = new List<string>();
-            if (URLs != null)
+            if (p_Mailboxes != null)
             {
-                foreach (string l_mail in URLs)
+                foreach (string l_mail in p_Mailboxes)
                 {
                     m_Mailboxes.Add(l_mail);
                 }
@@ -504,7 +504,7 @@ namespace App.Booking
                     l_RelevantEvents--;
                 }
             }
-            log.DebugFormat(Messages.CA(), (l_RelevantEvents), l_NrBookings);
+            log.DebugFormat(Messages.CA(), l_RelevantEvents, l_NrBookings);
         }
 
         protected DateTime ToLocalTime(DateTime p_DateTime)
@@ -552,11 +552,11 @@ namespace App.Booking
             {
                 foreach (var l_Attendee in l_Event.attendees)
                 {
-                    BookingResource l_CardDao = CreateResource(l_Uid, l_Email, l_Attendee.emailAddress, l_Attendee.type);
-                    if (l_CardDao != null)
+                    BookingResource l_Booker = CreateResource(l_Uid, l_Email, l_Attendee.emailAddress, l_Attendee.type);
+                    if (l_Booker != null)
                     {
                         DateRange l_Booking = new DateRange(l_BookingStart, l_BookingEnd);
-                        p_BookingDao.AddEntry(l_Uid, l_CardDao, l_Email, l_Booking, l_Event.subject);
+                        p_BookingDao.AddEntry(l_Uid, l_Booker, l_Email, l_Booking, l_Event.subject);
                         l_Result++;
                     }
                 }
@@ -568,11 +568,11 @@ namespace App.Booking
                     log.DebugFormat(Messages.CE(), l_Uid, l_Email);
                     return l_Result;
                 }
-                BookingResource l_CardDao = CreateResource(l_Uid, l_Email, l_Event.organizer.emailAddress);
-                if (l_CardDao != null)
+                BookingResource l_Booker = CreateResource(l_Uid, l_Email, l_Event.organizer.emailAddress);
+                if (l_Booker != null)
                 {
                     DateRange l_Booking = new DateRange(l_BookingStart, l_BookingEnd);
-                    p_BookingDao.AddEntry(l_Uid, l_CardDao, l_Email, l_Booking, l_Event.subject);
+                    p_BookingDao.AddEntry(l_Uid, l_Booker, l_Email, l_Booking, l_Event.subject);
                     l_Result++;
                 }
                 else
@@ -580,7 +580,7 @@ namespace App.Booking
                     log.DebugFormat(Messages.Ce());
                 }
             }
-            log.DebugFormat(Messages.CF(), l_Uid, l_Email, (l_Result));
+            log.DebugFormat(Messages.CF(), l_Uid, l_Email, l_Result);
             return l_Result;
         }
         /// <summary>
@@ -610,25 +610,25 @@ namespace App.Booking
             }
 
             BookingResource l_Result = new BookingResource();
-            l_Result.ResourceNote = l_Match.Groups[1].Value;
+            l_Result.Email = l_Match.Groups[1].Value;
             String strCommonName = l_AzureEmailAddress.name;
             if (strCommonName == null)
             {
-                l_Result.ResourceLabel = l_Result.ResourceNote;
+                l_Result.Surname = l_Result.Email;
             }
             else
             {
-                // Splits at the first space only: "12 Ann Lee" gives code "12" and label "Ann
-                // Lee".
+                // Splits at the first space only: "Ann Lee" gives first name "Ann" and surname
+                // "Lee".
                 String[] n = strCommonName.Split(new Char[] { ' ' }, 2);
                 if (n.Length == 1)
                 {
-                    l_Result.ResourceLabel = n[0];
+                    l_Result.Surname = n[0];
                 }
                 else
                 {
-                    l_Result.ResourceCode = n[0];
-                    l_Result.ResourceLabel = n[1];
+                    l_Result.FirstName = n[0];
+                    l_Result.Surname = n[1];
                 }
             }
             return l_Result;

@@ -101,7 +101,7 @@ namespace App.Booking
         /// Writes the sync tag into the custom field whose name matches. An unknown name throws.
         /// Field13 is not in the list.
         /// </summary>
-        public void SetUserCode(Net2UserInfo user, string fieldName)
+        public void SetSyncTag(Net2UserInfo user, string fieldName)
         {
             if (fieldName == Messages.C())
             {
@@ -305,7 +305,7 @@ namespace App.Booking
             return false;
         }
 
-        public bool IsUserIdUsed(int userId)
+        public bool DeleteUser(int userId)
         {
             return server.n(userId);
         }
@@ -397,7 +397,7 @@ namespace App.Booking
             DataSet ids = server.b<QueryGetAreaIdsForAcus>(p);
             if (ids == null || ids.Tables.Count < 0)
             {
-                throw new a.aa(Messages.n());
+                throw new a.QueryException(Messages.n());
             }
             // Duplicate area ids are dropped while the first-seen order is kept. Only
             // GetAreaIdsForAcus sorts its result afterwards.
@@ -425,7 +425,7 @@ namespace App.Booking
             DataSet accessLevelAreaIds = server.b<QueryGetAccessLevelAreaIds>(s);
             if (accessLevelAreaIds == null || accessLevelAreaIds.Tables.Count < 0)
             {
-                throw new a.aa(string.Format(Messages.o(), accessLevelId));
+                throw new a.QueryException(string.Format(Messages.o(), accessLevelId));
             }
             foreach (DataRow row in accessLevelAreaIds.Tables[0].Rows)
             {
@@ -472,7 +472,7 @@ namespace App.Booking
             DataSet result = server.b<QueryCardNrInUse>(s);
             if (result == null || result.Tables.Count < 0)
             {
-                throw new a.aa(string.Format(Messages.p(), cardNr));
+                throw new a.QueryException(string.Format(Messages.p(), cardNr));
             }
             return result.Tables[0].Rows.Count > 0;
         }
@@ -500,13 +500,13 @@ namespace App.Booking
             DataSet result = server.b<QueryGetCardNr>(s);
             if (result == null || result.Tables.Count < 0)
             { 
-                throw new a.aa(Messages.q());
+                throw new a.QueryException(Messages.q());
             }
             if (result.Tables[0].Rows.Count > 0)
             {
                 // A missing or unreadable card number in the first row maps to -1, the same value
                 // used when no row exists.
-                return Bg.A(result.Tables[0].Rows[0], 0, -1);
+                return RowReader.ReadInt(result.Tables[0].Rows[0], 0, -1);
             }
             return -1;
         }
@@ -583,19 +583,19 @@ namespace App.Booking
                     logger.DebugFormat(Messages.T(), to, bookings.Count);
                 }
 
-                a.aT mailContent = new a.aT();
-                mailContent.A(BuildTextBody(user, bookings));
-                mailContent.a(BuildHtmlBody(user, bookings, path != null));
+                a.MailBody mailContent = new a.MailBody();
+                mailContent.SetText(BuildTextBody(user, bookings));
+                mailContent.SetHtml(BuildHtmlBody(user, bookings, path != null));
 
-                string subject = string.Format(Messages.t(), string.Join(Messages.U(), new string[] { user.FirstName, user.Surname }), to);
+                string recipient = string.Format(Messages.t(), string.Join(Messages.U(), new string[] { user.FirstName, user.Surname }), to);
                 // With no image path, no attachment list is passed.
                 if (string.IsNullOrEmpty(path))
                 {
-                    return a.@as.A(subject, sender, subjectText, mailContent, (List<string>)null, false);
+                    return a.Mailer.Send(recipient, sender, subjectText, mailContent, (List<string>)null, false);
                 }
                 else
                 {
-                    return a.@as.A(subject, sender, subjectText, mailContent, path, true);
+                    return a.Mailer.Send(recipient, sender, subjectText, mailContent, path, true);
                 }
             }
             finally
@@ -797,10 +797,9 @@ namespace App.Booking
             var list2 = new List<string>();
             foreach (var item in list)
             {
-                BookingItem bookingItem = (BookingItem)item;
                 // This must produce the same text as ParseSchedule reads and CompareSchedules
                 // matches against. For example, "Room A|start|end".
-                string[] parts = new string[] { bookingItem.ItemName, bookingItem.ItemRange.StartText, bookingItem.ItemRange.EndText };
+                string[] parts = new string[] { item.ItemName, item.ItemRange.StartText, item.ItemRange.EndText };
                 list2.Add(string.Join(fieldSeparator.ToString(), parts));
             }
             return list2;
@@ -861,7 +860,7 @@ namespace App.Booking
             if (settings.NotificationsEnabled)
             {
                 testRecipient = settings.TestEmailAddress;
-                mailer = new UserMailer(settings.NotificationSender, settings.NotificationSubject, settings.NotificationText, settings.NotificationHtml, settings.TranslationMap);
+                mailer = new UserMailer(settings.NotificationSender, settings.NotificationSubject, settings.NotificationTextTemplate, settings.NotificationHtmlTemplate, settings.TranslationMap);
             }
             messageLog = new MessageLog();
         }
@@ -878,10 +877,10 @@ namespace App.Booking
         {
             try
             {
-                messageLog.A();
+                messageLog.BeginCycle();
 				var bookingWrapper = new AccessScheduleParser(booking);
 				
-                UserImportSet bookingLogicResult = userService.LoadBookingUsers(settings.ResourceName);
+                UserImportSet bookingLogicResult = userService.LoadBookingUsers(settings.MarkerField);
 				var userList = bookingLogicResult.GetUsers;
 				if (bookingLogicResult.HasPending)
 				{
@@ -893,7 +892,7 @@ namespace App.Booking
 
 				// The same setting value is used as the department id both for new users and for
 				// the later department check.
-				int departmentId = settings.RemoveAfterDays;
+				int departmentId = settings.DepartmentId;
 
 				foreach (var email in booking.EntryKeys)
                 {
@@ -903,7 +902,7 @@ namespace App.Booking
 					var appointment = booking.KeyRange(email);
                     // The user's validity window is widened before it is used for activation and
                     // expiry.
-                    appointment.ExtendBy(settings.GraceMinutesAfter, settings.EntraNotifyDays);
+                    appointment.ExtendBy(settings.GraceMinutesBefore, settings.GraceMinutesAfter);
 					
                     if (!userList.ContainsKey(email))
                     {
@@ -913,16 +912,16 @@ namespace App.Booking
 						var booker = booking.ResourceByKey(email);
 						// New users take their access level from a setting, not from their user
 						// id.
-						user.AccessLevelId = settings.GraceMinutesBefore;
+						user.AccessLevelId = settings.FallbackAccessLevel;
 						user.DepartmentId = departmentId;
-						user.FirstName = booker.ResourceCode;
-						user.Surname = booker.ResourceLabel;
+						user.FirstName = booker.FirstName;
+						user.Surname = booker.Surname;
 						user.Active = true;
-						// The booker's note is stored as the matching code. The resource name then
+						// The booker's e-mail is stored as the matching code. The marker field then
 						// picks the field that gets the sync tag, so LoadBookingUsers finds this
 						// user on the next run.
-						userService.StoreUserCode(user, booker.ResourceNote);
-						userService.SetUserCode(user, settings.ResourceName);
+						userService.StoreUserCode(user, booker.Email);
+						userService.SetSyncTag(user, settings.MarkerField);
 						if (appointment.IsValidRange)
 						{
 							user.ActivationDate = DateRange.StartOfDay(appointment.StartTime);
@@ -932,7 +931,7 @@ namespace App.Booking
 						user.Field13_Memo = bookingWrapper.FormatSchedule(email);
 
 						// No PIN code needed for cards
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.Override)
+						if (settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Override)
 						{
 							user.PinCode = userService.GenerateUniqueCode();
 						}
@@ -944,9 +943,9 @@ namespace App.Booking
 							ReportError(Messages.ai()+ email+ Messages.aJ()+ userService.GetSiteCode, Messages.ah());
 							continue;
 						}
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.Table)
+						if (settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Table)
 						{
-							cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeEnd, settings.LargeLimitSetting);
+							cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeBegin, settings.CodeRangeEnd);
 							if (!userService.AssignCardNr(cardNrToAssignToUser, user.UserId))
 							{
 								ReportError(string.Format(Messages.aj(),cardNrToAssignToUser,email,userService.GetSiteCode), Messages.ah());
@@ -990,7 +989,7 @@ namespace App.Booking
 								customFieldDirty = true;
 							}
 						}
-						if (settings.TemplateKind == BookingSettings.TemplateKind2.Override)
+						if (settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Override)
 						{
 							if (string.IsNullOrEmpty(user.PinCode))
 							{
@@ -999,7 +998,7 @@ namespace App.Booking
 								customFieldDirty = true;
 							}
 						}
-						else if (settings.TemplateKind == BookingSettings.TemplateKind2.Table)
+						else if (settings.BookerIdentifierMode == BookingSettings.TemplateKind2.Table)
 						{
 							// Switching to QR mode clears any PIN left from PIN mode.
 							if (!string.IsNullOrEmpty(user.PinCode))
@@ -1011,7 +1010,7 @@ namespace App.Booking
 							cardNrToAssignToUser = userService.GetCardNr(user.UserId);
 							if (cardNrToAssignToUser < 0)
 							{
-								cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeEnd, settings.LargeLimitSetting);
+								cardNrToAssignToUser = userService.GenerateRandomNumber(settings.CodeRangeBegin, settings.CodeRangeEnd);
 								if (!userService.AssignCardNr(cardNrToAssignToUser, user.UserId))
 								{
 									ReportError(string.Format(Messages.aj(), cardNrToAssignToUser, email,userService.GetSiteCode), Messages.ah());
@@ -1057,7 +1056,7 @@ namespace App.Booking
 						{
 							// Existing users whose card was already assigned have -1 here, so it
 							// is looked up again for the mail.
-							if (settings.TemplateKind==BookingSettings.TemplateKind2.Table && cardNrToAssignToUser<0)
+							if (settings.BookerIdentifierMode==BookingSettings.TemplateKind2.Table && cardNrToAssignToUser<0)
 							{
 								cardNrToAssignToUser = userService.GetCardNr(user.UserId);
 								if (cardNrToAssignToUser<0)
@@ -1081,16 +1080,16 @@ namespace App.Booking
 					}
 				}
 
-                int departmentIftype = settings.RemoveAfterDays;
+                int requiredDepartmentId = settings.DepartmentId;
 				foreach (var key in userList.Keys)
                 {
                     var user = userList[key];
 					bool isDirty = false;
 					bool hasBeenDeleted = false;
-					if (user.DepartmentId != departmentIftype)
+					if (user.DepartmentId != requiredDepartmentId)
 					{
-						logger.DebugFormat(Messages.aq(), key,departmentIftype);
-						user.DepartmentId = departmentIftype;
+						logger.DebugFormat(Messages.aq(), key,requiredDepartmentId);
+						user.DepartmentId = requiredDepartmentId;
 						isDirty = true;
 					}
 					// Users without bookings lose their booking data
@@ -1111,13 +1110,13 @@ namespace App.Booking
 							{
 								// The user is considered for removal only after expiry plus the
 								// configured number of days.
-								var expireDateGracePeriod = user.ExpiryDate.Value.AddDays(settings.EntraMaxDaysBack); 
+								var expireDateGracePeriod = user.ExpiryDate.Value.AddDays(settings.RemoveAfterDays); 
 								if (DateTime.Now>=expireDateGracePeriod)
 								{
 									logger.Debug(Messages.ar() + key + Messages.K());									
 									// The user is deleted here; a delete that fails is reported,
 									// and a deleted user is not saved again.
-									if (!userService.IsUserIdUsed(user.UserId))
+									if (!userService.DeleteUser(user.UserId))
 									{
 										ReportError(Messages.aS() + key + Messages.aJ() + userService.GetSiteCode, Messages.ah());
 									}
@@ -1144,12 +1143,12 @@ namespace App.Booking
                 // throws.
                 if (logger.IsDebugEnabled)
                 {
-                    foreach (String str in messageLog.B())
+                    foreach (String str in messageLog.Entries())
                     {
                         logger.DebugFormat(Messages.@as(), str);
                     }
                 }
-                messageLog.a();
+                messageLog.EndCycle();
             }            
         }
 
@@ -1158,9 +1157,9 @@ namespace App.Booking
             logger.Error(message);
             // When the message log does not accept a message, it is sent through the separate
             // channel instead.
-            if (!messageLog.A(message, category))
+            if (!messageLog.LogRepeated(message, category))
             {
-                a.@as.A(message);
+                a.Mailer.NotifyOperator(message);
             }
         }
 
